@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+public class Ejemplo : MonoBehaviour
+{
+    GameObject tool;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Calls the tool's Accion on every frame that AButton reports true.
+        if (InputManager.AButton() == true)
+        {
+            tool.GetComponent<ITool>().Accion();
+        }
+    }
+}
