@@ -1,4 +1,3 @@
-using Conversations.Checks;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine;

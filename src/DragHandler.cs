@@ -1,4 +1,3 @@
-using Cinemachine.Utility;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

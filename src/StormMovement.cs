@@ -1,4 +1,3 @@
-using Chronos;
 using NaughtyAttributes;
 using System.Collections;
 using System.Collections.Generic;

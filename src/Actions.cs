@@ -1,0 +1,4 @@
+namespace Actions
+{
+    public enum PlayerAction { DISACTIVE, caminar, noAction, atacar, navegar, picar, talar, viento }
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class ItemAmount
+{
+    public Item item;
+    public int amount;
+}

@@ -1,0 +1,8 @@
+using UnityEngine.Tilemaps;
+
+[System.Serializable]
+public class TilesReferences
+{
+    public string name;
+    public Tile tile;
+}
