@@ -118,7 +118,7 @@ namespace UnityEngine
                 Check();
                 for (Transform t = transform; t != null; t = t.parentTransform)
                     if (!t.owner.active) return false;
-                return !isAsset;
+                return true;
             }
         }
         public Scene scene { get { return new Scene(transform.root.gameObject.sceneName); } }
@@ -357,6 +357,7 @@ namespace UnityEngine
             if (parentTransform != null) parentTransform.children.Remove(this);
             parentTransform = p;
             if (p != null) p.children.Add(this);
+            if (p != null && p.owner.isAsset && !go.isAsset) Engine.Prefab(go);
             if (p != null && go.sceneName != null) go.sceneName = null;
             else if (p == null && go.sceneName == null) go.sceneName = Engine.ActiveSceneName;
             if (worldPositionStays)

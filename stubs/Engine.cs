@@ -23,10 +23,13 @@ namespace UnityEngine
         static float fixedAccumulator;
 
         public static string ActiveSceneName { get; private set; } = "";
+        public static bool Building { get { return building != null; } }
         public static bool QuitRequested { get; internal set; }
         /// <summary>Frame length in unscaled seconds.</summary>
         public static float FrameTime = 1f / 60f;
         public static Action<string> Log = Console.WriteLine;
+        /// <summary>The project's script execution order: scripts with a lower number run first (default 0).</summary>
+        public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
 
         internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
 
@@ -47,7 +50,7 @@ namespace UnityEngine
         /// <summary>Forgets every object and setting, as a fresh start of the player does.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToList()) go.destroyed = true;
+            foreach (GameObject go in objects.ToList()) { go.destroyed = true; go.components.ForEach(c => c.destroyed = true); }
             objects.Clear(); doomed.Clear(); invokes.Clear(); Coroutines.all.Clear();
             building = null; pendingScene = null; fixedAccumulator = 0; QuitRequested = false; ActiveSceneName = "";
             Time.Reset(); Input.Reset(); PlayerPrefs.Forget(); Physics2D.ResetIgnores();
@@ -169,11 +172,11 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == mb);
         }
 
+        static int Order(MonoBehaviour mb) { return ExecutionOrder.TryGetValue(mb.GetType(), out int n) ? n : 0; }
         static IEnumerable<MonoBehaviour> Behaviours()
         {
-            foreach (GameObject go in Live())
-                foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-                    if (!mb.destroyed && mb.awoken && mb.isActiveAndEnabled) yield return mb;
+            return Live().SelectMany(go => go.components.OfType<MonoBehaviour>())
+                .Where(mb => !mb.destroyed && mb.awoken && mb.isActiveAndEnabled).OrderBy(Order).ToList();
         }
         static void Broadcast(string message)
         {

@@ -1,0 +1,74 @@
+// The start: plays the part of Unity's player. It registers the scenes it can build, loads the first
+// one and runs frames from typed input, printing Debug.Log lines and each change of an active UI Text.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    // The game's input settings: which keys drive the named axes and buttons.
+    static void InputSettings()
+    {
+        Input.axes["Horizontal"] = (new[] { "a", "left" }, new[] { "d", "right" });
+        Input.axes["Vertical"] = (new[] { "s", "down" }, new[] { "w", "up" });
+        Input.buttons["Submit"] = new[] { "return" };
+        Input.buttons["Fire1"] = new[] { "mouse 0" };
+        Input.buttons["A_Button"] = new[] { "space" };
+        Input.buttons["B_Button"] = new[] { "x" };
+        Input.buttons["X_Button"] = new[] { "e" };
+        Input.buttons["Y_Button"] = new[] { "q" };
+    }
+
+    static readonly Dictionary<string, string> keyNames = new Dictionary<string, string>
+    {
+        { "shift", "left shift" }, { "enter", "return" }, { "esc", "escape" },
+        { "click", "mouse 0" }, { "rightclick", "mouse 1" }, { "mouse0", "mouse 0" }, { "mouse1", "mouse 1" }
+    };
+
+    /// <summary>Starts the player: a clean engine, the game's scenes and input settings, and the first scene.</summary>
+    public static void Start()
+    {
+        Engine.Reset();
+        InputSettings();
+        Scenes.Register();
+        Engine.LoadScene("MenuScene");
+    }
+
+    /// <summary>One input line: the keys on it are held for its frames (a number on the line, default 1), then released.
+    /// The digit keys are written alpha1 to alpha9, as Unity's KeyCode names them.</summary>
+    public static void Step(string line)
+    {
+        var keys = new List<string>();
+        int frames = 1;
+        foreach (string word in line.Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            string w = word.ToLowerInvariant();
+            if (int.TryParse(w, out int n)) frames = n;
+            else if (w.StartsWith("alpha")) keys.Add(w.Substring(5));
+            else keys.Add(keyNames.TryGetValue(w, out string k) ? k : w);
+        }
+        for (int i = 0; i < frames && !Engine.QuitRequested; i++)
+        {
+            Input.Hold(keys);
+            Engine.Frame();
+        }
+        Input.Hold(new string[0]);
+    }
+
+    static void Print(Text t) { Console.WriteLine("[" + t.name + "] " + t.text); }
+
+    public static void Main(string[] args)
+    {
+        Text.textChanged += t => { if (!Engine.Building && t.gameObject.activeInHierarchy) Print(t); };
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            Console.WriteLine("== " + scene.name);
+            foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>()) if (t.text != "") Print(t);
+        };
+        Start();
+        string line;
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null) Step(line);
+    }
+}

@@ -1,0 +1,326 @@
+// The scenes and prefabs that the host can build, in place of the Unity scenes and prefab assets the
+// game was made with: only the objects that the scripts look up or dereference, with blank art that
+// carries the names the scripts compare. The item catalogue and the crafting recipes are plain data.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Cinemachine;
+using UnityEngine;
+using UnityEngine.Experimental.Rendering.LWRP;
+using UnityEngine.Tilemaps;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    public static GameObject player, playerUI, camera, gameManager, itemButton, buildButton, textPrefab;
+    public static readonly Dictionary<string, Item> items = new Dictionary<string, Item>();
+
+    public static void Register()
+    {
+        items.Clear();
+        // The project's script execution order: SceneController runs after the persistent objects.
+        Engine.ExecutionOrder[typeof(SceneController)] = 100;
+        MakePrefabs();
+        Engine.RegisterScene("MenuScene", BuildMenu);
+        Engine.RegisterScene("CrazyJungle", BuildCrazyJungle);
+    }
+
+    // ---- helpers ----
+    public static GameObject Make(string name, Transform parent, params Type[] components)
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        if (parent != null) go.transform.SetParent(parent, false);
+        foreach (Type t in components) go.AddComponent(t);
+        return go;
+    }
+    public static GameObject Asset(string name, params Type[] components)
+    {
+        var go = Engine.Prefab(new GameObject(name));
+        foreach (Type t in components) go.AddComponent(t);
+        return go;
+    }
+    public static Sprite Art(string name) { return new Sprite { name = name }; }
+    static T Add<T>(GameObject go) where T : Component { return go.GetComponent<T>() ?? go.AddComponent<T>(); }
+    static Text Label(string name, Transform parent, string text = "")
+    {
+        Text t = Make(name, parent, typeof(Text)).GetComponent<Text>();
+        t.text = text;
+        return t;
+    }
+    static GameObject Hidden(GameObject go) { go.SetActive(false); return go; }
+
+    // ---- prefabs ----
+    static void MakePrefabs()
+    {
+        MakeItems();
+        player = MakePlayer();
+        itemButton = MakeItemButton();
+        buildButton = Asset("BuildButton", typeof(Image), typeof(ItemButton), typeof(Slot));
+        textPrefab = Asset("Text", typeof(Text));
+        playerUI = MakeCanvas();
+        camera = MakeCamera();
+        gameManager = MakeGameManager();
+    }
+
+    static Item MakeItem(string name, GameObject prefabInScene = null, Action<Item> set = null)
+    {
+        GameObject go = Asset(name, typeof(SpriteRenderer), typeof(AudioSource), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Item));
+        go.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+        go.GetComponent<BoxCollider2D>().isTrigger = true;
+        Item item = go.GetComponent<Item>();
+        item.itemName = name;
+        item.itemSprite = Art(name);
+        go.GetComponent<SpriteRenderer>().sprite = item.itemSprite;
+        item.takenSound = go.GetComponent<AudioSource>();
+        item.prefabInScene = prefabInScene;
+        item.isItem = true;
+        set?.Invoke(item);
+        return items[name] = item;
+    }
+
+    static GameObject MakeTool<T>(string name, string tag, float damage) where T : ITool
+    {
+        GameObject go = Asset(name, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(AudioSource), typeof(LineRenderer), typeof(T));
+        go.tag = tag;
+        go.GetComponent<Rigidbody2D>().gravityScale = 0;
+        go.GetComponent<BoxCollider2D>().isTrigger = true;
+        T tool = go.GetComponent<T>();
+        tool.damage = damage;
+        tool.toolLevel = 1;
+        if (tool is Hoover hoover) { hoover.audioSource = go.GetComponent<AudioSource>(); hoover.shootRange = 10; hoover.shootDelay = 0.5f; }
+        return go;
+    }
+
+    static void MakeItems()
+    {
+        MakeItem("hacha lv1", MakeTool<Hacha>("Hacha", "Hacha", 10), i => { i.isTool = true; i.isItem = false; });
+        MakeItem("Pico LV1", MakeTool<Pico>("Pico", "Pico", 10), i => { i.isTool = true; i.isItem = false; });
+        MakeItem("Hoover LV1", MakeTool<Hoover>("Hoover", "Hoover", 10), i => { i.isTool = true; i.isItem = false; });
+        MakeItem("Extractor de ADN Vacio");
+        MakeItem("Madera");
+        MakeItem("Piedra");
+    }
+
+    static GameObject MakePlayer()
+    {
+        GameObject go = Asset("Player", typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(PlayerController));
+        go.tag = "Player";
+        go.layer = 8;
+        go.GetComponent<Rigidbody2D>().gravityScale = 0;
+        PlayerController pc = go.GetComponent<PlayerController>();
+        pc.action = Actions.PlayerAction.caminar;
+        pc.startPiruetaTime = 0.2f;
+        pc.piruetaSpeed = 3;
+        pc.piruetaWaitTime = 1;
+        pc.toolDistanceFromBody = 1;
+        pc.actionDamage = 1;
+        pc.actionDamageTime = 1;
+        return go;
+    }
+
+    static GameObject MakeItemButton()
+    {
+        GameObject root = Asset("ItemButton", typeof(Image), typeof(ItemButton), typeof(Slot), typeof(Button));
+        GameObject icon = Make("Icon", root.transform, typeof(Image), typeof(CanvasGroup), typeof(DragHandler));
+        Text amount = Label("Amount", icon.transform);
+        ItemButton b = root.GetComponent<ItemButton>();
+        b.buttonImage = icon.GetComponent<Image>();
+        b.amountText = amount;
+        return root;
+    }
+
+    static GameObject MakeCanvas()
+    {
+        GameObject canvas = Asset("Canvas", typeof(Canvas), typeof(HealthBarController), typeof(BuildingModeScript), typeof(ObjectsForDialogMan),
+            typeof(InstructionsScript), typeof(GameOverCanvas), typeof(LoadingScene), typeof(PauseMenu), typeof(GameOverSelectionScript), typeof(AudioSource));
+        canvas.tag = "canvas";
+        Transform c = canvas.transform;
+
+        HealthBarController health = canvas.GetComponent<HealthBarController>();
+        GameObject bar = Make("HealthBar", c, typeof(Image));
+        health.currentHealthbar = bar.GetComponent<Image>();
+        health.ratioText = Label("HealthText", bar.transform);
+        health.tiempoDeRestauracionDeEnergia = 5;
+        health.tiempoDePerdidaDeEnergia = 5;
+        health.energiaRestauradaPorSol = 1;
+        health.energiaPerdidaPorOscuridad = 1;
+
+        canvas.GetComponent<BuildingModeScript>().ioBuildingMode = canvas.GetComponent<AudioSource>();
+        canvas.GetComponent<GameOverSelectionScript>().deathMusic = canvas.GetComponent<AudioSource>();
+
+        InstructionsScript instructions = canvas.GetComponent<InstructionsScript>();
+        instructions.instructionsContainer = Hidden(Make("Instructions", c));
+        instructions.instructions = Label("InstructionsText", instructions.instructionsContainer.transform);
+
+        canvas.GetComponent<GameOverCanvas>().gameOverPanel = Hidden(Make("GameOverPanel", c));
+
+        LoadingScene loading = canvas.GetComponent<LoadingScene>();
+        loading.LoadingScreen = Hidden(Make("LoadingScreen", c));
+        typeof(LoadingScene).GetField("percentText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(loading, Label("Percent", loading.LoadingScreen.transform));
+        typeof(LoadingScene).GetField("progressImage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(loading, Make("Progress", loading.LoadingScreen.transform, typeof(Image)).GetComponent<Image>());
+
+        PauseMenu pause = canvas.GetComponent<PauseMenu>();
+        pause.pausePanel = Hidden(Make("PausePanel", c));
+        pause.cargarButton = Make("Cargar", pause.pausePanel.transform, typeof(Image), typeof(Button));
+
+        // Quick access: eight slots keyed 1 to 8.
+        GameObject qa = Make("QuickAccess", c, typeof(QuickAccessInv));
+        QuickAccessInv inv = qa.GetComponent<QuickAccessInv>();
+        inv.itemNameLabel = Label("ItemName", qa.transform);
+        inv.scrollRect = Make("ScrollRect", qa.transform, typeof(ScrollRect)).GetComponent<ScrollRect>();
+        inv.scrollbar = Make("Scrollbar", qa.transform, typeof(Scrollbar)).GetComponent<Scrollbar>();
+        inv.EquippedObjectSprite = Make("EquippedObject", qa.transform, typeof(Image)).GetComponent<Image>();
+        GameObject grid = Make("QA Grid", qa.transform);
+        for (int i = 0; i < 8; i++)
+        {
+            GameObject slot = Make("Slot" + (i + 1), grid.transform, typeof(Image), typeof(ItemButton), typeof(Slot));
+            slot.GetComponent<ItemButton>().buttonValue = i;
+            slot.GetComponent<Slot>().keyAction = i + 1;
+        }
+
+        GameObject clock = Make("StormClock", c, typeof(Animator), typeof(StormClock));
+        Label("Clock", clock.transform);
+
+        GameObject xp = Make("XpBar", c, typeof(Image), typeof(Animator), typeof(XpBarController));
+        XpBarController xpBar = xp.GetComponent<XpBarController>();
+        xpBar.currentXpBar = xp.GetComponent<Image>();
+        xpBar.ratioXpText = Label("XpText", xp.transform);
+        xpBar.Imagen = Make("LevelUp", xp.transform, typeof(Image));
+        xpBar.animator = xp.GetComponent<Animator>();
+
+        // The inventory menu: Inventario, Habilidades, Misiones and Crafteo windows.
+        GameObject holder = Make("GameMenuHolder", c, typeof(GameMenu), typeof(CraftingSystem), typeof(AbilitiesSystem));
+        GameMenu menu = holder.GetComponent<GameMenu>();
+        menu.theMenu = Hidden(Make("Menu", holder.transform));
+        menu.windows = new[] { "Inventario", "Habilidades", "Misiones", "Crafteo" }.Select(n => Hidden(Make(n, menu.theMenu.transform))).ToArray();
+        Make("InvButtons", menu.windows[0].transform);
+        menu.pointedItemTagImage = Hidden(Make("PointedItemTag", c, typeof(Image))).GetComponent<Image>();
+        menu.pointedItemTagText = Label("PointedItemText", menu.pointedItemTagImage.transform);
+
+        AbilitiesSystem skills = holder.GetComponent<AbilitiesSystem>();
+        Transform tree = menu.windows[1].transform;
+        skills.habilityPoints = Label("HabilityPoints", tree);
+        Image[] Levels(string n, int count) => Enumerable.Range(0, count).Select(i => Make(n + i, tree, typeof(Image)).GetComponent<Image>()).ToArray();
+        skills.mineI = Levels("Mine", 3);
+        skills.naturalRI = Levels("Natural", 3);
+        skills.materialsI = Levels("Materials", 2);
+        skills.toolsI = Levels("Tools", 2);
+        skills.microchipsI = Levels("Microchips", 3);
+        skills.overclokingI = Levels("Overcloking", 4);
+        skills.energyTankI = Levels("EnergyTank", 3);
+
+        CraftingSystem crafting = holder.GetComponent<CraftingSystem>();
+        crafting.craftingRecipes = new CraftingRecipes[0];
+        crafting.activePanel = Art("activePanel");
+        crafting.disabledPanel = Art("disabledPanel");
+        return canvas;
+    }
+
+    static GameObject MakeCamera()
+    {
+        GameObject cam = Asset("Main Camera", typeof(Camera), typeof(CinemachineBrain), typeof(Rigidbody2D), typeof(CameraScritp));
+        cam.tag = "MainCamera";
+        cam.GetComponent<Rigidbody2D>().gravityScale = 0;
+        GameObject vcam = Make("CM vcam", cam.transform, typeof(CinemachineVirtualCamera), typeof(CinemachineBasicMultiChannelPerlin));
+        cam.GetComponent<CameraScritp>().virtual_Camera = vcam.GetComponent<CinemachineVirtualCamera>();
+        return cam;
+    }
+
+    static GameObject MakeGameManager()
+    {
+        GameObject go = Asset("GameManager", typeof(GameManager), typeof(Tormenta), typeof(DayNightCycle), typeof(TransitionManager), typeof(SaveAndLoad),
+            typeof(ScenesStatus), typeof(QuantumStoneStatus), typeof(CharacterStats), typeof(BuildingsStatus), typeof(AntenaTeleport), typeof(DialogMan),
+            typeof(ChestsStatus), typeof(BattleStatus), typeof(MinasStatus), typeof(Animals), typeof(AbilitiesReference), typeof(OzeanStoneStatus),
+            typeof(AudioSource), typeof(musicManager));
+        go.tag = "GameManager";
+        GameManager gm = go.GetComponent<GameManager>();
+        gm.referenceItems = items.Values.ToList();
+        gm.QAbuttons = new List<ItemButton>(new ItemButton[8]);
+        gm.itemButton = itemButton.GetComponent<ItemButton>();
+        gm.buildButton = buildButton;
+        gm.textPrefab = textPrefab;
+
+        Tormenta storm = go.GetComponent<Tormenta>();
+        storm.minTimeTormenta = 2;
+        storm.maxTimeTormenta = 5;
+        storm.duracionTormenta = 1;
+        storm.stormSpeed = 5;
+        storm.lluviaBaja1 = Asset("LluviaBaja1");
+        storm.lluviaBaja2 = Asset("LluviaBaja2");
+
+        DayNightCycle day = go.GetComponent<DayNightCycle>();
+        day.dayTime = 5;
+        day.nightTime = 3;
+        day.sunRiseTimePorcentage = 10;
+        day.nightFallTimePorcentage = 10;
+        day.dayColor = Color.white;
+        day.nightColor = new Color(0.2f, 0.2f, 0.5f);
+
+        go.GetComponent<QuantumStoneStatus>().QuantumStone = Asset("QuantumStone");
+        go.GetComponent<QuantumStoneStatus>().QuantumStone.tag = "QuantumStone";
+        go.GetComponent<ChestsStatus>().chest = Asset("Chest", typeof(ChestScript)).GetComponent<ChestScript>();
+        go.GetComponent<musicManager>().musicPlaylist = new[] { new AudioClip { name = "Jungle", length = 120 } };
+        return go;
+    }
+
+    // ---- scenes ----
+    static void BuildMenu()
+    {
+        GameObject controller = Make("MenuButtonController", null, typeof(AudioSource), typeof(MenuButtonController));
+        MenuButtonController mbc = controller.GetComponent<MenuButtonController>();
+        string[] names = { "Continue", "NewGame", "Quit" };
+        string[] captions = { "Continuar", "Nuevo juego", "Salir" };
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject button = Make(names[i], null, typeof(Animator), typeof(AnimatorFunctions), typeof(MenuButton));
+            Label(names[i] + "Text", button.transform, captions[i]);
+            MenuButton mb = button.GetComponent<MenuButton>();
+            SetPrivate(mb, "menuButtonController", mbc);
+            SetPrivate(mb, "animator", button.GetComponent<Animator>());
+            SetPrivate(mb, "animatorFunctions", button.GetComponent<AnimatorFunctions>());
+            SetPrivate(mb, "thisIndex", i);
+            SetPrivate(button.GetComponent<AnimatorFunctions>(), "menuButtonController", mbc);
+            mb.gameManager = gameManager;
+            if (i == 0) mbc.Continue = button;
+        }
+        Make("Main Camera", null, typeof(Camera)).tag = "MainCamera";
+    }
+
+    static void BuildCrazyJungle()
+    {
+        GameLoader loader = Make("GameLoader", null, typeof(GameLoader)).GetComponent<GameLoader>();
+        loader.player = player;
+        loader.player_UI = playerUI;
+        loader.camera = camera;
+        loader.gameManager = gameManager;
+
+        GameObject controller = Make("SceneController", null, typeof(SceneController));
+        controller.tag = "SceneController";
+        controller.GetComponent<SceneController>().puntosRE = 100;
+
+        GameObject zone = Make("Initial Player Zone", null, typeof(InitialPlayerZone));
+        zone.tag = "InitialPlayerZone";
+        zone.transform.position = new Vector3(390, 420, 0);
+        loader.initialPlayerZone = zone.GetComponent<InitialPlayerZone>();
+
+        GameObject grid = Make("Grid", null, typeof(Grid));
+        foreach (string n in new[] { "Exterior", "Floor", "Wall", "Roof", "Wall Border", "Doors", "Wall View" })
+            Make(n, grid.transform, typeof(Tilemap), typeof(BuildableZone));
+        GameObject wrasp = Make("Wrasp", grid.transform, typeof(Tilemap));
+        wrasp.tag = "Wrasp";
+        Tilemap water = wrasp.GetComponent<Tilemap>();
+        Tile waterTile = ScriptableObject.CreateInstance<Tile>();
+        waterTile.name = "Agua";
+        for (int x = 400; x < 410; x++) for (int y = 380; y < 390; y++) water.SetTile(new Vector3Int(x, y, 0), waterTile);
+
+        GameObject light = Make("Global Light", null, typeof(Light2D), typeof(Sun));
+        light.tag = "GlobalLight";
+    }
+
+    static void SetPrivate(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
+    }
+}
