@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Program
@@ -45,6 +46,8 @@ public static class Program
         foreach (string word in line.Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries))
         {
             string w = word.ToLowerInvariant();
+            string[] pointer = word.Split(':');
+            if (pointer.Length > 1) { Pointer(pointer); continue; }
             if (int.TryParse(w, out int n)) frames = n;
             else if (w.StartsWith("alpha")) keys.Add(w.Substring(5));
             else keys.Add(keyNames.TryGetValue(w, out string k) ? k : w);
@@ -55,6 +58,21 @@ public static class Program
             Engine.Frame();
         }
         Input.Hold(new string[0]);
+    }
+
+    // click:Name, rightclick:Name, point:Name and drag:From:To act on a UI object by its name, as the
+    // EventSystem does with the pointer over it.
+    static void Pointer(string[] words)
+    {
+        GameObject target = GameObject.Find(words[1]);
+        if (target == null) { Console.WriteLine("(nothing named " + words[1] + ")"); return; }
+        switch (words[0].ToLowerInvariant())
+        {
+            case "click": EventSystem.Click(target, PointerEventData.InputButton.Left); break;
+            case "rightclick": EventSystem.Click(target, PointerEventData.InputButton.Right); break;
+            case "point": EventSystem.Point(target); break;
+            case "drag": if (words.Length > 2 && GameObject.Find(words[2]) != null) EventSystem.Drag(target, GameObject.Find(words[2])); break;
+        }
     }
 
     static void Print(Text t) { Console.WriteLine("[" + t.name + "] " + t.text); }

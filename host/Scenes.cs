@@ -196,6 +196,12 @@ public static class Scenes
         menu.theMenu = Hidden(Make("Menu", holder.transform));
         menu.windows = new[] { "Inventario", "Habilidades", "Misiones", "Crafteo" }.Select(n => Hidden(Make(n, menu.theMenu.transform))).ToArray();
         Make("InvButtons", menu.windows[0].transform);
+        for (int i = 0; i < menu.windows.Length; i++)
+        {
+            int window = i;
+            Make("Tab" + menu.windows[i].name, menu.theMenu.transform, typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(() => menu.ToogleWindow(window));
+        }
+        Make("Close", menu.theMenu.transform, typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(menu.CloseMenu);
         menu.pointedItemTagImage = Hidden(Make("PointedItemTag", c, typeof(Image))).GetComponent<Image>();
         menu.pointedItemTagText = Label("PointedItemText", menu.pointedItemTagImage.transform);
 

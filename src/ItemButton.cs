@@ -19,7 +19,7 @@ public class ItemButton : MonoBehaviour
 
             // An empty name means an empty slot, which clears the equipped item, boat, consumable
             // and tool.
-            if (GameManager.instance.itemsHeld[buttonValue] != "")
+            if (buttonValue < GameManager.instance.itemsHeld.Count && GameManager.instance.itemsHeld[buttonValue] != "")
             {
                 QuickAccessInv.instance.SelectItem(GameManager.instance.GetItemDetails(GameManager.instance.itemsHeld[buttonValue]));
             }

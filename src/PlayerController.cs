@@ -436,7 +436,8 @@ public class PlayerController : MonoBehaviour
         if (instanciedTool)
             Destroy(instanciedTool);
         this.tool = tool;
-        instanciedTool = Instantiate(tool, transform.position, Quaternion.identity, transform);
+        if (tool)
+            instanciedTool = Instantiate(tool, transform.position, Quaternion.identity, transform);
     }
     public void EquipConsumible(Item consumible)
     {

@@ -330,8 +330,14 @@ namespace UnityEngine
 
         static object CopyValue(object value, Dictionary<object, object> map, bool deep)
         {
-            if (value == null || value is string || value.GetType().IsValueType || value is Delegate || value is Type) return value;
+            if (value == null || value is string || value.GetType().IsValueType || value is Type) return value;
             if (map.TryGetValue(value, out object known)) return known;
+            if (value is Delegate del)
+            {
+                // A listener set up in the prefab calls the clone's copy of its target, as Unity's persistent listeners do.
+                Delegate[] calls = del.GetInvocationList().Select(d => d.Target == null ? d : Delegate.CreateDelegate(d.GetType(), CopyValue(d.Target, map, false), d.Method)).ToArray();
+                return Delegate.Combine(calls);
+            }
             if (value is Object o && !deep) return o;
             if (value is Array a)
             {
@@ -354,7 +360,7 @@ namespace UnityEngine
                 foreach (DictionaryEntry e in dict) copy[e.Key] = CopyValue(e.Value, map, false);
                 return copy;
             }
-            if (deep || value.GetType().IsSerializable)
+            if (deep || value.GetType().IsSerializable || value.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false))
             {
                 object copy = RuntimeHelpers.GetUninitializedObject(value.GetType());
                 map[value] = copy;

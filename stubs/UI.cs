@@ -225,6 +225,53 @@ namespace UnityEngine.EventSystems
 
         void OnEnable() { current = this; }
         void OnDisable() { if (current == this) current = null; }
+
+        // The pointer's part, fed by the host or a test: the event reaches the topmost graphic that takes
+        // raycasts on the named object and bubbles up to the first handler of its kind.
+        static GameObject pointed;
+        static GameObject Hit(GameObject target)
+        {
+            GameObject hit = target;
+            foreach (UI.Graphic g in target.GetComponentsInChildren<UI.Graphic>())
+                if (g.raycastTarget && g.GetComponentsInParent<CanvasGroup>().All(cg => cg.blocksRaycasts)) hit = g.gameObject;
+            Input.mousePosition = target.transform.position;
+            return hit;
+        }
+        static bool Send<T>(GameObject hit, PointerEventData data, Action<T, PointerEventData> call) where T : class
+        {
+            for (Transform t = hit.transform; t != null; t = t.parent)
+            {
+                T handler = t.GetComponents<T>().FirstOrDefault(h => !(h is Behaviour b) || b.isActiveAndEnabled);
+                if (handler != null) { call(handler, data); return true; }
+            }
+            return false;
+        }
+        static PointerEventData Data(PointerEventData.InputButton button) { return new PointerEventData(current) { button = button, position = Input.mousePosition }; }
+
+        public static void Click(GameObject target, PointerEventData.InputButton button)
+        {
+            Send<IPointerClickHandler>(Hit(target), Data(button), (h, d) => h.OnPointerClick(d));
+        }
+        public static void Point(GameObject target)
+        {
+            var data = Data(PointerEventData.InputButton.Left);
+            if (pointed) Send<IPointerExitHandler>(pointed, data, (h, d) => h.OnPointerExit(d));
+            pointed = target == null ? null : Hit(target);
+            if (pointed) Send<IPointerEnterHandler>(pointed, data, (h, d) => h.OnPointerEnter(d));
+        }
+        public static void Drag(GameObject from, GameObject to)
+        {
+            var data = Data(PointerEventData.InputButton.Left);
+            GameObject start = Hit(from);
+            for (Transform t = start.transform; t != null && data.pointerDrag == null; t = t.parent)
+                if (t.GetComponent<IBeginDragHandler>() != null || t.GetComponent<IDragHandler>() != null) data.pointerDrag = t.gameObject;
+            if (data.pointerDrag == null) return;
+            Send<IBeginDragHandler>(data.pointerDrag, data, (h, d) => h.OnBeginDrag(d));
+            GameObject drop = Hit(to);
+            Send<IDragHandler>(data.pointerDrag, data, (h, d) => h.OnDrag(d));
+            Send<IDropHandler>(drop, data, (h, d) => h.OnDrop(d));
+            Send<IEndDragHandler>(data.pointerDrag, data, (h, d) => h.OnEndDrag(d));
+        }
     }
 
     public class BaseEventData
