@@ -97,8 +97,20 @@ public static class Scenes
         MakeItem("Pico LV1", MakeTool<Pico>("Pico", "Pico", 10), i => { i.isTool = true; i.isItem = false; });
         MakeItem("Hoover LV1", MakeTool<Hoover>("Hoover", "Hoover", 10), i => { i.isTool = true; i.isItem = false; });
         MakeItem("Extractor de ADN Vacio");
+        MakeItem("Pico Hidraulico", MakeTool<Pico>("Pico Hidraulico", "Pico", 20), i => { i.isTool = true; i.isItem = false; });
         MakeItem("Madera");
         MakeItem("Piedra");
+        MakeItem("Antorcha");
+    }
+
+    // Each recipe is named after its result, as CraftingSystem looks it up.
+    static CraftingRecipes Recipe(string result, int amount, params (string item, int amount)[] materials)
+    {
+        var recipe = ScriptableObject.CreateInstance<CraftingRecipes>();
+        recipe.name = result;
+        recipe.Materials = materials.Select(m => new ItemAmount { item = items[m.item], amount = m.amount }).ToList();
+        recipe.Results = new List<ItemAmount> { new ItemAmount { item = items[result], amount = amount } };
+        return recipe;
     }
 
     static GameObject MakePlayer()
@@ -132,7 +144,7 @@ public static class Scenes
     static GameObject MakeCanvas()
     {
         GameObject canvas = Asset("Canvas", typeof(Canvas), typeof(HealthBarController), typeof(BuildingModeScript), typeof(ObjectsForDialogMan),
-            typeof(InstructionsScript), typeof(GameOverCanvas), typeof(LoadingScene), typeof(PauseMenu), typeof(GameOverSelectionScript), typeof(AudioSource));
+            typeof(InstructionsScript), typeof(GameOverCanvas), typeof(LoadingScene), typeof(PauseMenu), typeof(GameOverSelectionScript), typeof(AudioSource), typeof(CursorController));
         canvas.tag = "canvas";
         Transform c = canvas.transform;
 
@@ -217,10 +229,48 @@ public static class Scenes
         skills.overclokingI = Levels("Overcloking", 4);
         skills.energyTankI = Levels("EnergyTank", 3);
 
+        string[] branches = { "Mine", "Natural", "Materials", "Tools", "Microchips", "Overcloking", "EnergyTank" };
+        int[] levels = { 3, 3, 2, 2, 3, 4, 3 };
+        for (int b = 0; b < branches.Length; b++)
+            for (int i = 0; i < levels[b]; i++)
+            {
+                var raise = (UnityEngine.Events.UnityAction<int>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<int>), skills, "SubirHabilidad" + branches[b]);
+                int level = i;
+                Make(branches[b] + "Button" + (i + 1), tree, typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(() => raise(level));
+            }
+
         CraftingSystem crafting = holder.GetComponent<CraftingSystem>();
-        crafting.craftingRecipes = new CraftingRecipes[0];
+        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)) };
         crafting.activePanel = Art("activePanel");
         crafting.disabledPanel = Art("disabledPanel");
+        Transform crafts = menu.windows[3].transform;
+        string[] categories = { "Herramientas", "General", "Construccion", "Consumibles", "Enlace" };
+        for (int i = 0; i < categories.Length; i++)
+        {
+            int category = i;
+            GameObject button = Make(categories[i], crafts, typeof(Image), typeof(Button));
+            button.GetComponent<Button>().onClick.AddListener(() => crafting.ShowRecipees(category));
+            crafting.botones.Add(button);
+        }
+        foreach (CraftingRecipes recipe in crafting.craftingRecipes)
+        {
+            RecipeeBar recipeBar = Make("Receta" + recipe.name.Replace(" ", ""), crafts, typeof(RecipeeBar)).GetComponent<RecipeeBar>();
+            recipeBar.recetaName = recipe.name;
+            recipeBar.isTool = items[recipe.name].isTool;
+            recipeBar.isGeneral = !recipeBar.isTool;
+            RecipeeBar.Ingrediente Slot(ItemAmount a)
+            {
+                GameObject frame = Make(a.item.name, recipeBar.transform, typeof(Image));
+                Make("Icon", frame.transform, typeof(Image)).GetComponent<Image>().sprite = a.item.itemSprite;
+                return new RecipeeBar.Ingrediente { ingredienteImage = frame.GetComponent<Image>(), ingredienteAmount = Label("Amount", frame.transform, a.amount.ToString()) };
+            }
+            recipeBar.ingredientes = recipe.Materials.Select(Slot).ToList();
+            recipeBar.resultado = recipe.Results.Select(Slot).ToList();
+            recipeBar.craftButton = Make("Craft" + recipe.name.Replace(" ", ""), recipeBar.transform, typeof(Image), typeof(Button)).GetComponent<Button>();
+            string name = recipe.name;
+            recipeBar.craftButton.onClick.AddListener(() => crafting.Press(name));
+            crafting.recipeeBar.Add(recipeBar);
+        }
         return canvas;
     }
 
@@ -321,8 +371,33 @@ public static class Scenes
         waterTile.name = "Agua";
         for (int x = 400; x < 410; x++) for (int y = 380; y < 390; y++) water.SetTile(new Vector3Int(x, y, 0), waterTile);
 
+        Gatherable("Arbol", new Vector3(393, 420, 0), "Hacha", false, "Madera");
+        Gatherable("Roca", new Vector3(387, 420, 0), "Pico", true, "Piedra");
+        Gatherable("Pasto", new Vector3(390, 423, 0), "Hacha", false, null).GetComponent<DestruibleObject>().esPasto = true;
+
         GameObject light = Make("Global Light", null, typeof(Light2D), typeof(Sun));
         light.tag = "GlobalLight";
+    }
+
+    // A tree, rock or patch of grass: worn down by the tool whose tag it takes, it drops its material.
+    static GameObject Gatherable(string name, Vector3 position, string tool, bool miningLuck, string drop)
+    {
+        GameObject go = Make(name, null, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D));
+        go.transform.position = position;
+        go.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
+        GameObject bar = Make("LifeBar", go.transform, typeof(Canvas));
+        Make("Slider", bar.transform, typeof(Slider));
+        DestruibleObject target = go.AddComponent<DestruibleObject>();
+        target.canvas = bar.GetComponent<Canvas>();
+        target.slider = bar.GetComponentInChildren<Slider>();
+        target.life = 20;
+        target.expOnDestroy = 20;
+        target.damageTag = tool;
+        target.isTrigger = true;
+        target.luck = miningLuck;
+        target.instasiteObjectAfterDestroy = drop != null;
+        if (drop != null) target.objAfterDestroy.Add(items[drop].gameObject);
+        return go;
     }
 
     static void SetPrivate(object target, string field, object value)

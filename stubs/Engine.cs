@@ -330,7 +330,16 @@ namespace UnityEngine
 
         static object CopyValue(object value, Dictionary<object, object> map, bool deep)
         {
-            if (value == null || value is string || value.GetType().IsValueType || value is Type) return value;
+            if (value == null || value is string || value is Type) return value;
+            if (value.GetType().IsValueType)
+            {
+                Type vt = value.GetType();
+                if (vt.IsPrimitive || vt.IsEnum || vt.Assembly == typeof(Engine).Assembly || vt.Assembly == typeof(object).Assembly) return value;
+                object boxed = RuntimeHelpers.GetUninitializedObject(vt);
+                foreach (FieldInfo f in vt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    f.SetValue(boxed, CopyValue(f.GetValue(value), map, false));
+                return boxed;
+            }
             if (map.TryGetValue(value, out object known)) return known;
             if (value is Delegate del)
             {

@@ -242,7 +242,9 @@ namespace UnityEngine.EventSystems
             for (Transform t = hit.transform; t != null; t = t.parent)
             {
                 T handler = t.GetComponents<T>().FirstOrDefault(h => !(h is Behaviour b) || b.isActiveAndEnabled);
-                if (handler != null) { call(handler, data); return true; }
+                if (handler == null) continue;
+                try { call(handler, data); } catch (Exception e) { Debug.LogException(e); }
+                return true;
             }
             return false;
         }

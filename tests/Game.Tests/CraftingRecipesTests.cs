@@ -32,3 +32,20 @@ public class CraftingRecipesTests
         Assert.False(recipe.CanCraft());
     }
 }
+
+public class CraftingWindowTests
+{
+    [Fact]
+    public void CraftingExchangesMaterialsForTheResultAndXp()
+    {
+        Play.NewGame();
+        GameManager.instance.AddItem("Madera", 3);
+        int xp = CharacterStats.instance.currentXp;
+        Play.Type("5", "i", "click:TabCrafteo", "5");
+        Assert.False(GameObject.Find("RecetaPicoHidraulico").GetComponent<RecipeeBar>().craftButton.gameObject.activeSelf);
+        Play.Type("click:CraftAntorcha", "5");
+        Assert.Equal(2, GameManager.instance.numberOfItems[GameManager.instance.itemsHeld.IndexOf("Antorcha")]);
+        Assert.Equal(2, GameManager.instance.numberOfItems[GameManager.instance.itemsHeld.IndexOf("Madera")]);
+        Assert.Equal(xp + 50, CharacterStats.instance.currentXp);
+    }
+}
