@@ -40,7 +40,6 @@ public static class Scenes
         return go;
     }
     public static Sprite Art(string name) { return new Sprite { name = name }; }
-    static T Add<T>(GameObject go) where T : Component { return go.GetComponent<T>() ?? go.AddComponent<T>(); }
     static Text Label(string name, Transform parent, string text = "")
     {
         Text t = Make(name, parent, typeof(Text)).GetComponent<Text>();
@@ -168,10 +167,8 @@ public static class Scenes
 
         LoadingScene loading = canvas.GetComponent<LoadingScene>();
         loading.LoadingScreen = Hidden(Make("LoadingScreen", c));
-        typeof(LoadingScene).GetField("percentText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .SetValue(loading, Label("Percent", loading.LoadingScreen.transform));
-        typeof(LoadingScene).GetField("progressImage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .SetValue(loading, Make("Progress", loading.LoadingScreen.transform, typeof(Image)).GetComponent<Image>());
+        SetPrivate(loading, "percentText", Label("Percent", loading.LoadingScreen.transform));
+        SetPrivate(loading, "progressImage", Make("Progress", loading.LoadingScreen.transform, typeof(Image)).GetComponent<Image>());
 
         PauseMenu pause = canvas.GetComponent<PauseMenu>();
         pause.pausePanel = Hidden(Make("PausePanel", c));
