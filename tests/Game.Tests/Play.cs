@@ -7,7 +7,6 @@ static class Play
     public static void Start()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
-        Engine.Reset();
         Application.persistentDataPath = dir;
         Program.Start();
     }
