@@ -22,6 +22,8 @@ public static class Program
         Input.buttons["Y_Button"] = new[] { "q" };
     }
 
+    static Vector3? mouseAt;
+
     static readonly Dictionary<string, string> keyNames = new Dictionary<string, string>
     {
         { "shift", "left shift" }, { "enter", "return" }, { "esc", "escape" },
@@ -43,6 +45,7 @@ public static class Program
     {
         var keys = new List<string>();
         int frames = 1;
+        mouseAt = null;
         foreach (string word in line.Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries))
         {
             string w = word.ToLowerInvariant();
@@ -55,15 +58,22 @@ public static class Program
         for (int i = 0; i < frames && !Engine.QuitRequested; i++)
         {
             Input.Hold(keys);
+            if (mouseAt.HasValue && Camera.main != null) Input.mousePosition = Camera.main.WorldToScreenPoint(mouseAt.Value);
             Engine.Frame();
         }
         Input.Hold(new string[0]);
     }
 
     // click:Name, rightclick:Name, point:Name and drag:From:To act on a UI object by its name, as the
-    // EventSystem does with the pointer over it.
+    // EventSystem does with the pointer over it;
+    // at:X:Y puts the mouse over the world point (X, Y) through the main camera, for the rest of the step.
     static void Pointer(string[] words)
     {
+        if (words[0].ToLowerInvariant() == "at" && words.Length > 2)
+        {
+            mouseAt = new Vector3(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
+            return;
+        }
         GameObject target = GameObject.Find(words[1]);
         if (target == null) { Console.WriteLine("(nothing named " + words[1] + ")"); return; }
         switch (words[0].ToLowerInvariant())

@@ -10,7 +10,7 @@ using UnityEngine.Experimental.Rendering.LWRP;
 using UnityEngine.Tilemaps;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static GameObject player, playerUI, camera, gameManager, itemButton, buildButton, textPrefab;
     public static readonly Dictionary<string, Item> items = new Dictionary<string, Item>();
@@ -40,13 +40,13 @@ public static class Scenes
         return go;
     }
     public static Sprite Art(string name) { return new Sprite { name = name }; }
-    static Text Label(string name, Transform parent, string text = "")
+    public static Text Label(string name, Transform parent, string text = "")
     {
         Text t = Make(name, parent, typeof(Text)).GetComponent<Text>();
         t.text = text;
         return t;
     }
-    static GameObject Hidden(GameObject go) { go.SetActive(false); return go; }
+    public static GameObject Hidden(GameObject go) { go.SetActive(false); return go; }
 
     // ---- prefabs ----
     static void MakePrefabs()
@@ -100,7 +100,27 @@ public static class Scenes
         MakeItem("Madera");
         MakeItem("Piedra");
         MakeItem("Antorcha");
+        MakePiece("Piso de Madera", 1, p => p.isFloor = true);
+        MakePiece("Pared de Madera", 3, p => p.isWall = true);
+        MakePiece("Techo de Madera", 2, p => p.isRoof = true);
+        MakePiece("Puerta de Madera", 3, p => p.isDoor = true);
     }
+
+    // A construction piece: its prefab is the ghost that follows the mouse in building mode, and its
+    // tiles carry the item's name, which removal refunds and the doors look up.
+    static void MakePiece(string name, int re, Action<BuildObject> kind)
+    {
+        GameObject ghost = Asset(name, typeof(Image), typeof(BuildObject));
+        BuildObject piece = ghost.GetComponent<BuildObject>();
+        piece.RE = re;
+        piece.middle = ScriptableObject.CreateInstance<Tile>();
+        piece.middle.name = name;
+        piece.ruleTile = Rule(name); piece.wallDown = Rule(name); piece.wallUp = Rule(name); piece.wallBorder = Rule(name);
+        piece.door = Rule(name); piece.marco = Rule(name);
+        kind(piece);
+        MakeItem(name, ghost, i => { i.isConstruccion = true; i.isItem = false; });
+    }
+    static RuleTile Rule(string name) { return new RuleTile { name = name }; }
 
     // Each recipe is named after its result, as CraftingSystem looks it up.
     static CraftingRecipes Recipe(string result, int amount, params (string item, int amount)[] materials)
@@ -156,7 +176,8 @@ public static class Scenes
         health.energiaRestauradaPorSol = 1;
         health.energiaPerdidaPorOscuridad = 1;
 
-        canvas.GetComponent<BuildingModeScript>().ioBuildingMode = canvas.GetComponent<AudioSource>();
+        BuildingModeScript building = canvas.GetComponent<BuildingModeScript>();
+        building.ioBuildingMode = building.placeObject = building.removeObject = canvas.GetComponent<AudioSource>();
         canvas.GetComponent<GameOverSelectionScript>().deathMusic = canvas.GetComponent<AudioSource>();
 
         InstructionsScript instructions = canvas.GetComponent<InstructionsScript>();
@@ -237,7 +258,8 @@ public static class Scenes
             }
 
         CraftingSystem crafting = holder.GetComponent<CraftingSystem>();
-        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)) };
+        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
+            Recipe("Piso de Madera", 4, ("Madera", 1)), Recipe("Pared de Madera", 2, ("Madera", 1)), Recipe("Techo de Madera", 2, ("Madera", 1)), Recipe("Puerta de Madera", 1, ("Madera", 2)) };
         crafting.activePanel = Art("activePanel");
         crafting.disabledPanel = Art("disabledPanel");
         Transform crafts = menu.windows[3].transform;
@@ -254,7 +276,8 @@ public static class Scenes
             RecipeeBar recipeBar = Make("Receta" + recipe.name.Replace(" ", ""), crafts, typeof(RecipeeBar)).GetComponent<RecipeeBar>();
             recipeBar.recetaName = recipe.name;
             recipeBar.isTool = items[recipe.name].isTool;
-            recipeBar.isGeneral = !recipeBar.isTool;
+            recipeBar.isBuilding = items[recipe.name].isConstruccion;
+            recipeBar.isGeneral = !recipeBar.isTool && !recipeBar.isBuilding;
             RecipeeBar.Ingrediente Slot(ItemAmount a)
             {
                 GameObject frame = Make(a.item.name, recipeBar.transform, typeof(Image));
@@ -341,63 +364,7 @@ public static class Scenes
         Make("Main Camera", null, typeof(Camera)).tag = "MainCamera";
     }
 
-    static void BuildCrazyJungle()
-    {
-        GameLoader loader = Make("GameLoader", null, typeof(GameLoader)).GetComponent<GameLoader>();
-        loader.player = player;
-        loader.player_UI = playerUI;
-        loader.camera = camera;
-        loader.gameManager = gameManager;
-
-        GameObject controller = Make("SceneController", null, typeof(SceneController));
-        controller.tag = "SceneController";
-        controller.GetComponent<SceneController>().puntosRE = 100;
-
-        GameObject zone = Make("Initial Player Zone", null, typeof(InitialPlayerZone));
-        zone.tag = "InitialPlayerZone";
-        zone.transform.position = new Vector3(390, 420, 0);
-        loader.initialPlayerZone = zone.GetComponent<InitialPlayerZone>();
-
-        GameObject grid = Make("Grid", null, typeof(Grid));
-        foreach (string n in new[] { "Exterior", "Floor", "Wall", "Roof", "Wall Border", "Doors", "Wall View" })
-            Make(n, grid.transform, typeof(Tilemap), typeof(BuildableZone));
-        GameObject wrasp = Make("Wrasp", grid.transform, typeof(Tilemap));
-        wrasp.tag = "Wrasp";
-        Tilemap water = wrasp.GetComponent<Tilemap>();
-        Tile waterTile = ScriptableObject.CreateInstance<Tile>();
-        waterTile.name = "Agua";
-        for (int x = 400; x < 410; x++) for (int y = 380; y < 390; y++) water.SetTile(new Vector3Int(x, y, 0), waterTile);
-
-        Gatherable("Arbol", new Vector3(393, 420, 0), "Hacha", false, "Madera");
-        Gatherable("Roca", new Vector3(387, 420, 0), "Pico", true, "Piedra");
-        Gatherable("Pasto", new Vector3(390, 423, 0), "Hacha", false, null).GetComponent<DestruibleObject>().esPasto = true;
-
-        GameObject light = Make("Global Light", null, typeof(Light2D), typeof(Sun));
-        light.tag = "GlobalLight";
-    }
-
-    // A tree, rock or patch of grass: worn down by the tool whose tag it takes, it drops its material.
-    static GameObject Gatherable(string name, Vector3 position, string tool, bool miningLuck, string drop)
-    {
-        GameObject go = Make(name, null, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D));
-        go.transform.position = position;
-        go.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
-        GameObject bar = Make("LifeBar", go.transform, typeof(Canvas));
-        Make("Slider", bar.transform, typeof(Slider));
-        DestruibleObject target = go.AddComponent<DestruibleObject>();
-        target.canvas = bar.GetComponent<Canvas>();
-        target.slider = bar.GetComponentInChildren<Slider>();
-        target.life = 20;
-        target.expOnDestroy = 20;
-        target.damageTag = tool;
-        target.isTrigger = true;
-        target.luck = miningLuck;
-        target.instasiteObjectAfterDestroy = drop != null;
-        if (drop != null) target.objAfterDestroy.Add(items[drop].gameObject);
-        return go;
-    }
-
-    static void SetPrivate(object target, string field, object value)
+    public static void SetPrivate(object target, string field, object value)
     {
         target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
     }

@@ -224,7 +224,7 @@ public class BuildingModeScript : MonoBehaviour
         {
             for (int x1 = (int)PlayerController.instance.transform.position.y - 20; x1 < PlayerController.instance.transform.position.y + 20; x1++)
             {
-                a.Add(new Vector3Int(i, x1, 1));
+                a.Add(new Vector3Int(i, x1, 0));
             }
         }
 

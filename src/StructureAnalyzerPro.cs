@@ -124,9 +124,7 @@ public class StructureAnalyzerPro
             case AtomStructure.TypeOfAtom.floor:
                 foreach (var itemF in floor)
                 {
-                    // Atoms are matched at z = -10, so tiles placed on any other z are never
-                    // found.
-                    if (itemF.GetLocation() == new Vector3Int(location.x, location.y, -10))
+                    if (itemF.GetLocation() == new Vector3Int(location.x, location.y, 0))
                     {
                         return true;
                     }
@@ -135,7 +133,7 @@ public class StructureAnalyzerPro
             case AtomStructure.TypeOfAtom.roof:
                 foreach (var itemR in roof)
                 {
-                    if (itemR.GetLocation() == new Vector3Int(location.x, location.y, -10))
+                    if (itemR.GetLocation() == new Vector3Int(location.x, location.y, 0))
                     {
                         return true;
                     }
@@ -144,7 +142,7 @@ public class StructureAnalyzerPro
             case AtomStructure.TypeOfAtom.wall:
                 foreach (var itemW in walls)
                 {
-                    if (itemW.GetLocation() == new Vector3Int(location.x, location.y, -10))
+                    if (itemW.GetLocation() == new Vector3Int(location.x, location.y, 0))
                     {
                         return true;
                     }
