@@ -233,6 +233,7 @@ namespace UnityEngine
                 if (i.owner && i.owner.isActiveAndEnabled) Send(i.owner, i.method);
             }
             Broadcast("LateUpdate");
+            Broadcast("OnGUI");
             foreach (var d in doomed.Where(d => d.at <= Time.time).ToList())
             {
                 doomed.Remove(d);
