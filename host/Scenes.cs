@@ -46,6 +46,12 @@ public static partial class Scenes
         t.text = text;
         return t;
     }
+    public static GameObject ButtonTo(string name, Transform parent, UnityEngine.Events.UnityAction call)
+    {
+        GameObject go = Make(name, parent, typeof(Image), typeof(Button));
+        go.GetComponent<Button>().onClick.AddListener(call);
+        return go;
+    }
     public static GameObject Hidden(GameObject go) { go.SetActive(false); return go; }
 
     // ---- prefabs ----
@@ -184,7 +190,11 @@ public static partial class Scenes
         instructions.instructionsContainer = Hidden(Make("Instructions", c));
         instructions.instructions = Label("InstructionsText", instructions.instructionsContainer.transform);
 
-        canvas.GetComponent<GameOverCanvas>().gameOverPanel = Hidden(Make("GameOverPanel", c));
+        GameOverCanvas gameOver = canvas.GetComponent<GameOverCanvas>();
+        gameOver.gameOverPanel = Hidden(Make("GameOverPanel", c));
+        Label("GameOverText", gameOver.gameOverPanel.transform, "Game Over");
+        ButtonTo("PlayAgain", gameOver.gameOverPanel.transform, gameOver.PlayAgain);
+        ButtonTo("Exit", gameOver.gameOverPanel.transform, gameOver.Bye);
 
         LoadingScene loading = canvas.GetComponent<LoadingScene>();
         loading.LoadingScreen = Hidden(Make("LoadingScreen", c));
@@ -193,7 +203,10 @@ public static partial class Scenes
 
         PauseMenu pause = canvas.GetComponent<PauseMenu>();
         pause.pausePanel = Hidden(Make("PausePanel", c));
-        pause.cargarButton = Make("Cargar", pause.pausePanel.transform, typeof(Image), typeof(Button));
+        ButtonTo("Reanudar", pause.pausePanel.transform, pause.Resume);
+        ButtonTo("Guardar", pause.pausePanel.transform, pause.Save);
+        pause.cargarButton = ButtonTo("Cargar", pause.pausePanel.transform, pause.Load);
+        ButtonTo("MenuPrincipal", pause.pausePanel.transform, pause.Menu);
 
         // Quick access: eight slots keyed 1 to 8.
         GameObject qa = Make("QuickAccess", c, typeof(QuickAccessInv));
@@ -309,7 +322,7 @@ public static partial class Scenes
         GameObject go = Asset("GameManager", typeof(GameManager), typeof(Tormenta), typeof(DayNightCycle), typeof(TransitionManager), typeof(SaveAndLoad),
             typeof(ScenesStatus), typeof(QuantumStoneStatus), typeof(CharacterStats), typeof(BuildingsStatus), typeof(AntenaTeleport), typeof(DialogMan),
             typeof(ChestsStatus), typeof(BattleStatus), typeof(MinasStatus), typeof(Animals), typeof(AbilitiesReference), typeof(OzeanStoneStatus),
-            typeof(AudioSource), typeof(musicManager));
+            typeof(AudioSource), typeof(musicManager), typeof(TeleportedScene));
         go.tag = "GameManager";
         GameManager gm = go.GetComponent<GameManager>();
         gm.referenceItems = items.Values.ToList();
@@ -336,7 +349,7 @@ public static partial class Scenes
 
         go.GetComponent<QuantumStoneStatus>().QuantumStone = Asset("QuantumStone");
         go.GetComponent<QuantumStoneStatus>().QuantumStone.tag = "QuantumStone";
-        go.GetComponent<ChestsStatus>().chest = Asset("Chest", typeof(ChestScript)).GetComponent<ChestScript>();
+        go.GetComponent<ChestsStatus>().chest = Asset("Chest", typeof(SpriteRenderer), typeof(Animator), typeof(ChestScript)).GetComponent<ChestScript>();
         go.GetComponent<musicManager>().musicPlaylist = new[] { new AudioClip { name = "Jungle", length = 120 } };
         return go;
     }

@@ -94,7 +94,7 @@ public class PauseMenu : MonoBehaviour
         //Si tiene un archivo de guardado, cargar la partida de ese archivo
         if (System.IO.File.Exists(Application.persistentDataPath + "/WarningDoNotOpenOrDelete.thorment"))
         {
-            Time.timeScale = 1f;
+            Resume();
             SaveAndLoad.instance.LoadData();
         }
     }
@@ -104,7 +104,7 @@ public class PauseMenu : MonoBehaviour
     /// </summary>
     public void Menu()
     {
-        Time.timeScale = 1f;
+        Resume();
         SceneManager.LoadScene("MenuScene");
     }
 }

@@ -3,12 +3,6 @@ using Xunit;
 
 public class GatheringTests
 {
-    static int Held(string item)
-    {
-        int i = GameManager.instance.itemsHeld.IndexOf(item);
-        return i < 0 ? 0 : GameManager.instance.numberOfItems[i];
-    }
-
     [Fact]
     public void CuttingATreeDownAddsItsWoodAndXp()
     {
@@ -16,7 +10,7 @@ public class GatheringTests
         int xp = CharacterStats.instance.currentXp;
         Play.Type("alpha1", "5", "d 15", "5", "click 60", "30");
         Assert.True(GameObject.Find("Arbol") == null);
-        Assert.Equal(1, Held("Madera"));
+        Assert.Equal(1, Play.Held("Madera"));
         Assert.Equal(xp + 20, CharacterStats.instance.currentXp);
     }
 
@@ -29,6 +23,6 @@ public class GatheringTests
         Assert.True(GameObject.Find("Roca") != null);
         Play.Type("alpha2", "5", "click 60", "30", "w 6", "30");
         Assert.True(GameObject.Find("Roca") == null);
-        Assert.Equal(2, Held("Piedra"));
+        Assert.Equal(2, Play.Held("Piedra"));
     }
 }
