@@ -41,6 +41,13 @@ public static partial class Scenes
 
         GameObject light = Make("Global Light", null, typeof(Light2D), typeof(Sun));
         light.tag = "GlobalLight";
+
+        // Fireflies over the grass by night, each particle with its light.
+        GameObject fireflies = Asset("Luciernagas", typeof(ParticleSystem), typeof(AddLight));
+        fireflies.GetComponent<AddLight>().light = Asset("Luz", typeof(Light2D));
+        GameObject spot = Make("Luciernagas Spot", null, typeof(FirefliesSpot));
+        spot.transform.position = new Vector3(385, 425, 0);
+        spot.GetComponent<FirefliesSpot>().luciernagas = fireflies;
     }
 
     // Buildable ground, with the house trigger over it that opens doors and hides roofs.

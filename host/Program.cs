@@ -89,7 +89,7 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        Text.textChanged += t => { if (!Engine.Building && t.gameObject.activeInHierarchy) Print(t); };
+        Text.textChanged += t => { if (!Engine.Building && t.gameObject.activeInHierarchy && t.gameObject.scene.name != null) Print(t); };
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
         {
             Console.WriteLine("== " + scene.name);

@@ -18,8 +18,10 @@ public static partial class Scenes
     public static void Register()
     {
         items.Clear();
-        // The project's script execution order: SceneController runs after the persistent objects.
+        // The project's script execution order: SceneController runs after the persistent objects,
+        // and the day clock before the scripts that ask whether it is day.
         Engine.ExecutionOrder[typeof(SceneController)] = 100;
+        Engine.ExecutionOrder[typeof(DayNightCycle)] = -100;
         MakePrefabs();
         Engine.RegisterScene("MenuScene", BuildMenu);
         Engine.RegisterScene("CrazyJungle", BuildCrazyJungle);
@@ -335,9 +337,20 @@ public static partial class Scenes
         storm.minTimeTormenta = 2;
         storm.maxTimeTormenta = 5;
         storm.duracionTormenta = 1;
-        storm.stormSpeed = 5;
+        storm.stormSpeed = 60;
         storm.lluviaBaja1 = Asset("LluviaBaja1");
         storm.lluviaBaja2 = Asset("LluviaBaja2");
+        // The heavy rain at zero drops its drops over the screen; the storm cloud chases the player.
+        storm.lluvia = Asset("Lluvia", typeof(RainGenerator));
+        storm.lluvia.GetComponent<RainGenerator>().rain = Asset("Gota");
+        storm.lluvia.GetComponent<RainGenerator>().Area = new Vector2(20, 12);
+        storm.niebla = Asset("Niebla", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(ParticleSystem), typeof(StormMovement));
+        storm.niebla.tag = "STORM";
+        storm.niebla.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+        storm.niebla.GetComponent<Rigidbody2D>().gravityScale = 0;
+        storm.niebla.GetComponent<CircleCollider2D>().isTrigger = true;
+        storm.niebla.GetComponent<CircleCollider2D>().radius = 3;
+        storm.niebla.GetComponent<StormMovement>().stormVanish = Asset("StormVanish");
 
         DayNightCycle day = go.GetComponent<DayNightCycle>();
         day.dayTime = 5;
@@ -347,7 +360,9 @@ public static partial class Scenes
         day.dayColor = Color.white;
         day.nightColor = new Color(0.2f, 0.2f, 0.5f);
 
-        go.GetComponent<QuantumStoneStatus>().QuantumStone = Asset("QuantumStone");
+        go.GetComponent<QuantumStoneStatus>().QuantumStone = Asset("QuantumStone", typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(QuantumStone));
+        go.GetComponent<QuantumStoneStatus>().QuantumStone.GetComponent<CircleCollider2D>().isTrigger = true;
+        go.GetComponent<OzeanStoneStatus>().time = 60;
         go.GetComponent<QuantumStoneStatus>().QuantumStone.tag = "QuantumStone";
         go.GetComponent<ChestsStatus>().chest = Asset("Chest", typeof(SpriteRenderer), typeof(Animator), typeof(ChestScript)).GetComponent<ChestScript>();
         go.GetComponent<musicManager>().musicPlaylist = new[] { new AudioClip { name = "Jungle", length = 120 } };

@@ -153,9 +153,8 @@ public class Estructura
 	{
 		foreach (AtomStructure atom in this.GetAllFloor())
 		{
-			// A 0.5 radius around integer cells only matches a location within half a tile of a
-			// floor cell.
-			if (Vector2.Distance(new Vector2(atom.GetLocation().x, atom.GetLocation().y), location) <= 0.5f)
+			// The location is cut to its cell as IsValid cuts it, and matched against the floor cells.
+			if (atom.GetLocation().x == (int)location.x && atom.GetLocation().y == (int)location.y)
 			{
 				return true;
 			}

@@ -41,6 +41,7 @@ namespace UnityEngine
             foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
             {
                 t.owner.isAsset = true;
+                t.owner.sceneName = null;
                 objects.Remove(t.owner);
                 building?.Remove(t.owner);
             }

@@ -97,7 +97,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Graphic : Behaviour
+    public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
         public bool raycastTarget = true;
@@ -131,6 +131,8 @@ namespace UnityEngine.UI
                 textChanged?.Invoke(this);
             }
         }
+        // A text that comes on screen is read as if it had just changed.
+        void OnEnable() { if (content != "") textChanged?.Invoke(this); }
     }
 
     public class Image : Graphic
@@ -313,6 +315,8 @@ namespace TMPro
                 textChanged?.Invoke(this);
             }
         }
+        // A text that comes on screen is read as if it had just changed.
+        void OnEnable() { if (content != "") textChanged?.Invoke(this); }
     }
 }
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>Starts the host's player on a fresh data folder and types input lines into it.</summary>
@@ -28,5 +29,33 @@ static class Play
     {
         Start();
         Type("", "down", "", "return", "10");
+    }
+
+    /// <summary>Walks with the movement keys, a frame at a time, until the player stands near (x, y).</summary>
+    public static void WalkTo(float x, float y)
+    {
+        Transform player = PlayerController.instance.transform;
+        for (int i = 0; i < 2000 && System.Math.Abs(player.position.x - x) > 0.2f; i++) Type(player.position.x < x ? "d" : "a");
+        for (int i = 0; i < 2000 && System.Math.Abs(player.position.y - y) > 0.2f; i++) Type(player.position.y < y ? "w" : "s");
+        Type("10");
+    }
+
+    static void Place(string slot, params (int x, int y)[] cells)
+    {
+        Type(slot, "");
+        foreach (var (x, y) in cells) Type("at:" + x + ".5:" + y + ".5 click", "");
+    }
+
+    /// <summary>In building mode, a room on the plot: floor x 396-398 by y 412-415, walled round,
+    /// its two inner cells roofed, and a door in the bottom wall. RE 49.</summary>
+    public static void BuildRoom()
+    {
+        foreach (string piece in new[] { "Piso de Madera", "Pared de Madera", "Techo de Madera", "Puerta de Madera" })
+            GameManager.instance.AddItem(piece, 20);
+        Type("m", "5");
+        Place("alpha1", Enumerable.Range(396, 3).SelectMany(x => Enumerable.Range(412, 4).Select(y => (x, y))).ToArray());
+        Place("alpha2", (396, 412), (396, 413), (396, 414), (396, 415), (398, 412), (398, 413), (398, 414), (398, 415), (397, 412), (397, 415));
+        Place("alpha3", (397, 413), (397, 414));
+        Place("alpha4", (397, 412));
     }
 }
