@@ -59,7 +59,9 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target is Component c ? c.gameObject : target as GameObject;
-            if (go) go.transform.root.gameObject.sceneName = Engine.DontDestroyScene;
+            // As documented: only a root object is kept; for a child it warns.
+            if (go && go.transform.parent != null) Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+            else if (go) go.sceneName = Engine.DontDestroyScene;
         }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }

@@ -213,6 +213,7 @@ namespace UnityEngine
             Time.BeginFrame(FrameTime);
             RunStarts();
             fixedAccumulator += Time.deltaTime;
+            RunStarts();
             while (fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): plain 2D physics, written from how the game's scripts
 // call it and from the engine's documented behaviour. Bodies move by their velocity each fixed step (gravity
 // and forces for dynamic bodies); colliders are simple shapes (box, circle; capsule and polygon as boxes);
-// each step compares them and sends trigger or collision messages. There is no collision response.
+// each step compares them and sends trigger or collision messages. The one response: a dynamic body stops
+// against a solid collider that it would enter.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -96,7 +97,21 @@ namespace UnityEngine
             Vector3 p = transform.position;
             Vector2 next = moveTo ? moveTarget : new Vector2(p.x + linear.x * dt, p.y + linear.y * dt);
             moveTo = false;
-            if (next.x != p.x || next.y != p.y) transform.position = new Vector3(next.x, next.y, p.z);
+            if (next.x != p.x || next.y != p.y)
+            {
+                transform.position = new Vector3(next.x, next.y, p.z);
+                // A dynamic body stops against a solid collider that it would enter, its velocity into it zeroed.
+                if (type == RigidbodyType2D.Dynamic && Physics2D.Blocked(this, p))
+                {
+                    transform.position = new Vector3(next.x, p.y, p.z);
+                    bool blockedX = Physics2D.Blocked(this, p);
+                    transform.position = new Vector3(blockedX ? p.x : next.x, next.y, p.z);
+                    bool blockedY = Physics2D.Blocked(this, p);
+                    if (blockedY) transform.position = new Vector3(blockedX ? p.x : next.x, p.y, p.z);
+                    if (blockedX) linear.x = 0f;
+                    if (blockedY) linear.y = 0f;
+                }
+            }
 
             if (turnTo) rotation = turnTarget;
             else if (angular != 0f) rotation = rotation + angular * dt;
@@ -535,6 +550,26 @@ namespace UnityEngine
                 }
             }
             return found;
+        }
+
+        /// <summary>Whether the body's solid colliders, where they stand now, overlap a solid collider that they did not
+        /// overlap at the position it came from.</summary>
+        internal static bool Blocked(Rigidbody2D body, Vector3 from)
+        {
+            var mine = body.GetComponents<Collider2D>().Where(c => c.enabled && !c.isTrigger).ToList();
+            if (mine.Count == 0) return false;
+            var others = Colliders(-1).Where(e => !e.collider.isTrigger && !ReferenceEquals(e.body, body)).ToList();
+            var hit = new List<Collider2D>();
+            foreach (Collider2D c in mine)
+                foreach (Entry e in others)
+                    if (!ignoredPairs.Contains(new Pair(c, e.collider)) && !ignoredLayers[c.owner.layer & 31, e.collider.owner.layer & 31]
+                        && Shape.Overlap(c.WorldShape(), e.shape)) hit.Add(e.collider);
+            if (hit.Count == 0) return false;
+            Vector3 now = body.transform.position;
+            body.transform.position = from;
+            bool entered = hit.Any(h => !mine.Any(c => Shape.Overlap(c.WorldShape(), h.WorldShape())));
+            body.transform.position = now;
+            return entered;
         }
 
         /// <summary>Forgets ignored pairs and layers, touching pairs and a changed gravity: a fresh start.</summary>

@@ -30,7 +30,7 @@ public class DeathAndSaveTests
     public void ASavedGameComesBackOnContinueInANewRun()
     {
         Play.NewGame();
-        Play.Type("alpha1", "5", "d 15", "5", "click 60", "30");
+        Play.Type("alpha1", "5", "d 15", "5", "click 60", "30", "d 10", "10");
         Play.Type("i", "click:TabCrafteo", "click:Construccion", "click:CraftPisodeMadera", "5", "i", "5");
         Play.Type("m", "5", "alpha1", "", "at:396.5:412.5 click", "", "m", "5", "s 20", "10");
         Vector3 position = PlayerController.instance.transform.position;

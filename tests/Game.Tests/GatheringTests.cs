@@ -10,6 +10,7 @@ public class GatheringTests
         int xp = CharacterStats.instance.currentXp;
         Play.Type("alpha1", "5", "d 15", "5", "click 60", "30");
         Assert.True(GameObject.Find("Arbol") == null);
+        Play.Type("d 10", "10");
         Assert.Equal(1, Play.Held("Madera"));
         Assert.Equal(xp + 20, CharacterStats.instance.currentXp);
     }
@@ -21,7 +22,7 @@ public class GatheringTests
         CharacterStats.instance.miningLuck = 2;
         Play.Type("alpha1", "5", "a 15", "5", "click 60", "30");
         Assert.True(GameObject.Find("Roca") != null);
-        Play.Type("alpha2", "5", "click 60", "30", "w 6", "30");
+        Play.Type("alpha2", "5", "click 60", "30", "a 10", "d 12", "w 6", "30");
         Assert.True(GameObject.Find("Roca") == null);
         Assert.Equal(2, Play.Held("Piedra"));
     }

@@ -16,7 +16,7 @@ public class StormTests
         Assert.Equal(CharacterStats.instance.maxHP, CharacterStats.instance.currentHP);
         Assert.True(storm.GetTotalTime() >= 110);
 
-        Play.WalkTo(390, 420);
+        Play.WalkTo(397.5f, 405);
         storm.totalTime = 0.1f;
         for (int i = 0; i < 100 && CharacterStats.instance.currentHP > 0; i++) Play.Type("60");
         Assert.Equal(0, CharacterStats.instance.currentHP);
