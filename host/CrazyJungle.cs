@@ -1,5 +1,5 @@
 // The first area, where a new game starts: the start zone, the tree, rock and grass, the building plot
-// and its tilemaps, and the water shore.
+// and its tilemaps, the water shore, and the door north to Iceland.
 using UnityEngine;
 using UnityEngine.Experimental.Rendering.LWRP;
 using UnityEngine.Tilemaps;
@@ -9,38 +9,14 @@ public static partial class Scenes
 {
     static void BuildCrazyJungle()
     {
-        GameLoader loader = Make("GameLoader", null, typeof(GameLoader)).GetComponent<GameLoader>();
-        loader.player = player;
-        loader.player_UI = playerUI;
-        loader.camera = camera;
-        loader.gameManager = gameManager;
-
-        GameObject controller = Make("SceneController", null, typeof(SceneController));
-        controller.tag = "SceneController";
-        controller.GetComponent<SceneController>().puntosRE = 40;
-
-        GameObject zone = Make("Initial Player Zone", null, typeof(InitialPlayerZone));
-        zone.tag = "InitialPlayerZone";
-        zone.transform.position = new Vector3(390, 420, 0);
-        loader.initialPlayerZone = zone.GetComponent<InitialPlayerZone>();
-
-        GameObject grid = Make("Grid", null, typeof(Grid));
-        foreach (string n in new[] { "Exterior", "Floor", "Wall", "Roof", "Wall Border", "Doors", "Wall View" })
-            Make(n, grid.transform, typeof(Tilemap), typeof(BuildableZone)).tag = n == "Roof" ? "roofTile" : n.StartsWith("Wall") ? "wallTile" : "Untagged";
+        Area(40, new Vector3(390, 420, 0), new BoundsInt(400, 380, 0, 10, 10, 1));
         BuildingPlot(GameObject.Find("Exterior").GetComponent<Tilemap>(), 394, 408, 8, 10);
-        GameObject wrasp = Make("Wrasp", grid.transform, typeof(Tilemap));
-        wrasp.tag = "Wrasp";
-        Tilemap water = wrasp.GetComponent<Tilemap>();
-        Tile waterTile = ScriptableObject.CreateInstance<Tile>();
-        waterTile.name = "Agua";
-        for (int x = 400; x < 410; x++) for (int y = 380; y < 390; y++) water.SetTile(new Vector3Int(x, y, 0), waterTile);
 
         Gatherable("Arbol", new Vector3(393, 420, 0), "Hacha", false, "Madera");
         Gatherable("Roca", new Vector3(387, 420, 0), "Pico", true, "Piedra");
         Gatherable("Pasto", new Vector3(390, 423, 0), "Hacha", false, null).GetComponent<DestruibleObject>().esPasto = true;
 
-        GameObject light = Make("Global Light", null, typeof(Light2D), typeof(Sun));
-        light.tag = "GlobalLight";
+        Door("A Iceland", new Vector3(390, 430, 0), new Vector2(4, 2), 1, "Iceland", 2, new Vector3(390, 426, 0));
 
         // Fireflies over the grass by night, each particle with its light.
         GameObject fireflies = Asset("Luciernagas", typeof(ParticleSystem), typeof(AddLight));
@@ -79,6 +55,7 @@ public static partial class Scenes
         target.expOnDestroy = 20;
         target.damageTag = tool;
         target.isTrigger = true;
+        go.GetComponent<BoxCollider2D>().isTrigger = true;
         target.luck = miningLuck;
         target.instasiteObjectAfterDestroy = drop != null;
         if (drop != null) target.objAfterDestroy.Add(items[drop].gameObject);

@@ -74,7 +74,8 @@ public static class Program
             mouseAt = new Vector3(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
             return;
         }
-        GameObject target = GameObject.Find(words[1]);
+        // A name with spaces is typed with underscores in their place.
+        GameObject target = GameObject.Find(words[1]) ?? GameObject.Find(words[1].Replace('_', ' '));
         if (target == null) { Console.WriteLine("(nothing named " + words[1] + ")"); return; }
         switch (words[0].ToLowerInvariant())
         {

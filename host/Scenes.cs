@@ -22,9 +22,12 @@ public static partial class Scenes
         // and the day clock before the scripts that ask whether it is day.
         Engine.ExecutionOrder[typeof(SceneController)] = 100;
         Engine.ExecutionOrder[typeof(DayNightCycle)] = -100;
+        // The quick-access slots take their keys before the scripts that use the selected item.
+        Engine.ExecutionOrder[typeof(Slot)] = -50;
         MakePrefabs();
         Engine.RegisterScene("MenuScene", BuildMenu);
         Engine.RegisterScene("CrazyJungle", BuildCrazyJungle);
+        Engine.RegisterScene("Iceland", BuildIceland);
     }
 
     // ---- helpers ----
@@ -108,6 +111,7 @@ public static partial class Scenes
         MakeItem("Madera");
         MakeItem("Piedra");
         MakeItem("Antorcha");
+        MakeItem("Antena");
         MakePiece("Piso de Madera", 1, p => p.isFloor = true);
         MakePiece("Pared de Madera", 3, p => p.isWall = true);
         MakePiece("Techo de Madera", 2, p => p.isRoof = true);
@@ -171,7 +175,8 @@ public static partial class Scenes
     static GameObject MakeCanvas()
     {
         GameObject canvas = Asset("Canvas", typeof(Canvas), typeof(HealthBarController), typeof(BuildingModeScript), typeof(ObjectsForDialogMan),
-            typeof(InstructionsScript), typeof(GameOverCanvas), typeof(LoadingScene), typeof(PauseMenu), typeof(GameOverSelectionScript), typeof(AudioSource), typeof(CursorController));
+            typeof(InstructionsScript), typeof(GameOverCanvas), typeof(LoadingScene), typeof(PauseMenu), typeof(GameOverSelectionScript), typeof(AudioSource), typeof(CursorController),
+            typeof(AntenaShow));
         canvas.tag = "canvas";
         Transform c = canvas.transform;
 
@@ -191,6 +196,17 @@ public static partial class Scenes
         InstructionsScript instructions = canvas.GetComponent<InstructionsScript>();
         instructions.instructionsContainer = Hidden(Make("Instructions", c));
         instructions.instructions = Label("InstructionsText", instructions.instructionsContainer.transform);
+
+        // The prompt that DialogMan and the antennas show, and the list of antennas to travel to.
+        ObjectsForDialogMan dialog = canvas.GetComponent<ObjectsForDialogMan>();
+        dialog.TextObject = Hidden(Make("TextObject", c));
+        dialog.TextObjectText = Label("TextObjectText", dialog.TextObject.transform);
+        AntenaShow antennas = canvas.GetComponent<AntenaShow>();
+        antennas.AntenaCanvas = Hidden(Make("AntenaCanvas", c));
+        antennas.Listadeantenas = Make("AntenasDisponibles", antennas.AntenaCanvas.transform);
+        antennas.BotonAntena = Asset("BotonAntena", typeof(Image), typeof(Button), typeof(AntenaButtonData));
+        Label("BotonText", antennas.BotonAntena.transform);
+        antennas.BotonAntena.GetComponent<Button>().onClick.AddListener(antennas.BotonAntena.GetComponent<AntenaButtonData>().Teletransportar);
 
         GameOverCanvas gameOver = canvas.GetComponent<GameOverCanvas>();
         gameOver.gameOverPanel = Hidden(Make("GameOverPanel", c));
@@ -273,7 +289,7 @@ public static partial class Scenes
             }
 
         CraftingSystem crafting = holder.GetComponent<CraftingSystem>();
-        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
+        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Antena", 1, ("Madera", 2), ("Piedra", 2)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
             Recipe("Piso de Madera", 4, ("Madera", 1)), Recipe("Pared de Madera", 2, ("Madera", 1)), Recipe("Techo de Madera", 2, ("Madera", 1)), Recipe("Puerta de Madera", 1, ("Madera", 2)) };
         crafting.activePanel = Art("activePanel");
         crafting.disabledPanel = Art("disabledPanel");
@@ -363,6 +379,10 @@ public static partial class Scenes
         go.GetComponent<QuantumStoneStatus>().QuantumStone = Asset("QuantumStone", typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(QuantumStone));
         go.GetComponent<QuantumStoneStatus>().QuantumStone.GetComponent<CircleCollider2D>().isTrigger = true;
         go.GetComponent<OzeanStoneStatus>().time = 60;
+        GameObject antenna = Asset("Antena", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Antena), typeof(AntenaSript));
+        antenna.GetComponent<BoxCollider2D>().isTrigger = true;
+        antenna.GetComponent<BoxCollider2D>().size = new Vector2(2, 2);
+        go.GetComponent<AntenaTeleport>().antena = antenna.GetComponent<Antena>();
         go.GetComponent<QuantumStoneStatus>().QuantumStone.tag = "QuantumStone";
         go.GetComponent<ChestsStatus>().chest = Asset("Chest", typeof(SpriteRenderer), typeof(Animator), typeof(ChestScript)).GetComponent<ChestScript>();
         go.GetComponent<musicManager>().musicPlaylist = new[] { new AudioClip { name = "Jungle", length = 120 } };
@@ -390,6 +410,57 @@ public static partial class Scenes
             if (i == 0) mbc.Continue = button;
         }
         Make("Main Camera", null, typeof(Camera)).tag = "MainCamera";
+    }
+
+    // What every area holds: its loader of the persistent objects, its SceneController, the start
+    // zone, the Grid with the building tilemaps and the water, and the light.
+    static Grid Area(int puntosRE, Vector3 start, BoundsInt water)
+    {
+        GameLoader loader = Make("GameLoader", null, typeof(GameLoader)).GetComponent<GameLoader>();
+        loader.player = player;
+        loader.player_UI = playerUI;
+        loader.camera = camera;
+        loader.gameManager = gameManager;
+
+        GameObject controller = Make("SceneController", null, typeof(SceneController));
+        controller.tag = "SceneController";
+        controller.GetComponent<SceneController>().puntosRE = puntosRE;
+
+        GameObject zone = Make("Initial Player Zone", null, typeof(InitialPlayerZone));
+        zone.tag = "InitialPlayerZone";
+        zone.transform.position = start;
+        loader.initialPlayerZone = zone.GetComponent<InitialPlayerZone>();
+
+        GameObject grid = Make("Grid", null, typeof(Grid));
+        foreach (string n in new[] { "Exterior", "Floor", "Wall", "Roof", "Wall Border", "Doors", "Wall View" })
+            Make(n, grid.transform, typeof(Tilemap), typeof(BuildableZone)).tag = n == "Roof" ? "roofTile" : n.StartsWith("Wall") ? "wallTile" : "Untagged";
+        GameObject wrasp = Make("Wrasp", grid.transform, typeof(Tilemap));
+        wrasp.tag = "Wrasp";
+        Tile waterTile = ScriptableObject.CreateInstance<Tile>();
+        waterTile.name = "Agua";
+        foreach (Vector3Int cell in water.allPositionsWithin) wrasp.GetComponent<Tilemap>().SetTile(cell, waterTile);
+
+        Make("Global Light", null, typeof(Light2D), typeof(Sun)).tag = "GlobalLight";
+        return grid.GetComponent<Grid>();
+    }
+
+    // A door to another area: walking into it loads that area, where the door of the matching entry
+    // puts the player in its landing zone, beside it.
+    static GameObject Door(string name, Vector3 at, Vector2 size, int entry, string open, int entryToOpen, Vector3 landing)
+    {
+        GameObject door = Make(name, null, typeof(BoxCollider2D));
+        door.transform.position = at;
+        door.GetComponent<RectTransform>().sizeDelta = size;
+        door.GetComponent<BoxCollider2D>().isTrigger = true;
+        GameObject zone = Make(name + " Zone", null);
+        zone.transform.position = landing;
+        zone.GetComponent<RectTransform>().sizeDelta = size;
+        SceneTransition transition = door.AddComponent<SceneTransition>();
+        transition.entryNumber = entry;
+        transition.openScene = open;
+        transition.entryNumberToOpen = entryToOpen;
+        transition.zone = zone;
+        return door;
     }
 
     public static void SetPrivate(object target, string field, object value)

@@ -64,7 +64,6 @@ public class AntenaTeleport : MonoBehaviour
         _antena.nombre = antenaData.nombre;
         _antena.posicion = antenaData.posicion;
         _antena.escena = antenaData.escena;
-        GameManager.instance.DeleteItem("Antena", 1);
     }
 
     public void CreateAntena()
@@ -99,6 +98,7 @@ public class AntenaTeleport : MonoBehaviour
 
         // Also uses up one Antena item from the inventory.
         InstantiateAntena(antena);
+        GameManager.instance.DeleteItem("Antena", 1);
     }
 
     public void ShowAntenas(string ignorarAntena)

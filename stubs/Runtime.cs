@@ -212,7 +212,7 @@ namespace UnityEngine.SceneManagement
         {
             foreach (AsyncOperation op in loading.ToList())
             {
-                if (op.progress < 0.9f) { op.progress = Mathf.Min(0.9f, op.progress + 0.3f); continue; }
+                if (op.progress < 0.9f) { op.progress = Mathf.Min(0.9f, op.progress + 0.25f); continue; }
                 if (!op.allowSceneActivation) continue;
                 loading.Remove(op);
                 Engine.LoadScene(op.sceneName);
