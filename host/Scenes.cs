@@ -70,6 +70,7 @@ public static partial class Scenes
         playerUI = MakeCanvas();
         camera = MakeCamera();
         gameManager = MakeGameManager();
+        MakeLoopers();
     }
 
     static Item MakeItem(string name, GameObject prefabInScene = null, Action<Item> set = null)
@@ -327,7 +328,7 @@ public static partial class Scenes
 
     static GameObject MakeCamera()
     {
-        GameObject cam = Asset("Main Camera", typeof(Camera), typeof(CinemachineBrain), typeof(Rigidbody2D), typeof(CameraScritp));
+        GameObject cam = Asset("Main Camera", typeof(Camera), typeof(CinemachineBrain), typeof(Rigidbody2D), typeof(CameraScritp), typeof(CameraShake));
         cam.tag = "MainCamera";
         cam.GetComponent<Rigidbody2D>().gravityScale = 0;
         GameObject vcam = Make("CM vcam", cam.transform, typeof(CinemachineVirtualCamera), typeof(CinemachineBasicMultiChannelPerlin));

@@ -31,12 +31,12 @@ static class Play
         Type("", "down", "", "return", "10");
     }
 
-    /// <summary>Walks with the movement keys, a frame at a time, up or down and then across, until the player stands near (x, y).</summary>
+    /// <summary>Walks with the movement keys, a frame at a time, across and then up or down, until the player stands near (x, y).</summary>
     public static void WalkTo(float x, float y)
     {
         Transform player = PlayerController.instance.transform;
-        for (int i = 0; i < 2000 && System.Math.Abs(player.position.y - y) > 0.2f; i++) Type(player.position.y < y ? "w" : "s");
         for (int i = 0; i < 2000 && System.Math.Abs(player.position.x - x) > 0.2f; i++) Type(player.position.x < x ? "d" : "a");
+        for (int i = 0; i < 2000 && System.Math.Abs(player.position.y - y) > 0.2f; i++) Type(player.position.y < y ? "w" : "s");
         Type("10");
     }
 

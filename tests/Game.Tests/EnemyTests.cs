@@ -1,0 +1,39 @@
+using System.Globalization;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests
+{
+    // Holds the Hoover's beam on a looper, the mouse following it, for up to the given steps of 10 frames.
+    static void Beam(string looper, int steps)
+    {
+        for (int i = 0; i < steps && GameObject.Find(looper) != null; i++)
+        {
+            Vector3 p = GameObject.Find(looper).transform.position;
+            Play.Type("click 10 at:" + p.x.ToString(CultureInfo.InvariantCulture) + ":" + p.y.ToString(CultureInfo.InvariantCulture));
+        }
+    }
+
+    [Fact]
+    public void LoopersHurtThePlayerTheHooverKillsLooper1NotLooper2AndTheDeadStayDead()
+    {
+        Play.NewGame();
+        Assert.Equal(3, GameObject.FindGameObjectsWithTag("Looper").Length);
+        Play.Type("alpha3", "5");
+        for (int i = 0; i < 20 && CharacterStats.instance.currentHP == CharacterStats.instance.maxHP; i++)
+        {
+            Vector3 l = GameObject.Find("Looper_1(Clone)").transform.position;
+            Play.WalkTo(l.x + 3, l.y - 3);
+            Play.Type("30");
+        }
+        Assert.True(CharacterStats.instance.currentHP < CharacterStats.instance.maxHP);
+        Beam("Looper_1(Clone)", 60);
+        Assert.True(GameObject.Find("Looper_1(Clone)") == null);
+        Beam("Looper2(Clone)", 10);
+        Assert.Equal(20, GameObject.Find("Looper2(Clone)").GetComponent<Looper>().lifeSlider.value);
+
+        Play.WalkTo(390, 426);
+        Play.Type("w 60", "200", "s 30", "200");
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Looper").Length);
+    }
+}
