@@ -28,6 +28,8 @@ public static partial class Scenes
         Engine.RegisterScene("MenuScene", BuildMenu);
         Engine.RegisterScene("CrazyJungle", BuildCrazyJungle);
         Engine.RegisterScene("Iceland", BuildIceland);
+        Engine.RegisterScene("MarAbierto", BuildOpenSea);
+        Engine.RegisterScene("ZonaFinal", BuildZonaFinal);
     }
 
     // ---- helpers ----
@@ -113,6 +115,8 @@ public static partial class Scenes
         MakeItem("Piedra");
         MakeItem("Antorcha");
         MakeItem("Antena");
+        MakeItem("Bote", MakeBoat("Bote", 5), i => { i.isBoat = true; i.isItem = false; });
+        MakeItem("Hidrojet", MakeBoat("Hidrojet", 10), i => { i.isBoat = true; i.isItem = false; });
         MakePiece("Piso de Madera", 1, p => p.isFloor = true);
         MakePiece("Pared de Madera", 3, p => p.isWall = true);
         MakePiece("Techo de Madera", 2, p => p.isRoof = true);
@@ -147,7 +151,9 @@ public static partial class Scenes
 
     static GameObject MakePlayer()
     {
-        GameObject go = Asset("Player", typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(PlayerController));
+        GameObject go = Asset("Player", typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(PlayerController));
+        // The circle is off: only the shore's wraspScript reads it.
+        go.GetComponent<CircleCollider2D>().enabled = false;
         go.tag = "Player";
         go.layer = 8;
         go.GetComponent<Rigidbody2D>().gravityScale = 0;
@@ -290,7 +296,7 @@ public static partial class Scenes
             }
 
         CraftingSystem crafting = holder.GetComponent<CraftingSystem>();
-        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Antena", 1, ("Madera", 2), ("Piedra", 2)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
+        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Antena", 1, ("Madera", 2), ("Piedra", 2)), Recipe("Bote", 1, ("Madera", 5)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
             Recipe("Piso de Madera", 4, ("Madera", 1)), Recipe("Pared de Madera", 2, ("Madera", 1)), Recipe("Techo de Madera", 2, ("Madera", 1)), Recipe("Puerta de Madera", 1, ("Madera", 2)) };
         crafting.activePanel = Art("activePanel");
         crafting.disabledPanel = Art("disabledPanel");
@@ -307,7 +313,7 @@ public static partial class Scenes
         {
             RecipeeBar recipeBar = Make("Receta" + recipe.name.Replace(" ", ""), crafts, typeof(RecipeeBar)).GetComponent<RecipeeBar>();
             recipeBar.recetaName = recipe.name;
-            recipeBar.isTool = items[recipe.name].isTool;
+            recipeBar.isTool = items[recipe.name].isTool || items[recipe.name].isBoat;
             recipeBar.isBuilding = items[recipe.name].isConstruccion;
             recipeBar.isGeneral = !recipeBar.isTool && !recipeBar.isBuilding;
             RecipeeBar.Ingrediente Slot(ItemAmount a)
@@ -415,13 +421,19 @@ public static partial class Scenes
 
     // What every area holds: its loader of the persistent objects, its SceneController, the start
     // zone, the Grid with the building tilemaps and the water, and the light.
-    static Grid Area(int puntosRE, Vector3 start, BoundsInt water)
+    static GameLoader Loader()
     {
         GameLoader loader = Make("GameLoader", null, typeof(GameLoader)).GetComponent<GameLoader>();
         loader.player = player;
         loader.player_UI = playerUI;
         loader.camera = camera;
         loader.gameManager = gameManager;
+        return loader;
+    }
+
+    static Grid Area(int puntosRE, Vector3 start, BoundsInt water)
+    {
+        GameLoader loader = Loader();
 
         GameObject controller = Make("SceneController", null, typeof(SceneController));
         controller.tag = "SceneController";

@@ -100,14 +100,17 @@ namespace UnityEngine
             if (next.x != p.x || next.y != p.y)
             {
                 transform.position = new Vector3(next.x, next.y, p.z);
-                // A dynamic body stops against a solid collider that it would enter, its velocity into it zeroed.
+                // A dynamic body stops against a solid collider that it would enter, touching it, its velocity into it zeroed.
                 if (type == RigidbodyType2D.Dynamic && Physics2D.Blocked(this, p))
                 {
                     transform.position = new Vector3(next.x, p.y, p.z);
                     bool blockedX = Physics2D.Blocked(this, p);
-                    transform.position = new Vector3(blockedX ? p.x : next.x, next.y, p.z);
-                    bool blockedY = Physics2D.Blocked(this, p);
-                    if (blockedY) transform.position = new Vector3(blockedX ? p.x : next.x, p.y, p.z);
+                    float x = blockedX ? Physics2D.TouchPoint(this, p, new Vector3(next.x, p.y, p.z)).x : next.x;
+                    Vector3 mid = new Vector3(x, p.y, p.z);
+                    transform.position = new Vector3(x, next.y, p.z);
+                    bool blockedY = Physics2D.Blocked(this, mid);
+                    float y = blockedY ? Physics2D.TouchPoint(this, mid, new Vector3(x, next.y, p.z)).y : next.y;
+                    transform.position = new Vector3(x, y, p.z);
                     if (blockedX) linear.x = 0f;
                     if (blockedY) linear.y = 0f;
                 }
@@ -552,24 +555,52 @@ namespace UnityEngine
             return found;
         }
 
-        /// <summary>Whether the body's solid colliders, where they stand now, overlap a solid collider that they did not
-        /// overlap at the position it came from.</summary>
+        /// <summary>Whether the body's solid colliders, where they stand now, enter a solid collider: one they did not
+        /// overlap at the position it came from, or one they only touched there and now press into.</summary>
         internal static bool Blocked(Rigidbody2D body, Vector3 from)
         {
             var mine = body.GetComponents<Collider2D>().Where(c => c.enabled && !c.isTrigger).ToList();
             if (mine.Count == 0) return false;
             var others = Colliders(-1).Where(e => !e.collider.isTrigger && !ReferenceEquals(e.body, body)).ToList();
-            var hit = new List<Collider2D>();
+            var now = Depths(mine, others);
+            if (now.Count == 0) return false;
+            Vector3 at = body.transform.position;
+            body.transform.position = from;
+            var before = Depths(mine, others.Select(e => { e.shape = e.collider.WorldShape(); return e; }).ToList());
+            body.transform.position = at;
+            // Entering: a new overlap, or a resting contact pressed deeper than the skin.
+            foreach (var kv in now)
+            {
+                if (!before.TryGetValue(kv.Key, out float was)) return true;
+                if (was < 0.1f && kv.Value > Math.Max(was, 0.01f) + 1e-5f) return true;
+            }
+            return false;
+        }
+        static Dictionary<Pair, float> Depths(List<Collider2D> mine, List<Entry> others)
+        {
+            var d = new Dictionary<Pair, float>();
             foreach (Collider2D c in mine)
                 foreach (Entry e in others)
-                    if (!ignoredPairs.Contains(new Pair(c, e.collider)) && !ignoredLayers[c.owner.layer & 31, e.collider.owner.layer & 31]
-                        && Shape.Overlap(c.WorldShape(), e.shape)) hit.Add(e.collider);
-            if (hit.Count == 0) return false;
-            Vector3 now = body.transform.position;
-            body.transform.position = from;
-            bool entered = hit.Any(h => !mine.Any(c => Shape.Overlap(c.WorldShape(), h.WorldShape())));
-            body.transform.position = now;
-            return entered;
+                {
+                    if (ignoredPairs.Contains(new Pair(c, e.collider)) || ignoredLayers[c.owner.layer & 31, e.collider.owner.layer & 31]) continue;
+                    Shape a = c.WorldShape();
+                    if (!Shape.Overlap(a, e.shape)) continue;
+                    Vector2 ea = a.Extents, eb = e.shape.Extents, dc = e.shape.center - a.center;
+                    d[new Pair(c, e.collider)] = Math.Min(ea.x + eb.x - Math.Abs(dc.x), ea.y + eb.y - Math.Abs(dc.y));
+                }
+            return d;
+        }
+        /// <summary>The first point from a towards b where the body would be blocked: touching, not short of it.</summary>
+        internal static Vector3 TouchPoint(Rigidbody2D body, Vector3 a, Vector3 b)
+        {
+            float lo = 0f, hi = 1f;
+            for (int i = 0; i < 30; i++)
+            {
+                float m = (lo + hi) * 0.5f;
+                body.transform.position = Vector3.Lerp(a, b, m);
+                if (Blocked(body, a)) hi = m; else lo = m;
+            }
+            return Vector3.Lerp(a, b, hi);
         }
 
         /// <summary>Forgets ignored pairs and layers, touching pairs and a changed gravity: a fresh start.</summary>
