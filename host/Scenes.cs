@@ -30,6 +30,7 @@ public static partial class Scenes
         Engine.RegisterScene("Iceland", BuildIceland);
         Engine.RegisterScene("MarAbierto", BuildOpenSea);
         Engine.RegisterScene("ZonaFinal", BuildZonaFinal);
+        Engine.RegisterScene("CrazyJungle_Mina", BuildCrazyJungleMina);
     }
 
     // ---- helpers ----
@@ -100,6 +101,8 @@ public static partial class Scenes
         T tool = go.GetComponent<T>();
         tool.damage = damage;
         tool.toolLevel = 1;
+        // The pickaxe also has a solid collider: the ore tilemap answers collisions only.
+        if (tool is Pico) go.AddComponent<BoxCollider2D>();
         if (tool is Hoover hoover) { hoover.audioSource = go.GetComponent<AudioSource>(); hoover.shootRange = 10; hoover.shootDelay = 0.5f; }
         return go;
     }
@@ -113,7 +116,10 @@ public static partial class Scenes
         MakeItem("Pico Hidraulico", MakeTool<Pico>("Pico Hidraulico", "Pico", 20), i => { i.isTool = true; i.isItem = false; });
         MakeItem("Madera");
         MakeItem("Piedra");
-        MakeItem("Antorcha");
+        // A torch set down in a mine turns its circle off.
+        MakeItem("Antorcha", null, i => { UnityEngine.Object.DestroyImmediate(i.GetComponent<BoxCollider2D>()); i.gameObject.AddComponent<CircleCollider2D>().isTrigger = true; });
+        MakeItem("Hierrium");
+        MakeItem("Tlaloctita");
         MakeItem("Antena");
         MakeItem("Bote", MakeBoat("Bote", 5), i => { i.isBoat = true; i.isItem = false; });
         MakeItem("Hidrojet", MakeBoat("Hidrojet", 10), i => { i.isBoat = true; i.isItem = false; });
@@ -392,6 +398,7 @@ public static partial class Scenes
         go.GetComponent<AntenaTeleport>().antena = antenna.GetComponent<Antena>();
         go.GetComponent<QuantumStoneStatus>().QuantumStone.tag = "QuantumStone";
         go.GetComponent<ChestsStatus>().chest = Asset("Chest", typeof(SpriteRenderer), typeof(Animator), typeof(ChestScript)).GetComponent<ChestScript>();
+        go.GetComponent<MinasStatus>().tilesReferences = new List<TilesReferences> { new TilesReferences { name = "Hierrium", tile = OreTile("Hierrium") }, new TilesReferences { name = "Tlaloctita", tile = OreTile("Tlaloctita") } };
         go.GetComponent<musicManager>().musicPlaylist = new[] { new AudioClip { name = "Jungle", length = 120 } };
         return go;
     }

@@ -230,9 +230,8 @@ public class mineralesScript : MonoBehaviour
                     {
                         for (int i = 0; i < cantMineral; i++)
                         {
-                            // Items spawn at the truncated contact point plus half a cell, which
-                            // can differ from the cleared cell.
-                            Instantiate(mineral.mineralItem, new Vector3(globalPosInt.x + 0.5f, globalPosInt.y + 0.5f), Quaternion.identity);
+                            // Items spawn in the middle of the cleared cell.
+                            Instantiate(mineral.mineralItem, new Vector3(tilePos.x + 0.5f, tilePos.y + 0.5f), Quaternion.identity);
                         }
 
                         // A flat 10 XP is given here; expOnDestroy is not read.
@@ -276,8 +275,8 @@ public class mineralesScript : MonoBehaviour
         // and the tile breaks at once.
         mineral = mineralsList.Find(c => c.name.Equals(mineralName));
 
-        slider.value = mineral.life;
         slider.maxValue = mineral.life;
+        slider.value = mineral.life;
 
     }
 

@@ -174,19 +174,20 @@ namespace UnityEngine
         }
 
         static int Order(MonoBehaviour mb) { return ExecutionOrder.TryGetValue(mb.GetType(), out int n) ? n : 0; }
-        static IEnumerable<MonoBehaviour> Behaviours()
+        // The live behaviours that pass a test, active and enabled when the pass begins, in execution order.
+        static List<MonoBehaviour> Behaviours(Func<MonoBehaviour, bool> which)
         {
             return Live().SelectMany(go => go.components.OfType<MonoBehaviour>())
-                .Where(mb => !mb.destroyed && mb.awoken && mb.isActiveAndEnabled).OrderBy(Order).ToList();
+                .Where(mb => !mb.destroyed && mb.awoken && which(mb) && mb.isActiveAndEnabled).OrderBy(Order).ToList();
         }
         static void Broadcast(string message)
         {
-            foreach (MonoBehaviour mb in Behaviours())
+            foreach (MonoBehaviour mb in Behaviours(mb => mb.started && FindMethod(mb.GetType(), message, 0) != null))
                 if (!mb.destroyed && mb.isActiveAndEnabled && mb.started) Send(mb, message);
         }
         static void RunStarts()
         {
-            foreach (MonoBehaviour mb in Behaviours())
+            foreach (MonoBehaviour mb in Behaviours(mb => !mb.started))
                 if (!mb.started && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
         }
 
@@ -211,7 +212,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.BeginFrame(FrameTime);
-            RunStarts();
             fixedAccumulator += Time.deltaTime;
             RunStarts();
             while (fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
@@ -253,7 +253,7 @@ namespace UnityEngine
 
         internal static void Quit()
         {
-            foreach (MonoBehaviour mb in Behaviours().ToList()) Send(mb, "OnApplicationQuit");
+            foreach (MonoBehaviour mb in Behaviours(mb => true)) Send(mb, "OnApplicationQuit");
             QuitRequested = true;
         }
     }

@@ -307,6 +307,13 @@ namespace UnityEngine
         }
 
         internal virtual Shape WorldShape() { return Shape.None; }
+
+        /// <summary>The part of this collider that touches another shape; most colliders are one shape.</summary>
+        internal virtual bool Touching(Shape other, out Shape part)
+        {
+            part = WorldShape();
+            return Shape.Overlap(part, other);
+        }
     }
 
     public class BoxCollider2D : Collider2D
@@ -561,12 +568,12 @@ namespace UnityEngine
         {
             var mine = body.GetComponents<Collider2D>().Where(c => c.enabled && !c.isTrigger).ToList();
             if (mine.Count == 0) return false;
-            var others = Colliders(-1).Where(e => !e.collider.isTrigger && !ReferenceEquals(e.body, body)).ToList();
+            var others = (solids ?? Colliders(-1)).Where(e => !e.collider.isTrigger && !ReferenceEquals(e.body, body) && !e.collider.destroyed && e.collider.enabled).ToList();
             var now = Depths(mine, others);
             if (now.Count == 0) return false;
             Vector3 at = body.transform.position;
             body.transform.position = from;
-            var before = Depths(mine, others.Select(e => { e.shape = e.collider.WorldShape(); return e; }).ToList());
+            var before = Depths(mine, others);
             body.transform.position = at;
             // Entering: a new overlap, or a resting contact pressed deeper than the skin.
             foreach (var kv in now)
@@ -584,8 +591,8 @@ namespace UnityEngine
                 {
                     if (ignoredPairs.Contains(new Pair(c, e.collider)) || ignoredLayers[c.owner.layer & 31, e.collider.owner.layer & 31]) continue;
                     Shape a = c.WorldShape();
-                    if (!Shape.Overlap(a, e.shape)) continue;
-                    Vector2 ea = a.Extents, eb = e.shape.Extents, dc = e.shape.center - a.center;
+                    if (!e.collider.Touching(a, out Shape b)) continue;
+                    Vector2 ea = a.Extents, eb = b.Extents, dc = b.center - a.center;
                     d[new Pair(c, e.collider)] = Math.Min(ea.x + eb.x - Math.Abs(dc.x), ea.y + eb.y - Math.Abs(dc.y));
                 }
             return d;
@@ -613,14 +620,19 @@ namespace UnityEngine
         }
 
         /// <summary>One fixed step: move the bodies, then find the touching pairs and send their messages.</summary>
+        // The colliders of the step being simulated, found once for the bodies that it moves.
+        static List<Entry> solids;
+
         internal static void Simulate(float dt)
         {
+            solids = Colliders(-1);
             foreach (GameObject go in Engine.Live())
             {
                 if (go.destroyed || !go.activeInHierarchy) continue;
                 foreach (Component c in go.components.ToList())
                     if (c is Rigidbody2D body && !body.destroyed && body.simulated) body.Step(dt, gravity);
             }
+            solids = null;
 
             ignoredPairs.RemoveWhere(p => p.a.destroyed || p.b.destroyed);
             List<Entry> all = Colliders(-1).OrderBy(e => e.minX).ToList();
@@ -641,9 +653,9 @@ namespace UnityEngine
                     if (!trigger && ta != RigidbodyType2D.Dynamic && tb != RigidbodyType2D.Dynamic) continue;
                     var pair = new Pair(a.collider, b.collider);
                     if (ignoredPairs.Contains(pair) || ignoredLayers[a.collider.owner.layer & 31, b.collider.owner.layer & 31]) continue;
-                    if (!Shape.Overlap(a.shape, b.shape)) continue;
+                    if (!a.collider.Touching(b.shape, out Shape sa) || !b.collider.Touching(sa, out Shape sb)) continue;
                     var touch = new Touch { a = a.collider, b = b.collider, bodyA = a.body, bodyB = b.body, trigger = trigger };
-                    if (!trigger) Shape.Contact(a.shape, b.shape, out touch.point, out touch.normal);
+                    if (!trigger) Shape.Contact(sa, sb, out touch.point, out touch.normal);
                     now[pair] = touch;
                 }
             }
@@ -742,5 +754,42 @@ namespace UnityEngine
             if (!(body is null)) { Mark(body); MarkObject(body.owner); }
             return revived;
         }
+    }
+}
+
+namespace UnityEngine.Tilemaps
+{
+    /// <summary>One box per cell that holds a tile on the Tilemap of its object; a contact is made with the box
+    /// around the touched cells.</summary>
+    public class TilemapCollider2D : Collider2D
+    {
+        System.Collections.Generic.IEnumerable<Shape> Cells()
+        {
+            Tilemap map = GetComponent<Tilemap>();
+            if (map == null) yield break;
+            foreach (Vector3Int c in map.Cells())
+            {
+                Vector3 lo = map.CellToWorld(c), hi = map.CellToWorld(c + new Vector3Int(1, 1, 0));
+                yield return Around(new Vector2(Math.Min(lo.x, hi.x), Math.Min(lo.y, hi.y)), new Vector2(Math.Max(lo.x, hi.x), Math.Max(lo.y, hi.y)));
+            }
+        }
+        static Shape Around(Vector2 lo, Vector2 hi)
+        {
+            return new Shape { center = (lo + hi) * 0.5f, half = (hi - lo) * 0.5f, ax = new Vector2(1f, 0f), ay = new Vector2(0f, 1f) };
+        }
+        static bool Span(System.Collections.Generic.IEnumerable<Shape> cells, out Shape around)
+        {
+            bool any = false;
+            Vector2 lo = Vector2.zero, hi = Vector2.zero;
+            foreach (Shape c in cells)
+            {
+                Vector2 a = c.center - c.half, b = c.center + c.half;
+                if (!any) { lo = a; hi = b; any = true; } else { lo = Vector2.Min(lo, a); hi = Vector2.Max(hi, b); }
+            }
+            around = any ? Around(lo, hi) : Shape.None;
+            return any;
+        }
+        internal override Shape WorldShape() { Span(Cells(), out Shape s); return s; }
+        internal override bool Touching(Shape other, out Shape part) { return Span(Cells().Where(c => Shape.Overlap(c, other)), out part); }
     }
 }

@@ -3,6 +3,7 @@
 // on (cell size 1 unless set) and maps cells to world positions through its transform; nothing is drawn.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Tilemaps;
 
 namespace UnityEngine
@@ -90,6 +91,7 @@ namespace UnityEngine.Tilemaps
         }
         public T GetTile<T>(Vector3Int position) where T : TileBase { return GetTile(position) as T; }
         public bool HasTile(Vector3Int position) { return GetTile(position) != null; }
+        internal List<Vector3Int> Cells() { return tiles.Where(t => t.Value != null).Select(t => t.Key).ToList(); }
 
         /// <summary>Places a tile (null empties the cell). A newly placed tile gives the cell its colour; the bounds grow to hold it.</summary>
         public void SetTile(Vector3Int position, TileBase tile)

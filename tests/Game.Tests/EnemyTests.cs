@@ -19,6 +19,8 @@ public class EnemyTests
     {
         Play.NewGame();
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("Looper").Length);
+        CharacterStats.instance.maxHP = 1000;
+        CharacterStats.instance.currentHP = 1000;
         Play.Type("alpha3", "5");
         for (int i = 0; i < 20 && CharacterStats.instance.currentHP == CharacterStats.instance.maxHP; i++)
         {
@@ -32,8 +34,9 @@ public class EnemyTests
         Beam("Looper2(Clone)", 10);
         Assert.Equal(20, GameObject.Find("Looper2(Clone)").GetComponent<Looper>().lifeSlider.value);
 
-        Play.WalkTo(390, 426);
-        Play.Type("w 60", "200", "s 30", "200");
+        Play.WalkTo(380, 425);
+        Play.WalkTo(390, 425);
+        Play.Type("w 60", "200", "s 60", "200");
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Looper").Length);
     }
 }
