@@ -31,6 +31,8 @@ public static partial class Scenes
         Engine.RegisterScene("MarAbierto", BuildOpenSea);
         Engine.RegisterScene("ZonaFinal", BuildZonaFinal);
         Engine.RegisterScene("CrazyJungle_Mina", BuildCrazyJungleMina);
+        Engine.RegisterScene("Meothor", BuildMeothor);
+        Engine.RegisterScene("Ice-Eagle", BuildIceEagle);
     }
 
     // ---- helpers ----
@@ -123,6 +125,8 @@ public static partial class Scenes
         MakeItem("Antena");
         MakeItem("Bote", MakeBoat("Bote", 5), i => { i.isBoat = true; i.isItem = false; });
         MakeItem("Hidrojet", MakeBoat("Hidrojet", 10), i => { i.isBoat = true; i.isItem = false; });
+        MakeItem("Elderstone");
+        MakeItem("Hiverstone");
         MakePiece("Piso de Madera", 1, p => p.isFloor = true);
         MakePiece("Pared de Madera", 3, p => p.isWall = true);
         MakePiece("Techo de Madera", 2, p => p.isRoof = true);
@@ -353,7 +357,7 @@ public static partial class Scenes
         GameObject go = Asset("GameManager", typeof(GameManager), typeof(Tormenta), typeof(DayNightCycle), typeof(TransitionManager), typeof(SaveAndLoad),
             typeof(ScenesStatus), typeof(QuantumStoneStatus), typeof(CharacterStats), typeof(BuildingsStatus), typeof(AntenaTeleport), typeof(DialogMan),
             typeof(ChestsStatus), typeof(BattleStatus), typeof(MinasStatus), typeof(Animals), typeof(AbilitiesReference), typeof(OzeanStoneStatus),
-            typeof(AudioSource), typeof(musicManager), typeof(TeleportedScene));
+            typeof(AudioSource), typeof(musicManager), typeof(TeleportedScene), typeof(PlataformLifes));
         go.tag = "GameManager";
         GameManager gm = go.GetComponent<GameManager>();
         gm.referenceItems = items.Values.ToList();
