@@ -19,7 +19,8 @@ public static partial class Scenes
         Door("Entrada Mina", new Vector3(390, 410, 0), new Vector2(2, 1), 3, "CrazyJungle_Mina", 1, new Vector3(390, 412.5f, 0));
         Sea();
         Enemies(new Vector3(370, 440, 0), 1);
-        ElderStone(new Vector3(380, 400, 0));
+        ElderStone(new Vector3(405, 425, 0));
+        CrazyJungleVillagers();
         Door("A Iceland", new Vector3(390, 430, 0), new Vector2(4, 2), 1, "Iceland", 2, new Vector3(390, 426, 0));
 
         // Fireflies over the grass by night, each particle with its light.

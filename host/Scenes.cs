@@ -125,8 +125,17 @@ public static partial class Scenes
         MakeItem("Antena");
         MakeItem("Bote", MakeBoat("Bote", 5), i => { i.isBoat = true; i.isItem = false; });
         MakeItem("Hidrojet", MakeBoat("Hidrojet", 10), i => { i.isBoat = true; i.isItem = false; });
-        MakeItem("Elderstone");
-        MakeItem("Hiverstone");
+        // The tech stones that the battles and the villagers give.
+        MakeItem("Elderstone", null, i => i.isStone = true);
+        MakeItem("Hiverstone", null, i => i.isStone = true);
+        MakeItem("Powerstone", null, i => i.isStone = true);
+        // The villagers' missions; the tool tiers that the radio looks for.
+        MakeItem("Vinilo");
+        MakeItem("Hoover LV2", MakeTool<Hoover>("Hoover LV2", "Hoover", 20), i => { i.isTool = true; i.isItem = false; });
+        MakeItem("Hoover LV3", MakeTool<Hoover>("Hoover LV3", "Hoover", 30), i => { i.isTool = true; i.isItem = false; });
+        MakeItem("Motosierra", MakeTool<Hacha>("Motosierra", "Hacha", 20), i => { i.isTool = true; i.isItem = false; });
+        MakeItem("Sable Laser", MakeTool<Hacha>("Sable Laser", "Hacha", 30), i => { i.isTool = true; i.isItem = false; });
+        MakeItem("Taladro", MakeTool<Pico>("Taladro", "Pico", 30), i => { i.isTool = true; i.isItem = false; });
         MakePiece("Piso de Madera", 1, p => p.isFloor = true);
         MakePiece("Pared de Madera", 3, p => p.isWall = true);
         MakePiece("Techo de Madera", 2, p => p.isRoof = true);
@@ -339,6 +348,7 @@ public static partial class Scenes
             recipeBar.craftButton.onClick.AddListener(() => crafting.Press(name));
             crafting.recipeeBar.Add(recipeBar);
         }
+        DialogPanels(canvas);
         return canvas;
     }
 
@@ -357,7 +367,7 @@ public static partial class Scenes
         GameObject go = Asset("GameManager", typeof(GameManager), typeof(Tormenta), typeof(DayNightCycle), typeof(TransitionManager), typeof(SaveAndLoad),
             typeof(ScenesStatus), typeof(QuantumStoneStatus), typeof(CharacterStats), typeof(BuildingsStatus), typeof(AntenaTeleport), typeof(DialogMan),
             typeof(ChestsStatus), typeof(BattleStatus), typeof(MinasStatus), typeof(Animals), typeof(AbilitiesReference), typeof(OzeanStoneStatus),
-            typeof(AudioSource), typeof(musicManager), typeof(TeleportedScene), typeof(PlataformLifes));
+            typeof(AudioSource), typeof(musicManager), typeof(TeleportedScene), typeof(PlataformLifes), typeof(ViniloStatus));
         go.tag = "GameManager";
         GameManager gm = go.GetComponent<GameManager>();
         gm.referenceItems = items.Values.ToList();

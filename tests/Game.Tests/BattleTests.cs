@@ -12,7 +12,7 @@ public class BattleTests
     {
         Play.NewGame();
         int xp = TotalXp();
-        Play.WalkTo(380, 400);
+        Play.WalkTo(405, 425);
         Play.Type("q", "60");
         Assert.Equal("Meothor", SceneManager.GetActiveScene().name);
 
@@ -27,7 +27,7 @@ public class BattleTests
         Assert.Equal("CrazyJungle", SceneManager.GetActiveScene().name);
         Assert.Equal(1, Play.Held("Elderstone"));
         Assert.Equal(xp + 1500, TotalXp());
-        Assert.True(Vector3.Distance(new Vector3(380, 400, 0), PlayerController.instance.transform.position) < 0.5f);
+        Assert.True(Vector3.Distance(new Vector3(405, 425, 0), PlayerController.instance.transform.position) < 0.5f);
         Assert.Null(GameObject.Find("Elder Stone"));
     }
 
