@@ -36,7 +36,7 @@ public static class Program
         Engine.Reset();
         InputSettings();
         Scenes.Register();
-        Engine.LoadScene("MenuScene");
+        Engine.LoadScene("Tutorial");
     }
 
     /// <summary>One input line: the keys on it are held for its frames (a number on the line, default 1), then released.

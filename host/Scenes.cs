@@ -24,7 +24,10 @@ public static partial class Scenes
         Engine.ExecutionOrder[typeof(DayNightCycle)] = -100;
         // The quick-access slots take their keys before the scripts that use the selected item.
         Engine.ExecutionOrder[typeof(Slot)] = -50;
+        // The tutorial starts after the persistent objects have (the quick access, the storm clock).
+        Engine.ExecutionOrder[typeof(tutorialScript)] = 100;
         MakePrefabs();
+        Engine.RegisterScene("Tutorial", BuildTutorial);
         Engine.RegisterScene("MenuScene", BuildMenu);
         Engine.RegisterScene("CrazyJungle", BuildCrazyJungle);
         Engine.RegisterScene("Iceland", BuildIceland);
@@ -136,6 +139,10 @@ public static partial class Scenes
         MakeItem("Motosierra", MakeTool<Hacha>("Motosierra", "Hacha", 20), i => { i.isTool = true; i.isItem = false; });
         MakeItem("Sable Laser", MakeTool<Hacha>("Sable Laser", "Hacha", 30), i => { i.isTool = true; i.isItem = false; });
         MakeItem("Taladro", MakeTool<Pico>("Taladro", "Pico", 30), i => { i.isTool = true; i.isItem = false; });
+        // What the tutorial has the player craft, and the Hest's DNA and neural link.
+        MakeItem("Compuesto Electro Organico", null, i => { i.isConsumible = true; i.energyAmount = 30; });
+        MakeItem("ADN Hest");
+        MakeItem("Enlace Neuronal Hest");
         MakePiece("Piso de Madera", 1, p => p.isFloor = true);
         MakePiece("Pared de Madera", 3, p => p.isWall = true);
         MakePiece("Techo de Madera", 2, p => p.isRoof = true);
@@ -315,7 +322,8 @@ public static partial class Scenes
             }
 
         CraftingSystem crafting = holder.GetComponent<CraftingSystem>();
-        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Antena", 1, ("Madera", 2), ("Piedra", 2)), Recipe("Bote", 1, ("Madera", 5)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
+        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Antena", 1, ("Madera", 2), ("Piedra", 2)), Recipe("Bote", 1, ("Madera", 5)), Recipe("Compuesto Electro Organico", 1, ("Madera", 1), ("Piedra", 1)),
+            Recipe("Enlace Neuronal Hest", 1, ("ADN Hest", 1)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
             Recipe("Piso de Madera", 4, ("Madera", 1)), Recipe("Pared de Madera", 2, ("Madera", 1)), Recipe("Techo de Madera", 2, ("Madera", 1)), Recipe("Puerta de Madera", 1, ("Madera", 2)) };
         crafting.activePanel = Art("activePanel");
         crafting.disabledPanel = Art("disabledPanel");
@@ -334,7 +342,9 @@ public static partial class Scenes
             recipeBar.recetaName = recipe.name;
             recipeBar.isTool = items[recipe.name].isTool || items[recipe.name].isBoat;
             recipeBar.isBuilding = items[recipe.name].isConstruccion;
-            recipeBar.isGeneral = !recipeBar.isTool && !recipeBar.isBuilding;
+            recipeBar.isConsumible = items[recipe.name].isConsumible;
+            recipeBar.isEnlace = recipe.name.StartsWith("Enlace");
+            recipeBar.isGeneral = !recipeBar.isTool && !recipeBar.isBuilding && !recipeBar.isConsumible && !recipeBar.isEnlace;
             RecipeeBar.Ingrediente Slot(ItemAmount a)
             {
                 GameObject frame = Make(a.item.name, recipeBar.transform, typeof(Image));

@@ -5,11 +5,14 @@ using UnityEngine;
 /// <summary>Starts the host's player on a fresh data folder and types input lines into it.</summary>
 static class Play
 {
-    /// <summary>Starts the player, on the data folder of an earlier run when given one.</summary>
+    /// <summary>Starts the player with the tutorial completed, on the data folder of an earlier run when given one:
+    /// the tutorial's first frame sends it on to the menu.</summary>
     public static void Start(string dir = null)
     {
         Application.persistentDataPath = dir ?? Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+        PlayerPrefs.SetString("tutorial", "completado");
         Program.Start();
+        Type("");
     }
 
     public static void Type(params string[] lines)
