@@ -1,6 +1,6 @@
 // The sea: CrazyJungle's shore and its door east to the open sea, the open-sea scene "MarAbierto" that
 // OpenSeaManager lays out from the side the boat came in by, with the shark, the BugFixer and the barrier
-// that lets only the Hidrojet on to "ZonaFinal", and ZonaFinal's shore.
+// that lets only the Hidrojet on to "ZonaFinal" (host/ZonaFinal.cs).
 using UnityEngine;
 
 public static partial class Scenes
@@ -81,12 +81,5 @@ public static partial class Scenes
         barrier.GetComponent<BoxCollider2D>().size = new Vector2(4, 203);
         barrier.AddComponent<BoxCollider2D>().size = new Vector2(2, 203);
         barrier.GetComponent<BarreraZonaFinal>().hidrojet = items["Hidrojet"];
-    }
-
-    static void BuildZonaFinal()
-    {
-        Area(0, new Vector3(0, 10, 0), new BoundsInt(0, 0, 0, 20, 20, 1));
-        Door("A MarAbierto", new Vector3(-10, 10, 0), new Vector2(2, 10), 1, "MarAbierto", 1, new Vector3(-5, 10, 0))
-            .GetComponent<SceneTransition>().zone.GetComponent<RectTransform>().sizeDelta = new Vector2(1, 1);
     }
 }

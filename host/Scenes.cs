@@ -26,6 +26,9 @@ public static partial class Scenes
         Engine.ExecutionOrder[typeof(Slot)] = -50;
         // The tutorial starts after the persistent objects have (the quick access, the storm clock).
         Engine.ExecutionOrder[typeof(tutorialScript)] = 100;
+        // The storm battle starts after the player and the camera that its scene's GameLoader makes,
+        // and its wind and falls set the player's velocity after the player's own movement has.
+        foreach (Type t in new[] { typeof(BattleManager), typeof(StormIA), typeof(FallManager) }) Engine.ExecutionOrder[t] = 100;
         MakePrefabs();
         Engine.RegisterScene("Tutorial", BuildTutorial);
         Engine.RegisterScene("MenuScene", BuildMenu);
@@ -36,6 +39,9 @@ public static partial class Scenes
         Engine.RegisterScene("CrazyJungle_Mina", BuildCrazyJungleMina);
         Engine.RegisterScene("Meothor", BuildMeothor);
         Engine.RegisterScene("Ice-Eagle", BuildIceEagle);
+        Engine.RegisterScene("BatallaFinal", BuildBatallaFinal);
+        Engine.RegisterScene("PlataformFinalBattle", BuildPlataformFinalBattle);
+        Engine.RegisterScene("Cinematica", BuildCinematica);
     }
 
     // ---- helpers ----
@@ -132,6 +138,9 @@ public static partial class Scenes
         MakeItem("Elderstone", null, i => i.isStone = true);
         MakeItem("Hiverstone", null, i => i.isStone = true);
         MakeItem("Powerstone", null, i => i.isStone = true);
+        // The other two that ZonaFinal's stone spots ask for.
+        MakeItem("Quantumstone", null, i => i.isStone = true);
+        MakeItem("Ozeanstone", null, i => i.isStone = true);
         // The villagers' missions; the tool tiers that the radio looks for.
         MakeItem("Vinilo");
         MakeItem("Hoover LV2", MakeTool<Hoover>("Hoover LV2", "Hoover", 20), i => { i.isTool = true; i.isItem = false; });
