@@ -74,6 +74,17 @@ public static partial class Scenes
         fixer.emergencyPointOnWater = new Vector2(485, 557);
         fixer.emergencyPointOnEarth = new Vector2(485, 557);
 
+        // The ocean stone's islet, which its ground, rocks and stone come up on for a while after a storm.
+        GameObject islet = Make("OzeanStoneContainer", null, typeof(BoxCollider2D), typeof(OceanStoneContainer));
+        islet.tag = "OzeanStoneContainer";
+        islet.transform.position = new Vector3(480, 600, 0);
+        islet.GetComponent<BoxCollider2D>().isTrigger = true;
+        islet.GetComponent<BoxCollider2D>().size = new Vector2(8, 8);
+        OceanStoneContainer container = islet.GetComponent<OceanStoneContainer>();
+        container.ground = Hidden(Make("Ground", islet.transform));
+        container.rocks = Hidden(Make("Rocks", islet.transform));
+        container.OzeanStone = Hidden(Object.Instantiate(items["Ozeanstone"].gameObject, islet.transform.position, Quaternion.identity, islet.transform));
+
         // A trigger that opens for the Hidrojet, before a wall that holds other boats back.
         GameObject barrier = Make("BarreraZonaFinal", null, typeof(BoxCollider2D), typeof(BarreraZonaFinal));
         barrier.transform.position = new Vector3(560, 563, 0);

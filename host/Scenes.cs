@@ -139,7 +139,8 @@ public static partial class Scenes
         MakeItem("Hiverstone", null, i => i.isStone = true);
         MakeItem("Powerstone", null, i => i.isStone = true);
         // The other two that ZonaFinal's stone spots ask for.
-        MakeItem("Quantumstone", null, i => i.isStone = true);
+        // The quantum stone is found lying in an area, and marks itself taken.
+        MakeItem("Quantumstone", null, i => { i.isStone = true; i.gameObject.AddComponent<QuantumStone>(); i.gameObject.tag = "QuantumStone"; });
         MakeItem("Ozeanstone", null, i => i.isStone = true);
         // The villagers' missions; the tool tiers that the radio looks for.
         MakeItem("Vinilo");
@@ -422,14 +423,12 @@ public static partial class Scenes
         day.dayColor = Color.white;
         day.nightColor = new Color(0.2f, 0.2f, 0.5f);
 
-        go.GetComponent<QuantumStoneStatus>().QuantumStone = Asset("QuantumStone", typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(QuantumStone));
-        go.GetComponent<QuantumStoneStatus>().QuantumStone.GetComponent<CircleCollider2D>().isTrigger = true;
+        go.GetComponent<QuantumStoneStatus>().QuantumStone = items["Quantumstone"].gameObject;
         go.GetComponent<OzeanStoneStatus>().time = 60;
         GameObject antenna = Asset("Antena", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Antena), typeof(AntenaSript));
         antenna.GetComponent<BoxCollider2D>().isTrigger = true;
         antenna.GetComponent<BoxCollider2D>().size = new Vector2(2, 2);
         go.GetComponent<AntenaTeleport>().antena = antenna.GetComponent<Antena>();
-        go.GetComponent<QuantumStoneStatus>().QuantumStone.tag = "QuantumStone";
         go.GetComponent<ChestsStatus>().chest = Asset("Chest", typeof(SpriteRenderer), typeof(Animator), typeof(ChestScript)).GetComponent<ChestScript>();
         go.GetComponent<MinasStatus>().tilesReferences = new List<TilesReferences> { new TilesReferences { name = "Hierrium", tile = OreTile("Hierrium") }, new TilesReferences { name = "Tlaloctita", tile = OreTile("Tlaloctita") } };
         go.GetComponent<musicManager>().musicPlaylist = new[] { new AudioClip { name = "Jungle", length = 120 } };

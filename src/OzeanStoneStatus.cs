@@ -55,6 +55,7 @@ public class OzeanStoneStatus : MonoBehaviour
 
     void Activar(){
         active = true;
+        cont = 0;
         ozeanStoneContainer = GameObject.FindGameObjectWithTag("OzeanStoneContainer");
         if(ozeanStoneContainer)
             ozeanStoneContainer.GetComponent<OceanStoneContainer>().Activar();

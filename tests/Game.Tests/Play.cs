@@ -9,10 +9,24 @@ static class Play
     /// the tutorial's first frame sends it on to the menu.</summary>
     public static void Start(string dir = null)
     {
+        FreshStatics();
         Application.persistentDataPath = dir ?? Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
         PlayerPrefs.SetString("tutorial", "completado");
         Program.Start();
         Type("");
+    }
+
+    // A run is a new process, whose scripts' static flags and singletons start as declared: they are
+    // taken before the first run, and put back before each.
+    static System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object> statics;
+    static void FreshStatics()
+    {
+        if (statics == null)
+            statics = typeof(GameManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsValueType || f.FieldType == typeof(string) || typeof(Object).IsAssignableFrom(f.FieldType)))
+                .ToDictionary(f => f, f => f.GetValue(null));
+        foreach (var field in statics) field.Key.SetValue(null, field.Value);
     }
 
     public static void Type(params string[] lines)
