@@ -29,6 +29,7 @@ public static partial class Scenes
         GameObject spot = Make("Luciernagas Spot", null, typeof(FirefliesSpot));
         spot.transform.position = new Vector3(385, 425, 0);
         spot.GetComponent<FirefliesSpot>().luciernagas = fireflies;
+        CrazyJungleEffects();
     }
 
     // Buildable ground, with the house trigger over it that opens doors and hides roofs.

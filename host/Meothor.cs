@@ -42,6 +42,7 @@ public static partial class Scenes
         cam.GetComponent<Camera>().orthographicSize = 10;
         cam.GetComponent<PlatformCameraMovement>().speed = speed;
         Make("Clouds", null, typeof(SpriteRenderer), typeof(PlatformClouds)).transform.position = new Vector3(at.x, at.y, 0);
+        StageBackdrop(cam);
         return cam;
     }
 

@@ -67,6 +67,7 @@ public static partial class Scenes
         sharkwer.movementRange = 3;
         sharkwer.speed = 2;
         sharkwer.fieldOfView = 6;
+        SharkShadow(shark);
 
         BugFixer fixer = Make("BugFixer", null, typeof(BugFixer)).GetComponent<BugFixer>();
         fixer.transform.position = new Vector3(485, 557, 0);

@@ -85,6 +85,7 @@ public static partial class Scenes
         camera = MakeCamera();
         gameManager = MakeGameManager();
         MakeLoopers();
+        MakeEffects();
     }
 
     static Item MakeItem(string name, GameObject prefabInScene = null, Action<Item> set = null)

@@ -10,7 +10,7 @@ public class Follow : MonoBehaviour {
     void Start() {
         rigidbody = GetComponent<Rigidbody2D>();
         // The offset to the parent is taken once at start and kept fixed afterwards.
-        diff = dadRigidbody.position - rigidbody.position;
+        diff = rigidbody.position - dadRigidbody.position;
     }
 
     // Update is called once per frame

@@ -339,19 +339,10 @@ namespace Cinemachine
     {
         public Transform Follow, LookAt;
         public LensSettings m_Lens = LensSettings.Default;
-        // The pipeline's components, made on first request and kept.
-        readonly List<CinemachineComponentBase> pipeline = new List<CinemachineComponentBase>();
 
-        public T GetCinemachineComponent<T>() where T : CinemachineComponentBase
-        {
-            T found = pipeline.OfType<T>().FirstOrDefault(c => (UnityEngine.Object)c != null);
-            if (found == null)
-            {
-                found = gameObject.AddComponent<T>();
-                pipeline.Add(found);
-            }
-            return found;
-        }
+        // The pipeline is the components set on the virtual camera (here on its own object); null when it
+        // holds none of the type, as in Cinemachine.
+        public T GetCinemachineComponent<T>() where T : CinemachineComponentBase { return GetComponent<T>(); }
     }
 }
 
