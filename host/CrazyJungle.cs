@@ -1,5 +1,6 @@
 // The first area, where a new game starts: the start zone, the tree, rock and grass, the building plot
-// and its tilemaps, the door south to the mine, the water shore and the door east to the open sea, the loopers to the north-west and the door north to Iceland.
+// and its tilemaps, the door south to the mine, the water shore and the door east to the open sea, the loopers to the north-west and the door north to Iceland,
+// and the animals and trap plants to the south-west.
 using UnityEngine;
 using UnityEngine.Experimental.Rendering.LWRP;
 using UnityEngine.Tilemaps;
@@ -14,7 +15,7 @@ public static partial class Scenes
 
         Gatherable("Arbol", new Vector3(393, 420, 0), "Hacha", false, "Madera");
         Gatherable("Roca", new Vector3(387, 420, 0), "Pico", true, "Piedra");
-        Gatherable("Pasto", new Vector3(390, 423, 0), "Hacha", false, null).GetComponent<DestruibleObject>().esPasto = true;
+        Gatherable("Pasto", new Vector3(390, 423, 0), "Hacha", false, "Semillas").GetComponent<DestruibleObject>().esPasto = true;
 
         Door("Entrada Mina", new Vector3(390, 410, 0), new Vector2(2, 1), 3, "CrazyJungle_Mina", 1, new Vector3(390, 412.5f, 0));
         Sea();
@@ -22,6 +23,7 @@ public static partial class Scenes
         ElderStone(new Vector3(405, 425, 0));
         CrazyJungleVillagers();
         Door("A Iceland", new Vector3(390, 430, 0), new Vector2(4, 2), 1, "Iceland", 2, new Vector3(390, 426, 0));
+        JungleAnimals();
 
         // Fireflies over the grass by night, each particle with its light.
         GameObject fireflies = Asset("Luciernagas", typeof(ParticleSystem), typeof(AddLight));

@@ -10,5 +10,6 @@ public static partial class Scenes
         Door("A CrazyJungle", new Vector3(100, 95, 0), new Vector2(4, 2), 2, "CrazyJungle", 1, new Vector3(100, 99, 0));
         IcelandVillagers();
         IcelandEffects();
+        IcelandAnimals();
     }
 }

@@ -69,5 +69,6 @@ public static partial class Scenes
         generator.porcentage = new float[] { 70, 30 };
 
         Door("Salida Mina", new Vector3(0, -8, 0), new Vector2(2, 1), 1, "CrazyJungle", 3, new Vector3(0, -6, 0));
+        MineAnimals(new Vector3(0, -6, 0));
     }
 }

@@ -29,6 +29,8 @@ public static partial class Scenes
         // The storm battle starts after the player and the camera that its scene's GameLoader makes,
         // and its wind and falls set the player's velocity after the player's own movement has.
         foreach (Type t in new[] { typeof(BattleManager), typeof(StormIA), typeof(FallManager) }) Engine.ExecutionOrder[t] = 100;
+        // The areas' animal spawners start after the persistent Animals has.
+        Engine.ExecutionOrder[typeof(AnimalsInScene)] = 100;
         MakePrefabs();
         Engine.RegisterScene("Tutorial", BuildTutorial);
         Engine.RegisterScene("MenuScene", BuildMenu);
@@ -86,6 +88,7 @@ public static partial class Scenes
         gameManager = MakeGameManager();
         MakeLoopers();
         MakeEffects();
+        MakeAnimals();
     }
 
     static Item MakeItem(string name, GameObject prefabInScene = null, Action<Item> set = null)
@@ -150,10 +153,9 @@ public static partial class Scenes
         MakeItem("Motosierra", MakeTool<Hacha>("Motosierra", "Hacha", 20), i => { i.isTool = true; i.isItem = false; });
         MakeItem("Sable Laser", MakeTool<Hacha>("Sable Laser", "Hacha", 30), i => { i.isTool = true; i.isItem = false; });
         MakeItem("Taladro", MakeTool<Pico>("Taladro", "Pico", 30), i => { i.isTool = true; i.isItem = false; });
-        // What the tutorial has the player craft, and the Hest's DNA and neural link.
+        // What the tutorial has the player craft; the animals' DNA, neural links and upgrades.
         MakeItem("Compuesto Electro Organico", null, i => { i.isConsumible = true; i.energyAmount = 30; });
-        MakeItem("ADN Hest");
-        MakeItem("Enlace Neuronal Hest");
+        AnimalItems();
         MakePiece("Piso de Madera", 1, p => p.isFloor = true);
         MakePiece("Pared de Madera", 3, p => p.isWall = true);
         MakePiece("Techo de Madera", 2, p => p.isRoof = true);
@@ -334,8 +336,8 @@ public static partial class Scenes
 
         CraftingSystem crafting = holder.GetComponent<CraftingSystem>();
         crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Antena", 1, ("Madera", 2), ("Piedra", 2)), Recipe("Bote", 1, ("Madera", 5)), Recipe("Compuesto Electro Organico", 1, ("Madera", 1), ("Piedra", 1)),
-            Recipe("Enlace Neuronal Hest", 1, ("ADN Hest", 1)), Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
-            Recipe("Piso de Madera", 4, ("Madera", 1)), Recipe("Pared de Madera", 2, ("Madera", 1)), Recipe("Techo de Madera", 2, ("Madera", 1)), Recipe("Puerta de Madera", 1, ("Madera", 2)) };
+            Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
+            Recipe("Piso de Madera", 4, ("Madera", 1)), Recipe("Pared de Madera", 2, ("Madera", 1)), Recipe("Techo de Madera", 2, ("Madera", 1)), Recipe("Puerta de Madera", 1, ("Madera", 2)) }.Concat(AnimalRecipes()).ToArray();
         crafting.activePanel = Art("activePanel");
         crafting.disabledPanel = Art("disabledPanel");
         Transform crafts = menu.windows[3].transform;

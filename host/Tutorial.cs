@@ -74,21 +74,10 @@ public static partial class Scenes
         tutorial.looper1 = looper.GetComponent<Looper_1>();
     }
 
-    // The tutorial's Hest, built here while the catalogue has no animals: a wild horse that wanders,
-    // gives "ADN Hest" to the extractor and is tamed with one "Enlace Neuronal Hest".
+    // The tutorial's Hest: a wild horse that wanders, gives "ADN Hest" to the extractor and is tamed
+    // with one "Enlace Neuronal Hest".
     static GameObject TutorialHest(Vector3 at)
     {
-        GameObject go = Make("Hest", null, typeof(SpriteRenderer), typeof(Animator), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(HeastScript));
-        go.transform.position = at;
-        go.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-        go.GetComponent<Rigidbody2D>().gravityScale = 0;
-        HeastScript hest = go.GetComponent<HeastScript>();
-        hest.animator = go.GetComponent<Animator>();
-        hest.name = "Hest";
-        hest.speed = 1;
-        hest.estractor = items["Extractor de ADN Vacio"];
-        hest.adn = items["ADN Hest"];
-        hest.enlace = items["Enlace Neuronal Hest"];
-        return go;
+        return Object.Instantiate(hestPrefab, at, Quaternion.identity);
     }
 }

@@ -168,14 +168,16 @@ public class AnimalsInScene : MonoBehaviour
 		if (exitsScene(newScene))
 		{
 			AnimalScript animal = new AnimalScript(data.speed, data.name, data.upgraded, data.mount, data.tamed, data.follow, data.targetPlayer, data.sameFrame, data.sameFrameSelect, data.eat, data.numeroEnlaces);
-			foreach (AnimalsData animalData in Animals.instance.animalsGameObject)
+			for (int k = 0; k < Animals.instance.animalsGameObject.Count; k++)
 			{
+				AnimalsData animalData = Animals.instance.animalsGameObject[k];
 				if (animalData.scene.Equals(newScene))
 				{
 					animalData.animalsPosition.Add(pet);
 					animalData.animalsData.Add(animal);
 					animalData.animalsName.Add(data.name);
 					animalData.setNewAnimal(true);
+					Animals.instance.animalsGameObject[k] = animalData;
 				}
 			}
 
@@ -225,7 +227,8 @@ public class AnimalsInScene : MonoBehaviour
 				}
 			}
 		}
-
+		animalsData.Remove(data);
+		animalsInScene.Remove(data.gameObject);
 	}
 
 	/// <summary>
@@ -270,8 +273,9 @@ public class AnimalsInScene : MonoBehaviour
 				}
 			}
 
-			foreach (AnimalsData animalData in Animals.instance.animalsGameObject)
+			for (int k = 0; k < Animals.instance.animalsGameObject.Count; k++)
 			{
+				AnimalsData animalData = Animals.instance.animalsGameObject[k];
 				if (scene.Equals(animalData.scene))
 				{
 					// setList is called once for each of the three lists that hold this scene's
@@ -280,6 +284,7 @@ public class AnimalsInScene : MonoBehaviour
 					animalData.setList(animalPosition);
 					animalData.setList(names);
 					animalData.setNewAnimal(newAnimal);
+					Animals.instance.animalsGameObject[k] = animalData;
 				}
 			}
 
