@@ -93,9 +93,8 @@ public static partial class Scenes
         toad.ore = new[] { OreTile("Hierrium"), OreTile("Tlaloctita") };
         toad.right = new Vector3(0.6f, 0, 0); toad.left = new Vector3(-0.6f, 0, 0);
         toad.up = new Vector3(0, 0.6f, 0); toad.down = new Vector3(0, -0.6f, 0);
-        GameObject sense = Make("Detector", toad.transform, typeof(CircleCollider2D), typeof(DobertoadDetector));
-        sense.GetComponent<CircleCollider2D>().isTrigger = true;
-        sense.GetComponent<DobertoadDetector>().dobertoad = toad;
+        // No DobertoadDetector: it tints the light by an ore GameObject (ores), which a tilemap mine has none
+        // of, and it logs the tag of whatever its trigger touches at every step, the camera's view always.
         prefabs.Add(toad.gameObject);
 
         // The worm smells trap plants within 4 units of it.
