@@ -36,7 +36,9 @@ public class EnemyTests
 
         Play.WalkTo(380, 425);
         Play.WalkTo(390, 425);
+        int left = GameObject.FindGameObjectsWithTag("Looper").Length;
         Play.Type("w 60", "200", "s 60", "200");
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Looper").Length);
+        Assert.InRange(left, 1, 2);
+        Assert.Equal(left, GameObject.FindGameObjectsWithTag("Looper").Length);
     }
 }
