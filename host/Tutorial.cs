@@ -16,7 +16,7 @@ public static partial class Scenes
         Transform grid = GameObject.Find("Grid").transform;
 
         // The walls between the zones, three tiles each, in the order the tutorial opens them.
-        Tilemap walls = Make("Paredes", grid, typeof(Tilemap)).GetComponent<Tilemap>();
+        Tilemap walls = Make("Paredes", grid, typeof(Tilemap), typeof(TilemapCollider2D)).GetComponent<Tilemap>();
         Tile wall = ScriptableObject.CreateInstance<Tile>();
         wall.name = "Pared";
         var removable = new List<Vector3Int>();
