@@ -36,6 +36,7 @@ public static partial class Scenes
         Engine.RegisterScene("MenuScene", BuildMenu);
         Engine.RegisterScene("CrazyJungle", BuildCrazyJungle);
         Engine.RegisterScene("Iceland", BuildIceland);
+        Engine.RegisterScene("ObsidianIsland", BuildObsidianIsland);
         Engine.RegisterScene("MarAbierto", BuildOpenSea);
         Engine.RegisterScene("ZonaFinal", BuildZonaFinal);
         Engine.RegisterScene("CrazyJungle_Mina", BuildCrazyJungleMina);
