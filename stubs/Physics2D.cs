@@ -587,14 +587,16 @@ namespace UnityEngine
         {
             var d = new Dictionary<Pair, float>();
             foreach (Collider2D c in mine)
+            {
+                Shape a = c.WorldShape();
                 foreach (Entry e in others)
                 {
                     if (ignoredPairs.Contains(new Pair(c, e.collider)) || ignoredLayers[c.owner.layer & 31, e.collider.owner.layer & 31]) continue;
-                    Shape a = c.WorldShape();
                     if (!e.collider.Touching(a, out Shape b)) continue;
                     Vector2 ea = a.Extents, eb = b.Extents, dc = b.center - a.center;
                     d[new Pair(c, e.collider)] = Math.Min(ea.x + eb.x - Math.Abs(dc.x), ea.y + eb.y - Math.Abs(dc.y));
                 }
+            }
             return d;
         }
         /// <summary>The first point from a towards b where the body would be blocked: touching, not short of it.</summary>
@@ -619,10 +621,10 @@ namespace UnityEngine
             gravity = defaultGravity;
         }
 
-        /// <summary>One fixed step: move the bodies, then find the touching pairs and send their messages.</summary>
         // The colliders of the step being simulated, found once for the bodies that it moves.
         static List<Entry> solids;
 
+        /// <summary>One fixed step: move the bodies, then find the touching pairs and send their messages.</summary>
         internal static void Simulate(float dt)
         {
             solids = Colliders(-1);
