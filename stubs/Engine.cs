@@ -185,10 +185,12 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Behaviours(mb => mb.started && FindMethod(mb.GetType(), message, 0) != null))
                 if (!mb.destroyed && mb.isActiveAndEnabled && mb.started) Send(mb, message);
         }
+        /// <summary>Starts every unstarted behaviour, again for the ones their Starts make, until none is left.</summary>
         static void RunStarts()
         {
-            foreach (MonoBehaviour mb in Behaviours(mb => !mb.started))
-                if (!mb.started && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
+            for (List<MonoBehaviour> pass = Behaviours(mb => !mb.started); pass.Count > 0; pass = Behaviours(mb => !mb.started))
+                foreach (MonoBehaviour mb in pass)
+                    if (!mb.started && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
         }
 
         /// <summary>Loads a scene at once: every root not kept by DontDestroyOnLoad goes, the named scene is built.</summary>
