@@ -1,4 +1,4 @@
-// The first area, where a new game starts: the start zone, the tree, rock and grass, the building plot
+// The first area, where a new game starts: the start zone, the tree, rock and grass, the wood and rocks, the building plot
 // and its tilemaps, the door south to the mine, the water shore and the door east to the open sea, the loopers to the north-west and the door north to Iceland,
 // and the animals and trap plants to the south-west.
 using UnityEngine;
@@ -16,6 +16,9 @@ public static partial class Scenes
         Gatherable("Arbol", new Vector3(393, 420, 0), "Hacha", false, "Madera");
         Gatherable("Roca", new Vector3(387, 420, 0), "Pico", true, "Piedra");
         Gatherable("Pasto", new Vector3(390, 423, 0), "Hacha", false, "Semillas").GetComponent<DestruibleObject>().esPasto = true;
+        // A wood and a patch of rocks south-west of the start, below the villagers and east of the animals.
+        for (int i = 0; i < 25; i++) Gatherable("Arbol (" + (i + 1) + ")", new Vector3(364 + i % 5 * 4, 392 + i / 5 * 3, 0), "Hacha", false, "Madera");
+        for (int i = 0; i < 10; i++) Gatherable("Roca (" + (i + 1) + ")", new Vector3(366 + i % 5 * 4, 386 + i / 5 * 3, 0), "Pico", true, "Piedra");
 
         Door("Entrada Mina", new Vector3(390, 410, 0), new Vector2(2, 1), 3, "CrazyJungle_Mina", 1, new Vector3(390, 412.5f, 0));
         Sea();

@@ -194,6 +194,9 @@ public static partial class Scenes
         GameObject go = Asset("Player", typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(PlayerController));
         // The circle is off: only the shore's wraspScript reads it.
         go.GetComponent<CircleCollider2D>().enabled = false;
+        // The capsule is round the feet, so the body stands over a wall's foot, in the door's cell.
+        go.GetComponent<CapsuleCollider2D>().size = new Vector2(0.5f, 0.5f);
+        go.GetComponent<CapsuleCollider2D>().offset = new Vector2(0, -0.5f);
         go.tag = "Player";
         go.layer = 8;
         go.GetComponent<Rigidbody2D>().gravityScale = 0;
@@ -336,7 +339,7 @@ public static partial class Scenes
             }
 
         CraftingSystem crafting = holder.GetComponent<CraftingSystem>();
-        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Antena", 1, ("Madera", 2), ("Piedra", 2)), Recipe("Bote", 1, ("Madera", 5)), Recipe("Compuesto Electro Organico", 1, ("Madera", 1), ("Piedra", 1)),
+        crafting.craftingRecipes = new[] { Recipe("Antorcha", 2, ("Madera", 1)), Recipe("Antena", 1, ("Madera", 2), ("Piedra", 2)), Recipe("Bote", 1, ("Madera", 5)), Recipe("Hidrojet", 1, ("Madera", 5), ("Hierrium", 5), ("Tlaloctita", 2)), Recipe("Compuesto Electro Organico", 1, ("Madera", 1), ("Piedra", 1)),
             Recipe("Pico Hidraulico", 1, ("Piedra", 5), ("Madera", 3)),
             Recipe("Piso de Madera", 4, ("Madera", 1)), Recipe("Pared de Madera", 2, ("Madera", 1)), Recipe("Techo de Madera", 2, ("Madera", 1)), Recipe("Puerta de Madera", 1, ("Madera", 2)) }.Concat(AnimalRecipes()).ToArray();
         crafting.activePanel = Art("activePanel");
@@ -490,6 +493,8 @@ public static partial class Scenes
         GameObject grid = Make("Grid", null, typeof(Grid));
         foreach (string n in new[] { "Exterior", "Floor", "Wall", "Roof", "Wall Border", "Doors", "Wall View" })
             Make(n, grid.transform, typeof(Tilemap), typeof(BuildableZone)).tag = n == "Roof" ? "roofTile" : n.StartsWith("Wall") ? "wallTile" : "Untagged";
+        // Placed walls are solid; a door's cell lets the player through while its wall is cleared.
+        GameObject.Find("Wall").AddComponent<TilemapCollider2D>();
         GameObject wrasp = Make("Wrasp", grid.transform, typeof(Tilemap));
         wrasp.tag = "Wrasp";
         Tile waterTile = ScriptableObject.CreateInstance<Tile>();

@@ -1,7 +1,8 @@
-// The tutorial, the first scene loaded: a row of zones from west to east, each opened by taking three
-// tiles out of the wall before it. Trees to cut, rocks to mine, a Looper_1 to Hoover, the water to
-// cross by boat, a plot to build on before a 15 s storm, and a Hest to tame; past x 341 the menu.
-// tutorialScript sends a player who has completed it straight on to the menu.
+// The tutorial, the first scene loaded: a row of zones from west to east along a walled corridor (y 95
+// to 105, as wide as the water), each opened by taking three tiles out of the wall before it. Trees to
+// cut, rocks to mine, a Looper_1 to Hoover, the water to cross by boat, a plot to build on before a 15 s
+// storm, and a Hest to tame; past x 341 the menu. tutorialScript sends a player who has completed it
+// straight on to the menu.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Tilemaps;
@@ -21,11 +22,21 @@ public static partial class Scenes
         wall.name = "Pared";
         var removable = new List<Vector3Int>();
         foreach (int x in new[] { 220, 236, 246, 292, 338 })
+        {
             for (int y = 99; y <= 101; y++)
             {
                 walls.SetTile(new Vector3Int(x, y, 0), wall);
                 removable.Add(new Vector3Int(x, y, 0));
             }
+            // Above and below those three tiles the wall stays, up to the corridor's sides.
+            for (int y = 95; y <= 105; y++) if (y < 99 || y > 101) walls.SetTile(new Vector3Int(x, y, 0), wall);
+        }
+        // The corridor's sides, north and south, which are never taken away.
+        for (int x = 199; x <= 345; x++)
+        {
+            walls.SetTile(new Vector3Int(x, 94, 0), wall);
+            walls.SetTile(new Vector3Int(x, 106, 0), wall);
+        }
 
         // Zone 1, trees to cut; zone 2, rocks to mine.
         GameObject talables = Make("Talables", null);

@@ -314,6 +314,11 @@ namespace UnityEngine
             part = WorldShape();
             return Shape.Overlap(part, other);
         }
+        /// <summary>Each solid piece of this collider that touches another shape: a tilemap's are its cells.</summary>
+        internal virtual System.Collections.Generic.IEnumerable<Shape> Pieces(Shape other)
+        {
+            if (Touching(other, out Shape part)) yield return part;
+        }
     }
 
     public class BoxCollider2D : Collider2D
@@ -583,6 +588,7 @@ namespace UnityEngine
             }
             return false;
         }
+        // How deep each of the body's colliders is in each solid collider it touches: in a tilemap, in its deepest cell.
         static Dictionary<Pair, float> Depths(List<Collider2D> mine, List<Entry> others)
         {
             var d = new Dictionary<Pair, float>();
@@ -592,9 +598,13 @@ namespace UnityEngine
                 foreach (Entry e in others)
                 {
                     if (ignoredPairs.Contains(new Pair(c, e.collider)) || ignoredLayers[c.owner.layer & 31, e.collider.owner.layer & 31]) continue;
-                    if (!e.collider.Touching(a, out Shape b)) continue;
-                    Vector2 ea = a.Extents, eb = b.Extents, dc = b.center - a.center;
-                    d[new Pair(c, e.collider)] = Math.Min(ea.x + eb.x - Math.Abs(dc.x), ea.y + eb.y - Math.Abs(dc.y));
+                    foreach (Shape b in e.collider.Pieces(a))
+                    {
+                        Vector2 ea = a.Extents, eb = b.Extents, dc = b.center - a.center;
+                        float depth = Math.Min(ea.x + eb.x - Math.Abs(dc.x), ea.y + eb.y - Math.Abs(dc.y));
+                        Pair pair = new Pair(c, e.collider);
+                        d[pair] = d.TryGetValue(pair, out float deeper) ? Math.Max(depth, deeper) : depth;
+                    }
                 }
             }
             return d;
@@ -769,9 +779,11 @@ namespace UnityEngine.Tilemaps
         {
             Tilemap map = GetComponent<Tilemap>();
             if (map == null) yield break;
+            // The map from cells to the world is affine: three points of it place every cell.
+            Vector3 o = map.CellToWorld(Vector3Int.zero), ex = map.CellToWorld(new Vector3Int(1, 0, 0)) - o, ey = map.CellToWorld(new Vector3Int(0, 1, 0)) - o;
             foreach (Vector3Int c in map.Cells())
             {
-                Vector3 lo = map.CellToWorld(c), hi = map.CellToWorld(c + new Vector3Int(1, 1, 0));
+                Vector3 lo = o + ex * c.x + ey * c.y, hi = lo + ex + ey;
                 yield return Around(new Vector2(Math.Min(lo.x, hi.x), Math.Min(lo.y, hi.y)), new Vector2(Math.Max(lo.x, hi.x), Math.Max(lo.y, hi.y)));
             }
         }
@@ -793,5 +805,6 @@ namespace UnityEngine.Tilemaps
         }
         internal override Shape WorldShape() { Span(Cells(), out Shape s); return s; }
         internal override bool Touching(Shape other, out Shape part) { return Span(Cells().Where(c => Shape.Overlap(c, other)), out part); }
+        internal override System.Collections.Generic.IEnumerable<Shape> Pieces(Shape other) { return Cells().Where(c => Shape.Overlap(c, other)); }
     }
 }

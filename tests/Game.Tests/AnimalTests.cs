@@ -7,10 +7,10 @@ public class AnimalTests
 {
     static Vector3 Player() { return PlayerController.instance.transform.position; }
     static float Distance(Component a) { return Vector2.Distance(a.transform.position, Player()); }
-    static void Select(string item) { Play.Type("alpha" + (GameManager.instance.itemsHeld.IndexOf(item) + 1), ""); }
+    internal static void Select(string item) { Play.Type("alpha" + (GameManager.instance.itemsHeld.IndexOf(item) + 1), ""); }
 
     // Walks up beside the animal, from the east, and waits there until it rests; then E.
-    static void EBeside(GenericAnimalScript animal)
+    internal static void EBeside(GenericAnimalScript animal)
     {
         for (int i = 0; i < 40 && !(animal.animator.GetBool("wait") && Distance(animal) < 3); i++)
         {

@@ -15,7 +15,17 @@ public class FinalBattleTests
     {
         Play.NewGame();
         GameManager.instance.GetComponent<Tormenta>().totalTime = 100000;
-        GameManager.instance.AddItem("Hidrojet", 1);
+        // The Hidrojet is crafted under Herramientas from wood and the mine's minerals, and only with all of them.
+        GameManager.instance.AddItem("Madera", 5);
+        GameManager.instance.AddItem("Hierrium", 5);
+        GameManager.instance.AddItem("Tlaloctita", 1);
+        string[] craft = { "5", "i", "click:TabCrafteo", "click:Herramientas", "click:CraftHidrojet", "5", "i", "5" };
+        Play.Type(craft);
+        Assert.Equal(0, Play.Held("Hidrojet"));
+        GameManager.instance.AddItem("Tlaloctita", 1);
+        Play.Type(craft);
+        Assert.Equal(1, Play.Held("Hidrojet"));
+        Assert.Equal(0, Play.Held("Hierrium"));
         string[] stones = { "Quantumstone", "Elderstone", "Ozeanstone", "Powerstone", "Hiverstone" };
         foreach (string stone in stones) GameManager.instance.AddItem(stone, 1);
 

@@ -14,8 +14,8 @@ public class HazardTests
     public void TheTrapPlantPinsThePlayerAndThePenguinSwallowsThemUntilTheBarIsFilledBySpace()
     {
         Play.NewGame();
-        Play.WalkTo(322, 414);                                    // the trap plant stands at (322, 412)
-        Play.Type("s 10", "60");
+        Play.WalkTo(323.5f, 412.5f);                              // the trap plant stands at (322, 412)
+        Play.Type("a 10", "60");
         Assert.True(Held());
         Assert.StartsWith("Estas atrapado!", Prompt());
         Play.Type("d 30", "60");

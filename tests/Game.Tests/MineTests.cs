@@ -21,7 +21,7 @@ public class MineTests
         Play.Type("s 20", "200");
         Assert.Equal("CrazyJungle_Mina", SceneManager.GetActiveScene().name);
         Assert.Equal(47, MinasStatus.instance.minaJungle.minerales.Count);
-        Play.WalkTo(0, -1);
+        Play.WalkTo(0, -0.5f);
         int xp = CharacterStats.instance.currentXp;
         Play.Type("alpha2", "5", "d", "5", "click 100");
         Assert.True(GameObject.Find("Minerales").GetComponent<Tilemap>().HasTile(new Vector3Int(1, -1, 0)));

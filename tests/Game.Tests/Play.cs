@@ -49,11 +49,22 @@ static class Play
     }
 
     /// <summary>Walks with the movement keys, a frame at a time, across and then up or down, until the player stands near (x, y).</summary>
+    /// <summary>Walks along x, then along y, to the point, or until a wall has held the player for 10 frames.</summary>
     public static void WalkTo(float x, float y)
     {
         Transform player = PlayerController.instance.transform;
-        for (int i = 0; i < 2000 && System.Math.Abs(player.position.x - x) > 0.2f; i++) Type(player.position.x < x ? "d" : "a");
-        for (int i = 0; i < 2000 && System.Math.Abs(player.position.y - y) > 0.2f; i++) Type(player.position.y < y ? "w" : "s");
+        for (int i = 0, held = 0; i < 2000 && held < 10 && System.Math.Abs(player.position.x - x) > 0.2f; i++)
+        {
+            float was = player.position.x;
+            Type(player.position.x < x ? "d" : "a");
+            held = player.position.x == was ? held + 1 : 0;
+        }
+        for (int i = 0, held = 0; i < 2000 && held < 10 && System.Math.Abs(player.position.y - y) > 0.2f; i++)
+        {
+            float was = player.position.y;
+            Type(player.position.y < y ? "w" : "s");
+            held = player.position.y == was ? held + 1 : 0;
+        }
         Type("10");
     }
 
@@ -61,6 +72,14 @@ static class Play
     {
         Type(slot, "");
         foreach (var (x, y) in cells) Type("at:" + x + ".5:" + y + ".5 click", "");
+    }
+
+    /// <summary>Round to the door of BuildRoom's room from below, against it, Q opens it, and in, two cells above it.</summary>
+    public static void EnterRoom()
+    {
+        WalkTo(393, 409);
+        WalkTo(397.5f, 409);
+        Type("w 60", "q", "5", "w 14", "5");
     }
 
     /// <summary>In building mode, a room on the plot: floor x 396-398 by y 412-415, walled round,

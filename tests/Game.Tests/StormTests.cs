@@ -9,7 +9,7 @@ public class StormTests
         Play.NewGame();
         Play.BuildRoom();
         Play.Type("m", "5");
-        Play.WalkTo(397.5f, 413.5f);
+        Play.EnterRoom();
         Tormenta storm = GameManager.instance.GetComponent<Tormenta>();
         storm.totalTime = 0.1f;
         for (int i = 0; i < 100 && storm.GetTotalTime() < 60; i++) Play.Type("60");

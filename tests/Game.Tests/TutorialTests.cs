@@ -10,12 +10,13 @@ public class TutorialTests
     static string Panel() { return GameObject.Find("TutorialText").GetComponent<Text>().text; }
     static void Clicks(int n) { for (int i = 0; i < n; i++) Play.Type("click", ""); }
 
-    // Cuts (or mines) every child of a group, walking up to each from the west.
+    // Cuts (or mines) every child of a group, walking up to each from the west, by the middle of the corridor.
     static void Clear(string group)
     {
         for (int n = 0; n < 10 && GameObject.Find(group).transform.childCount > 0; n++)
         {
             Vector3 t = GameObject.Find(group).transform.GetChild(0).position;
+            Play.WalkTo(PlayerController.instance.transform.position.x, 100);
             Play.WalkTo(t.x - 2.5f, t.y);
             Play.Type("d 8", "5", "click 60", "30", "d 10", "10");
         }
@@ -63,7 +64,31 @@ public class TutorialTests
         Assert.Equal("Enhorabuena! Acabas de fabricar un Compuesto Electro Organico!", Panel());
         Assert.NotEqual("completado", PlayerPrefs.GetString("tutorial"));
 
-        PlayerPrefs.SetString("tutorial", "completado");
+        // From the last zone's step, the player past the water and the zones before opened: the Hest stays in
+        // its zone, gives its DNA to the extractor, and the link tames it; that completes the tutorial, and east is the menu.
+        Play.Type("i", "");
+        tutorialScript tutorial = Object.FindObjectOfType<tutorialScript>();
+        foreach (Vector3Int cell in tutorial.removableWalls.GetRange(0, 6)) walls.SetTile(cell, null);
+        tutorial.removableWalls.RemoveRange(0, 6);
+        Scenes.SetPrivate(tutorial, "index", 61);
+        PlayerController.instance.transform.position = new Vector3(280, 100, 0);
+        Play.WalkTo(301, 100);
+        HeastScript hest = Object.FindObjectOfType<HeastScript>();
+        Assert.InRange(hest.transform.position.x, 292, 338);
+        Assert.InRange(hest.transform.position.y, 95, 106);
+        Clicks(4);
+        Assert.StartsWith("Selecciona el Extractor de ADN", Panel());
+        AnimalTests.Select("Extractor de ADN Vacio");
+        for (int i = 0; i < 10 && Play.Held("ADN Hest") == 0; i++) AnimalTests.EBeside(hest);
+        Play.Type("i", "click:TabCrafteo", "click:Enlace", "5", "click:CraftEnlaceNeuronalHest", "5", "i", "");
+        AnimalTests.Select("Enlace Neuronal Hest");
+        for (int i = 0; i < 10 && !hest.tamed; i++) AnimalTests.EBeside(hest);
+        Assert.Equal("completado", PlayerPrefs.GetString("tutorial"));
+        Play.WalkTo(PlayerController.instance.transform.position.x, 100);
+        Play.WalkTo(345, 100);
+        Play.Type("5");
+        Assert.Equal("MenuScene", SceneManager.GetActiveScene().name);
+
         Program.Start();
         Play.Type("");
         Assert.Equal("MenuScene", SceneManager.GetActiveScene().name);
