@@ -18,8 +18,9 @@ public class StormTests
 
         Play.WalkTo(397.5f, 405);
         storm.totalTime = 0.1f;
-        for (int i = 0; i < 100 && CharacterStats.instance.currentHP > 0; i++) Play.Type("60");
-        Assert.Equal(0, CharacterStats.instance.currentHP);
+        // Dead (0 HP starts the game over; the sun may give a point back before it stops the clock).
+        for (int i = 0; i < 100 && !GameOverSelectionScript.instance.isDead; i++) Play.Type("60");
+        Assert.True(GameOverSelectionScript.instance.isDead);
     }
 }
 
