@@ -49,17 +49,17 @@ static class Play
     }
 
     /// <summary>Walks with the movement keys, a frame at a time, across and then up or down, until the player stands near (x, y).</summary>
-    /// <summary>Walks along x, then along y, to the point, or until a wall has held the player for 10 frames.</summary>
+    /// <summary>Walks along x, then along y, to the point, or until something has held the player for 2 s (120 frames).</summary>
     public static void WalkTo(float x, float y)
     {
         Transform player = PlayerController.instance.transform;
-        for (int i = 0, held = 0; i < 2000 && held < 10 && System.Math.Abs(player.position.x - x) > 0.2f; i++)
+        for (int i = 0, held = 0; i < 2000 && held < 120 && System.Math.Abs(player.position.x - x) > 0.2f; i++)
         {
             float was = player.position.x;
             Type(player.position.x < x ? "d" : "a");
             held = player.position.x == was ? held + 1 : 0;
         }
-        for (int i = 0, held = 0; i < 2000 && held < 10 && System.Math.Abs(player.position.y - y) > 0.2f; i++)
+        for (int i = 0, held = 0; i < 2000 && held < 120 && System.Math.Abs(player.position.y - y) > 0.2f; i++)
         {
             float was = player.position.y;
             Type(player.position.y < y ? "w" : "s");
