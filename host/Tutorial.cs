@@ -16,21 +16,18 @@ public static partial class Scenes
         Area(10, new Vector3(204, 100, 0), new BoundsInt(251, 95, 0, 4, 11, 1));
         Transform grid = GameObject.Find("Grid").transform;
 
-        // The walls between the zones, three tiles each, in the order the tutorial opens them.
+        // The walls between the zones, in the order the tutorial opens them.
         Tilemap walls = Make("Paredes", grid, typeof(Tilemap), typeof(TilemapCollider2D)).GetComponent<Tilemap>();
         Tile wall = ScriptableObject.CreateInstance<Tile>();
         wall.name = "Pared";
         var removable = new List<Vector3Int>();
+        // Each wall spans the corridor; its three tiles at y 99 to 101 are the ones taken away.
         foreach (int x in new[] { 220, 236, 246, 292, 338 })
-        {
-            for (int y = 99; y <= 101; y++)
+            for (int y = 95; y <= 105; y++)
             {
                 walls.SetTile(new Vector3Int(x, y, 0), wall);
-                removable.Add(new Vector3Int(x, y, 0));
+                if (y >= 99 && y <= 101) removable.Add(new Vector3Int(x, y, 0));
             }
-            // Above and below those three tiles the wall stays, up to the corridor's sides.
-            for (int y = 95; y <= 105; y++) if (y < 99 || y > 101) walls.SetTile(new Vector3Int(x, y, 0), wall);
-        }
         // The corridor's sides, north and south, which are never taken away.
         for (int x = 199; x <= 345; x++)
         {

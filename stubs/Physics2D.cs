@@ -595,14 +595,15 @@ namespace UnityEngine
             foreach (Collider2D c in mine)
             {
                 Shape a = c.WorldShape();
+                Vector2 ea = a.Extents;
                 foreach (Entry e in others)
                 {
-                    if (ignoredPairs.Contains(new Pair(c, e.collider)) || ignoredLayers[c.owner.layer & 31, e.collider.owner.layer & 31]) continue;
+                    Pair pair = new Pair(c, e.collider);
+                    if (ignoredPairs.Contains(pair) || ignoredLayers[c.owner.layer & 31, e.collider.owner.layer & 31]) continue;
                     foreach (Shape b in e.collider.Pieces(a))
                     {
-                        Vector2 ea = a.Extents, eb = b.Extents, dc = b.center - a.center;
+                        Vector2 eb = b.Extents, dc = b.center - a.center;
                         float depth = Math.Min(ea.x + eb.x - Math.Abs(dc.x), ea.y + eb.y - Math.Abs(dc.y));
-                        Pair pair = new Pair(c, e.collider);
                         d[pair] = d.TryGetValue(pair, out float deeper) ? Math.Max(depth, deeper) : depth;
                     }
                 }
@@ -804,7 +805,7 @@ namespace UnityEngine.Tilemaps
             return any;
         }
         internal override Shape WorldShape() { Span(Cells(), out Shape s); return s; }
-        internal override bool Touching(Shape other, out Shape part) { return Span(Cells().Where(c => Shape.Overlap(c, other)), out part); }
+        internal override bool Touching(Shape other, out Shape part) { return Span(Pieces(other), out part); }
         internal override System.Collections.Generic.IEnumerable<Shape> Pieces(Shape other) { return Cells().Where(c => Shape.Overlap(c, other)); }
     }
 }

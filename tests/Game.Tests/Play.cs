@@ -48,24 +48,23 @@ static class Play
         Type("", "down", "", "return", "10");
     }
 
-    /// <summary>Walks with the movement keys, a frame at a time, across and then up or down, until the player stands near (x, y).</summary>
-    /// <summary>Walks along x, then along y, to the point, or until something has held the player for 2 s (120 frames).</summary>
+    /// <summary>Walks with the movement keys, a frame at a time, across and then up or down, until the player stands near (x, y),
+    /// or until something has held the player on the way for 2 s (120 frames).</summary>
     public static void WalkTo(float x, float y)
     {
         Transform player = PlayerController.instance.transform;
-        for (int i = 0, held = 0; i < 2000 && held < 120 && System.Math.Abs(player.position.x - x) > 0.2f; i++)
-        {
-            float was = player.position.x;
-            Type(player.position.x < x ? "d" : "a");
-            held = player.position.x == was ? held + 1 : 0;
-        }
-        for (int i = 0, held = 0; i < 2000 && held < 120 && System.Math.Abs(player.position.y - y) > 0.2f; i++)
-        {
-            float was = player.position.y;
-            Type(player.position.y < y ? "w" : "s");
-            held = player.position.y == was ? held + 1 : 0;
-        }
+        Walk(() => player.position.x, x, "d", "a");
+        Walk(() => player.position.y, y, "w", "s");
         Type("10");
+    }
+    static void Walk(System.Func<float> at, float to, string more, string less)
+    {
+        for (int i = 0, held = 0; i < 2000 && held < 120 && System.Math.Abs(at() - to) > 0.2f; i++)
+        {
+            float was = at();
+            Type(was < to ? more : less);
+            held = at() == was ? held + 1 : 0;
+        }
     }
 
     static void Place(string slot, params (int x, int y)[] cells)
