@@ -31,6 +31,8 @@ public static partial class Scenes
         foreach (Type t in new[] { typeof(BattleManager), typeof(StormIA), typeof(FallManager) }) Engine.ExecutionOrder[t] = 100;
         // The areas' animal spawners start after the persistent Animals has.
         Engine.ExecutionOrder[typeof(AnimalsInScene)] = 100;
+        // The death check reads a lethal blow's 0 HP before the sun's regeneration can give a point back.
+        Engine.ExecutionOrder[typeof(GameOverSelectionScript)] = -10;
         MakePrefabs();
         Engine.RegisterScene("Tutorial", BuildTutorial);
         Engine.RegisterScene("MenuScene", BuildMenu);

@@ -61,6 +61,7 @@ public class EstructureEntry : MonoBehaviour
     }
 
     private void OnTriggerExit2D(Collider2D collision) {
+        if(collision.gameObject.transform.tag != "Player") return;
         onCollision = false;
         Destroy(instanciedText);
     }

@@ -25,7 +25,6 @@ public class HealthBarController : MonoBehaviour
         {
             instance = this;
         }
-        UpdateHealthBar();
     }
     void Update()
     {

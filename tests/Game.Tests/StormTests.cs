@@ -10,15 +10,21 @@ public class StormTests
         Play.BuildRoom();
         Play.Type("m", "5");
         Play.EnterRoom();
+        // Q inside closes the door behind them.
+        Play.Type("q", "5");
         Tormenta storm = GameManager.instance.GetComponent<Tormenta>();
         storm.totalTime = 0.1f;
         for (int i = 0; i < 100 && storm.GetTotalTime() < 60; i++) Play.Type("60");
         Assert.Equal(CharacterStats.instance.maxHP, CharacterStats.instance.currentHP);
         Assert.True(storm.GetTotalTime() >= 110);
 
+        // After the storm, Q by the closed door opens it and the player walks out, then stands still in the open.
+        Play.Type("s 4", "q", "5", "s 60", "5");
+        Assert.True(PlayerController.instance.transform.position.y < 412);
         Play.WalkTo(397.5f, 405);
+        // The sun gives a standing player a point every frame, so one lands in the blow's frame: the death check reads 0 first.
+        HealthBarController.instance.tiempoDeRestauracionDeEnergia = 0;
         storm.totalTime = 0.1f;
-        // Dead (0 HP starts the game over; the sun may give a point back before it stops the clock).
         for (int i = 0; i < 100 && !GameOverSelectionScript.instance.isDead; i++) Play.Type("60");
         Assert.True(GameOverSelectionScript.instance.isDead);
     }
