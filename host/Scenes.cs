@@ -418,6 +418,7 @@ public static partial class Scenes
         storm.lluvia.GetComponent<RainGenerator>().Area = new Vector2(20, 12);
         storm.niebla = Asset("Niebla", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(ParticleSystem), typeof(StormMovement));
         storm.niebla.tag = "STORM";
+        storm.niebla.layer = 11;
         storm.niebla.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
         storm.niebla.GetComponent<Rigidbody2D>().gravityScale = 0;
         storm.niebla.GetComponent<CircleCollider2D>().isTrigger = true;

@@ -28,6 +28,19 @@ public class StormTests
         for (int i = 0; i < 100 && !GameOverSelectionScript.instance.isDead; i++) Play.Type("60");
         Assert.True(GameOverSelectionScript.instance.isDead);
     }
+
+    [Fact]
+    public void ACloudWhoseWayCrossesTheBushesActivatorStillReachesThePlayer()
+    {
+        // The player stands at the start, the camera's view short of the bushes; the cloud comes from beyond them.
+        Play.NewGame();
+        GameManager.instance.GetComponent<Tormenta>().totalTime = 0.1f;
+        GameObject cloud = null;
+        for (int i = 0; i < 100 && cloud == null; i++) { Play.Type("5"); cloud = GameObject.Find("Niebla(Clone)"); }
+        cloud.GetComponent<Rigidbody2D>().MovePosition(new Vector2(440, 400));
+        for (int i = 0; i < 100 && !GameOverSelectionScript.instance.isDead; i++) Play.Type("60");
+        Assert.True(GameOverSelectionScript.instance.isDead);
+    }
 }
 
 public class DayAndNightTests
