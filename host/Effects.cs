@@ -141,9 +141,7 @@ public static partial class Scenes
         scatter.NoiseMinMax_Y = new Vector2(-1, 1);
         GameObject activator = At(Make("Activador", null, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(ObjectActivator)), 420, 405);
         activator.tag = "Activador";
-        // The project's layer collision matrix: the storm's cloud (layer 11) passes the activator, which would hide it.
-        activator.layer = 12;
-        Physics2D.IgnoreLayerCollision(11, 12);
+        activator.layer = ActivatorLayer;
         activator.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
         activator.GetComponent<BoxCollider2D>().isTrigger = true;
         activator.GetComponent<BoxCollider2D>().size = new Vector2(10, 10);

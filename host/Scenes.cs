@@ -14,6 +14,7 @@ public static partial class Scenes
 {
     public static GameObject player, playerUI, camera, gameManager, itemButton, buildButton, textPrefab;
     public static readonly Dictionary<string, Item> items = new Dictionary<string, Item>();
+    const int StormLayer = 11, ActivatorLayer = 12;
 
     public static void Register()
     {
@@ -418,7 +419,9 @@ public static partial class Scenes
         storm.lluvia.GetComponent<RainGenerator>().Area = new Vector2(20, 12);
         storm.niebla = Asset("Niebla", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(ParticleSystem), typeof(StormMovement));
         storm.niebla.tag = "STORM";
-        storm.niebla.layer = 11;
+        storm.niebla.layer = StormLayer;
+        // The project's layer collision matrix: the cloud passes the bushes' activator, which would hide it.
+        Physics2D.IgnoreLayerCollision(StormLayer, ActivatorLayer);
         storm.niebla.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
         storm.niebla.GetComponent<Rigidbody2D>().gravityScale = 0;
         storm.niebla.GetComponent<CircleCollider2D>().isTrigger = true;
