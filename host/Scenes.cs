@@ -417,6 +417,7 @@ public static partial class Scenes
         storm.lluvia = Asset("Lluvia", typeof(RainGenerator));
         storm.lluvia.GetComponent<RainGenerator>().rain = Asset("Gota");
         storm.lluvia.GetComponent<RainGenerator>().Area = new Vector2(20, 12);
+        storm.lluvia.GetComponent<RainGenerator>().Amount = 30;
         storm.niebla = Asset("Niebla", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(ParticleSystem), typeof(StormMovement));
         storm.niebla.tag = "STORM";
         storm.niebla.layer = StormLayer;

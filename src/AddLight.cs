@@ -21,10 +21,9 @@ public class AddLight : MonoBehaviour
 
         particleSystem = this.GetComponent<ParticleSystem>();
 
-        // Sized from the count at Start; particles emitted later get no light and the array never
-        // grows.
+        // Sized from the count at Start; Update resizes it and adds lights for particles emitted
+        // later.
         emittedParticles = new ParticleSystem.Particle[particleSystem.particleCount];
-        // If the system has not emitted yet the count is 0 and no lights are made.
         particleSystem.GetParticles(emittedParticles);
         foreach (ParticleSystem.Particle par in emittedParticles)
         {
@@ -34,10 +33,17 @@ public class AddLight : MonoBehaviour
 
     private void Update()
     {
+        if (emittedParticles.Length != particleSystem.particleCount)
+        {
+            emittedParticles = new ParticleSystem.Particle[particleSystem.particleCount];
+        }
         particleSystem.GetParticles(emittedParticles);
         for (int i = 0; i < emittedParticles.Length; i++)
         {
-            
+            if (i == lightArray.Count)
+            {
+                lightArray.Add(Instantiate(light, new Vector3(emittedParticles[i].position.x, emittedParticles[i].position.y, 0), Quaternion.identity));
+            }
             // Lights follow by index; if a particle dies and the count drops, the particles after
             // it are shifted onto other lights.
             lightArray[i].transform.position = emittedParticles[i].position;

@@ -8,9 +8,9 @@ public class FollowPlayer : MonoBehaviour {
     // Start is called before the first frame update
     void Start() {
         rigidbody = GetComponent<Rigidbody2D>();
-        // followRigidbody is private and unset here, so this line relies on it already referring
-        // to a rigidbody.
-        diff = followRigidbody.position - rigidbody.position;
+        // The player is found here first, so the offset to it is taken once at start, as Follow does.
+        followRigidbody = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody2D>();
+        diff = rigidbody.position - followRigidbody.position;
     }
 
     // Update is called once per frame

@@ -44,9 +44,8 @@ public class GeneradorRandomObj : MonoBehaviour
         int i = 0; 
         for (int count = 0; count < Amount; count++) {
 
-            // Wraps before the last vertex, so the final point of the path is never used; a path
-            // of 4 points cycles through 0, 1, 2.
-            if (i >= Area.GetPath(0).Length - 1)
+            // Wraps after the last vertex: a path of 4 points cycles through 0, 1, 2, 3.
+            if (i >= Area.GetPath(0).Length)
             {
                 i = 0;
             }

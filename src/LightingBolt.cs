@@ -84,6 +84,7 @@ public class LightingBolt : MonoBehaviour
             if (fadedOut)
             {
                 fadedOut = false;
+                fadedIn = false;
             }
             
 

@@ -37,8 +37,8 @@ public class MilosRadio : MonoBehaviour
 
             musicIndex++;
 
-            // The last slot is never played: with 10 slots, the index wraps from 9 back to 0.
-            if (musicIndex >= musicPlaylist.Length - 1)
+            // With 10 slots, the index wraps from 9 back to 0.
+            if (musicIndex >= musicPlaylist.Length)
             {
                 musicIndex = 0;
             }

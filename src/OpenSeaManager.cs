@@ -58,12 +58,12 @@ public class OpenSeaManager : MonoBehaviour
                 Instantiate(limiteDePiedra, new Vector3(402f, 557, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Izquierda
                 Instantiate(limiteDePiedra, new Vector3(568f, 557, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Derecha
                 // Swapping the stone's width and height turns the prefab from a vertical wall into
-                // a horizontal one for the top and bottom walls. The prefab stays swapped
-                // afterwards, so a later entry in the same session starts from the swapped size.
+                // a horizontal one for the top and bottom walls; the size is restored after them.
                 auxSizeDelta = limiteDePiedra.GetComponent<RectTransform>().sizeDelta;
                 limiteDePiedra.GetComponent<RectTransform>().sizeDelta = new Vector2(auxSizeDelta.y, auxSizeDelta.x);
                 Instantiate(limiteDePiedra, new Vector3(485f, 434, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Abajo
                 Instantiate(limiteDePiedra, new Vector3(485/*renderizar el borde de arriba*/, 681, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Arriba
+                limiteDePiedra.GetComponent<RectTransform>().sizeDelta = new Vector2(auxSizeDelta.x, auxSizeDelta.y);
                 break;
             case OpenSeaTransition.Side.arriba:
                 Debug.Log("Arriba");
@@ -84,6 +84,7 @@ public class OpenSeaManager : MonoBehaviour
                 limiteDePiedra.GetComponent<RectTransform>().sizeDelta = new Vector2(auxSizeDelta.y, auxSizeDelta.x);
                 Instantiate(limiteDePiedra, new Vector3(485f, 434, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Abajo
                 Instantiate(limiteDePiedra, new Vector3(485/*renderizar el borde de arriba*/, 681, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Arriba
+                limiteDePiedra.GetComponent<RectTransform>().sizeDelta = new Vector2(auxSizeDelta.x, auxSizeDelta.y);
                 break;
             // Coming from the right, the entrance goes on the left edge, x = 370 + 32 = 402, y =
             // 440 + 203 - 64 - 16 = 563, and the exit on the right edge at x 568.
@@ -103,7 +104,7 @@ public class OpenSeaManager : MonoBehaviour
                 Instantiate(limiteDePiedra, new Vector3(485f, 472, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Abajo
                 Instantiate(limiteDePiedra, new Vector3(485/*renderizar el borde de arriba*/, 643, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Arriba
                 // Here the size is restored after the horizontal walls, so the side walls are
-                // vertical again. The vertical cases do not restore it.
+                // vertical again.
                 limiteDePiedra.GetComponent<RectTransform>().sizeDelta = new Vector2(auxSizeDelta.x, auxSizeDelta.y);
                 Instantiate(limiteDePiedra, new Vector3(364f, 557, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Izquierda
                 Instantiate(limiteDePiedra, new Vector3(606, 557, 0), GameManager.instance.GetComponent<TransitionManager>().entryRotation);//Derecha

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Spawns five rain objects at random points of the area on every physics step, parented to this
-/// object.
+/// Spawns up to five rain objects at random points of the area on every physics step, parented to
+/// this object, while fewer than Amount of them are left.
 /// </summary>
 public class RainGenerator : AreaEditor {
 
@@ -23,9 +23,10 @@ public class RainGenerator : AreaEditor {
 
     void Generar() {
         CalcularCentro();
-        for (int i = 0; i < 5; i++) {
+        // Drops that are gone leave the list, which then counts those still falling.
+        instanceRain.RemoveAll(r => r == null);
+        for (int i = 0; i < 5 && instanceRain.Count < Amount; i++) {
             position = GenerarPuntoRandom();
-            // Every instance is kept in the list.
             instanceRain.Add(Instantiate(rain, position, Quaternion.identity, transform));
         }
     }

@@ -29,8 +29,9 @@ public class SceneController : MonoBehaviour
         GameManager.instance.gameObject.GetComponent<DayNightCycle>().enabled = true;
 
         scene = SceneManager.GetActiveScene().name;
-        // Listeners stay registered on the shared events for this object's lifetime; a storm while
-        // the area is open restarts it immediately instead of waiting for the next visit.
+        // Listeners stay registered on the shared events for this object's lifetime (OnDestroy
+        // removes them); a storm while the area is open restarts it immediately instead of waiting
+        // for the next visit.
         ThormentEvents.StormEvent.AddListener(Restart);
 
         // Enemy counts are captured when the area is left, so they can be respawned on return
@@ -75,6 +76,12 @@ public class SceneController : MonoBehaviour
         }
 
         Initial();
+    }
+
+    private void OnDestroy()
+    {
+        ThormentEvents.StormEvent.RemoveListener(Restart);
+        ThormentEvents.sceneLeave.RemoveListener(SaveLoopers);
     }
 
     private void UpdateAbilities()

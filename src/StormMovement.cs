@@ -35,8 +35,8 @@ public class StormMovement : MonoBehaviour
         rigidbody = GetComponent<Rigidbody2D>();
     }
 
-    // Update is called once per frame
-    void Update()
+    // Each physics step moves it once, since MovePosition takes effect only at the step.
+    void FixedUpdate()
     {
 
         // A stopping distance of 0 means the storm keeps closing in until it touches the player.
@@ -64,7 +64,7 @@ public class StormMovement : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns true and skips one frame of movement when the position changed by less than 0.01
+    /// Returns true and skips one step of movement when the position changed by less than 0.01
     /// since the last step. lastPos is then reset to zero, so the next call moves again.
     /// </summary>
     public virtual bool MoveToDirection(Vector2 direction)
@@ -242,7 +242,7 @@ public class StormMovement : MonoBehaviour
         {
             Instantiate(stormVanish, this.transform.position, Quaternion.identity);
 
-        }catch (UnassignedReferenceException)
+        }catch (System.ArgumentException)
         {
 
         }

@@ -111,8 +111,8 @@ public class Tormenta : MonoBehaviour
 					{
 						truenoInstancied = Instantiate(trueno, Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height, 10)), Quaternion.Euler(new Vector3(0, 0, 180)));
 						DontDestroyOnLoad(truenoInstancied);
-						// The coroutine keeps rescheduling itself, so it runs until the component
-						// stops it or its object is destroyed.
+						// The coroutine keeps rescheduling itself, so it runs until restartStorm or
+						// RestartFlags stops it or its object is destroyed.
 						StartCoroutine(changeThunderPositionRandomly());
 					}
 				}
@@ -207,8 +207,9 @@ public class Tormenta : MonoBehaviour
 	//reseta el estado de la tormenta para volver a empezar 
 	public void restartStorm()
 	{
-		// Passing a new enumerator to StopCoroutine does not match the running one.
-		StopCoroutine(changeThunderPositionRandomly());
+		// The thunder's loop, which restarts itself with a new enumerator each time, is this
+		// component's only coroutine.
+		StopAllCoroutines();
 
 		Destroy(lluviaInstancied);
 		Destroy(nieblaInstancied);
@@ -230,7 +231,7 @@ public class Tormenta : MonoBehaviour
 	public void RestartFlags()
     {
 		// Same cleanup as restartStorm, but the timer is left unchanged and no event is raised.
-		StopCoroutine(changeThunderPositionRandomly());
+		StopAllCoroutines();
 
 		Destroy(lluviaInstancied);
 		Destroy(nieblaInstancied);

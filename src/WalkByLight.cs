@@ -29,6 +29,8 @@ public class WalkByLight : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
+            // A wait from an exit less than a second ago no longer switches the light off.
+            StopCoroutine("Esperar");
             lightSound.Play();
             actualLight.intensity = 2;
         }
@@ -43,8 +45,7 @@ public class WalkByLight : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
-            // Each exit starts its own wait, so re-entering within one second still ends in
-            // darkness.
+            // Each exit starts its own wait, which re-entering stops.
             StartCoroutine("Esperar");
         }
 

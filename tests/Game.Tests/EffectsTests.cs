@@ -43,7 +43,7 @@ public class EffectsTests
         Play.Type("30");
         GameObject rain = GameObject.Find("Lluvia(Clone)");
         ChangeScale[] drops = rain.GetComponentsInChildren<ChangeScale>();
-        Assert.InRange(drops.Length, 1, 120);
+        Assert.InRange(drops.Length, 1, 30);
         foreach (ChangeScale d in drops) InRectangle(d.transform.position, rain.transform.position, 20, 12);
         Light2D thunder = GameObject.Find("Trueno(Clone)").GetComponent<Light2D>();
         for (int i = 0; i < 400 && thunder.intensity == 0; i++) Play.Type("");
@@ -65,5 +65,15 @@ public class EffectsTests
         Play.Type("30");
         Assert.True(stage.position.y > camY);
         Assert.Equal(0.9f * (stage.position.y - camY), background.position.y - backgroundY, 3);
+    }
+
+    [Fact]
+    public void TheSnowKeepsItsPlaceOverThePlayerInIceland()
+    {
+        // The snow stands at (100, 100); the door leaves the player at (100, 98.4).
+        Play.NewGame();
+        Play.Type("w 60", "200", "d 30", "5");
+        Transform player = PlayerController.instance.transform;
+        Assert.True(Vector2.Distance(new Vector2(0, 1.6f), GameObject.Find("Nevada").transform.position - player.position) < 0.01f);
     }
 }

@@ -37,7 +37,12 @@ public class StormTests
         GameManager.instance.GetComponent<Tormenta>().totalTime = 0.1f;
         GameObject cloud = null;
         for (int i = 0; i < 100 && cloud == null; i++) { Play.Type("5"); cloud = GameObject.Find("Niebla(Clone)"); }
-        cloud.GetComponent<Rigidbody2D>().MovePosition(new Vector2(440, 400));
+        // It closes in at its speed, 60 units a second, whatever the frames.
+        Rigidbody2D body = cloud.GetComponent<Rigidbody2D>();
+        float far = Vector2.Distance(body.position, PlayerController.instance.transform.position);
+        Play.Type("60");
+        Assert.InRange(far - Vector2.Distance(body.position, PlayerController.instance.transform.position), 58, 62);
+        body.position = new Vector2(440, 400);
         for (int i = 0; i < 100 && !GameOverSelectionScript.instance.isDead; i++) Play.Type("60");
         Assert.True(GameOverSelectionScript.instance.isDead);
     }
