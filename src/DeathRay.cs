@@ -131,17 +131,20 @@ public class DeathRay : MonoBehaviour
         if (collision.gameObject.CompareTag("Player"))
         {
             GameObject.FindGameObjectWithTag("BattleManager").GetComponent<BattleManager>().TakeDamage(damage * Time.deltaTime);
-            // Staying in the beam counts cont back down, so the shock lasts until time has passed
-            // outside the beam.
-            cont -= Time.deltaTime;
+            // Staying in the beam during a shock counts cont back down, so the shock lasts until
+            // time has passed outside the beam.
+            if (alreadyShocked)
+                cont -= Time.deltaTime;
         }
     }
 
     public void Stop()
     {
         // A shock still running delays the shutdown; Update calls Stop again once it has expired.
-        if (cont <= 0)
+        if (!alreadyShocked)
         {
+            // No new shock while the ray fades, since it is destroyed before it could end.
+            ableShock = false;
             RayDown.Stop();
             RayTop.Stop();
             StartCoroutine(stopDelay());

@@ -75,12 +75,13 @@ public class ExpansiveWave :MonoBehaviour
                 shockForce = shockForce / 100;
                 PlayerController.instance.RealentizarJugador(shockForce);
                 alreadyShocked = true;
-            }
 
-            if (!shockTimerStarted)
-            {
-                shockTimerStarted = true;
-                StartCoroutine(shockCo());
+                // Only the wave that slowed the player times the shock and clears the shared flag.
+                if (!shockTimerStarted)
+                {
+                    shockTimerStarted = true;
+                    StartCoroutine(shockCo());
+                }
             }
         }
     }

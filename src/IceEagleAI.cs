@@ -76,12 +76,13 @@ public class IceEagleAI : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // Faces right while the hero is at x ≤ 0 and the eagle is idle, otherwise left.
+        // Faces right while the hero is at x ≤ 0 and the eagle is idle, otherwise left; a dive
+        // keeps the facing that flyAttack chose.
         if (objectToFollow.transform.position.x <= 0 && !isAttacking)
         {
             VoltearALaDerecha();
         }
-        else
+        else if (!isAttacking)
         {
             VoltearALaIzquierda();
         }
@@ -110,6 +111,9 @@ public class IceEagleAI : MonoBehaviour
     IEnumerator EsperarANoRealentizar()
     {
         yield return new WaitForSeconds(4);
+        // A later hit keeps the hero slowed for its own four seconds.
+        if (Time.time < IceEagleAttack1.realentizadoHasta)
+            yield break;
         PlatformPlayerController.instance.realentizado = false;
 
         // Clears every slowdown particle clone once the slowdown ends.
@@ -218,6 +222,7 @@ public class IceEagleAI : MonoBehaviour
             // Touching the diving eagle slows the hero for four seconds but costs no energy.
             PlatformPlayerController.instance.realentizado = true;
             PlatformPlayerController.instance.startRealentizadoParticles();
+            IceEagleAttack1.realentizadoHasta = Time.time + 4;
             StartCoroutine(EsperarANoRealentizar());
             StopCoroutine(EsperarANoRealentizar());
         }

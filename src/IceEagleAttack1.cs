@@ -11,6 +11,9 @@ public class IceEagleAttack1 : MonoBehaviour
 
     Rigidbody2D rb;
 
+    // When the latest slowing hit ends, so an earlier hit's timer does not cut it short.
+    public static float realentizadoHasta;
+
     private void Update()
     {
         // Removed only once far below the camera, so it can keep falling past the screen.
@@ -28,7 +31,8 @@ public class IceEagleAttack1 : MonoBehaviour
     IEnumerator EsperarANoRealentizar()
     {
         yield return new WaitForSeconds(4);
-        PlatformPlayerController.instance.realentizado = false;
+        if (Time.time >= realentizadoHasta)
+            PlatformPlayerController.instance.realentizado = false;
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
@@ -37,6 +41,7 @@ public class IceEagleAttack1 : MonoBehaviour
             Healthcontroller.instance.SubstractEnergy(10);
             PlatformPlayerController.instance.realentizado = true;
             PlatformPlayerController.instance.startRealentizadoParticles();
+            realentizadoHasta = Time.time + 4;
             StartCoroutine(EsperarANoRealentizar());
         }
     }

@@ -36,7 +36,7 @@ public class PiedraVoladora : MonoBehaviour
             transform.RotateAround(target.position, new Vector3(0, 0, 1), rotationSpeed * Time.deltaTime);
 
             Vector2 desiredPosition = (Vector2)(transform.position - target.position).normalized * radius +
-                                      rigidbody.position;
+                                      (Vector2)target.position;
             MoveToDirection(desiredPosition);
 
             // Rotation is reset after RotateAround so only the position changes, not how the

@@ -184,6 +184,8 @@ public class PlatformPlayerController : MonoBehaviour
     {
         Debug.Log("Moristeeee");
         GameObject.FindGameObjectWithTag("BattleResult").GetComponent<BattleResult>().BattleEnds(false);
+        // As in Repeat, no further die calls while the overworld loads.
+        gameObject.SetActive(false);
     }
 
     public void startRealentizadoParticles()

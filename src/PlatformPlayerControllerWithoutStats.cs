@@ -148,5 +148,7 @@ public class PlatformPlayerControllerWithoutStats : MonoBehaviour
     {
         Debug.Log("Moristeeee");
         GameObject.FindGameObjectWithTag("BattleResult").GetComponent<BattleResult>().BattleEnds(false);
+        // As in Repeat, no further die calls while the overworld loads.
+        gameObject.SetActive(false);
     }
 }

@@ -118,11 +118,14 @@ public class StoneSpot : MonoBehaviour
 
     private void InstantiateStones()
     {
+        // On a reload every spot's own Start shows its stone; only the spot that opens the door
+        // fills the others.
+        bool reload = alreadyInstantiate;
         alreadyInstantiate = true;
         InstantiateStonesInPlace();
         foreach (GameObject obj in stoneSpots)
         {
-            if (obj != this.gameObject)
+            if (obj != this.gameObject && !reload)
             {
                 obj.GetComponent<StoneSpot>().InstantiateStonesInPlace();
             }
@@ -157,6 +160,8 @@ public class StoneSpot : MonoBehaviour
     private void ChangeText(string msg)
     {
         Destroy(this.text);
+        // Destroy waits for the frame's end, so the reference is cleared for a new text to be made.
+        this.text = null;
         InstantiateText(msg);
     }
 }

@@ -16,6 +16,13 @@ public class BattleTests
         Play.Type("q", "60");
         Assert.Equal("Meothor", SceneManager.GetActiveScene().name);
 
+        // The one life lost, the battle ends once: back by the stone, which starts it again.
+        Play.Type("a 50", "90", "200");
+        Assert.Equal("CrazyJungle", SceneManager.GetActiveScene().name);
+        Assert.Equal(0, GameManager.instance.GetComponent<PlataformLifes>().plataformLives);
+        Play.Type("q", "60");
+        Assert.Equal("Meothor", SceneManager.GetActiveScene().name);
+
         // With a life to spare, walking off the ground's left end and falling out of view starts the stage again.
         GameManager.instance.GetComponent<PlataformLifes>().plataformLives = 2;
         Play.Type("a 50", "90");
@@ -43,6 +50,7 @@ public class BattleTests
         Play.Type("a 50", "90", "200");
         Assert.Equal("Iceland", SceneManager.GetActiveScene().name);
         Assert.Equal(0, Play.Held("Hiverstone"));
+        Assert.Equal(0, GameManager.instance.GetComponent<PlataformLifes>().plataformLives);
         Assert.Equal(xp, TotalXp());
         Assert.NotNull(GameObject.Find("Ice Eagle"));
     }

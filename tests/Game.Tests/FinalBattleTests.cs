@@ -26,9 +26,6 @@ public class FinalBattleTests
         Play.Type(craft);
         Assert.Equal(1, Play.Held("Hidrojet"));
         Assert.Equal(0, Play.Held("Hierrium"));
-        string[] stones = { "Quantumstone", "Elderstone", "Ozeanstone", "Powerstone", "Hiverstone" };
-        foreach (string stone in stones) GameManager.instance.AddItem(stone, 1);
-
         // The Hidrojet on the water, east through the open sea and its barrier, to ZonaFinal's shore.
         Play.Type("5", "alpha" + (GameManager.instance.itemsHeld.IndexOf("Hidrojet") + 1), "3");
         Play.WalkTo(397, 385);
@@ -40,8 +37,13 @@ public class FinalBattleTests
         Play.Type("10", "d 150", "10");
         PressY(() => Boat() == null);
 
-        // Q at a spot places the stones on every spot and opens the door; Q at the door starts the battle.
+        // Q at a spot without the stones says so; with all five it places them on every spot and opens the door;
+        // Q at the door starts the battle.
         Play.WalkTo(20, 16);
+        Play.Type("q", "5");
+        Assert.Equal("Consigue todas las Tech Stones", GameObject.Find("Text(Clone)")?.GetComponent<Text>().text);
+        string[] stones = { "Quantumstone", "Elderstone", "Ozeanstone", "Powerstone", "Hiverstone" };
+        foreach (string stone in stones) GameManager.instance.AddItem(stone, 1);
         Play.Type("q", "5");
         Assert.True(GameManager.instance.GetComponent<BattleStatus>().FinalBattleAble);
         Assert.All(stones, stone => Assert.Equal(0, Play.Held(stone)));
@@ -50,6 +52,9 @@ public class FinalBattleTests
         Play.WalkTo(20, 19.5f);
         Play.Type("q", "200");
         Assert.Equal("BatallaFinal", Scene());
+        // The rocks fly round the eye at their radius.
+        foreach (PiedraVoladora rock in Object.FindObjectsOfType<PiedraVoladora>())
+            Assert.InRange(Vector2.Distance(rock.transform.position, new Vector2(0, 10)), 13.5f, 14.5f);
 
         // Walking off the mountain is a fall: back at the start, 30 of the life gone.
         Text life = GameObject.Find("VidaText").GetComponent<Text>();
@@ -84,5 +89,6 @@ public class FinalBattleTests
         Assert.True(GameManager.instance.GetComponent<BattleStatus>().FinalBattleCompleted);
         Assert.Equal(0, Time.timeScale);
         Assert.True(Vector3.Distance(new Vector3(20, 19.5f, 0), PlayerController.instance.transform.position) < 0.5f);
+        Assert.All(GameObject.FindGameObjectsWithTag("Spot"), spot => Assert.Equal(1, spot.transform.childCount));
     }
 }
