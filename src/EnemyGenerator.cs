@@ -40,6 +40,8 @@ public class EnemyGenerator : AreaEditor
 
     static public void Reordenar()
     {
+        // Loopers destroyed since they were made are let go first.
+        displayedObjects.RemoveAll(x => x == null);
         // Higher y comes first, so lower objects draw on top.
         displayedObjects.Sort((A, B) =>
         {

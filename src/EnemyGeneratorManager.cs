@@ -74,6 +74,9 @@ public class EnemyGeneratorManager : MonoBehaviour
 
     List<EnemyGenerator> enemyGenerators = new List<EnemyGenerator>();
 
+    // The prefabs' own values, which the zone's raises start from and which go back at destroy.
+    float looper1Life, looper1Damage, looper3Life;
+
     
     void Awake()
     {
@@ -83,7 +86,17 @@ public class EnemyGeneratorManager : MonoBehaviour
         Looper1Prefab.GetComponent<Looper_1>().tilemap = tilemap;
         Looper2Prefab.GetComponent<Looper2>().tilemap = tilemap;
         Looper3Prefab.GetComponent<Looper_3>().tilemap = tilemap;
+        looper1Life = Looper1Prefab.GetComponent<Looper_1>().life;
+        looper1Damage = Looper1Prefab.GetComponent<Looper_1>().Damage;
+        looper3Life = Looper3Prefab.GetComponent<Looper_3>().life;
 
+    }
+
+    void OnDestroy()
+    {
+        Looper1Prefab.GetComponent<Looper_1>().life = looper1Life;
+        Looper1Prefab.GetComponent<Looper_1>().Damage = looper1Damage;
+        Looper3Prefab.GetComponent<Looper_3>().life = looper3Life;
     }
 
     void Start()
@@ -207,10 +220,9 @@ public class EnemyGeneratorManager : MonoBehaviour
 
     void SetStatsLooper1()
     {
-        // Raises the prefab values, so the raise adds up with each call: 100 life at 15% is 115,
-        // then about 132.
-        Looper1Prefab.GetComponent<Looper_1>().life += Porcentage(Looper1Prefab.GetComponent<Looper_1>().life, lifeLevelsPorcentage[zoneLevel-1]);
-        Looper1Prefab.GetComponent<Looper_1>().Damage += Porcentage(Looper1Prefab.GetComponent<Looper_1>().Damage, damageLevelsPorcentage[zoneLevel-1]);
+        // Raises the prefab's own values, so repeated calls stay the same: 100 life at 15% is 115.
+        Looper1Prefab.GetComponent<Looper_1>().life = looper1Life + Porcentage(looper1Life, lifeLevelsPorcentage[zoneLevel-1]);
+        Looper1Prefab.GetComponent<Looper_1>().Damage = looper1Damage + Porcentage(looper1Damage, damageLevelsPorcentage[zoneLevel-1]);
     }
 
     void SetStatsLooper2()
@@ -221,7 +233,7 @@ public class EnemyGeneratorManager : MonoBehaviour
 
     void SetStatsLooper3()
     {
-        Looper3Prefab.GetComponent<Looper_3>().life += Porcentage(Looper3Prefab.GetComponent<Looper_3>().life,lifeLevelsPorcentage[zoneLevel-1]);
+        Looper3Prefab.GetComponent<Looper_3>().life = looper3Life + Porcentage(looper3Life,lifeLevelsPorcentage[zoneLevel-1]);
         Looper3Prefab.GetComponent<Looper_3>().shockPorcentage = shockLevelsPorcentage[zoneLevel-1];
     }
 

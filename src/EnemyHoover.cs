@@ -179,12 +179,12 @@ public class EnemyHoover : ITool
             transform.position,
             Quaternion.AngleAxis(angulo, new Vector3(0, 0, 1)));
 
-        // LerpAngle treats the coordinates as angles and wraps at 360; with t =
-        // deltaTime*aimSpeed, a fast aim or long frame reaching 1 snaps straight to the target.
+        // With t = deltaTime*aimSpeed, a fast aim or long frame reaching 1 snaps straight to the
+        // target.
         targetPosi = new Vector3(
-            Mathf.LerpAngle(linePoints[1].x, targetPosi.x, Time.deltaTime * aimSpeed),
-            Mathf.LerpAngle(linePoints[1].y, targetPosi.y, Time.deltaTime * aimSpeed),
-            Mathf.LerpAngle(linePoints[1].z, targetPosi.z, Time.deltaTime * aimSpeed)
+            Mathf.Lerp(linePoints[1].x, targetPosi.x, Time.deltaTime * aimSpeed),
+            Mathf.Lerp(linePoints[1].y, targetPosi.y, Time.deltaTime * aimSpeed),
+            Mathf.Lerp(linePoints[1].z, targetPosi.z, Time.deltaTime * aimSpeed)
         );
 
 

@@ -82,8 +82,11 @@ public class FieldOfView : MonoBehaviour {
 				//creo una variable con la distancia entre los objetos
 				float dstToTarget = Vector2.Distance (transform.position, target.position);
 
-				// Any hit along the ray counts, whatever collider it is.
-				if (Physics2D.Raycast(transform.position, dirToTarget, dstToTarget))
+				// Past this object and any trigger, the nearest solid collider along the ray must be the
+				// target itself, or a wall stands between them.
+				List<RaycastHit2D> hits = new List<RaycastHit2D>(Physics2D.RaycastAll(transform.position, dirToTarget, dstToTarget));
+				hits.RemoveAll(x => x.collider.name.Equals(transform.name) || x.collider.isTrigger);
+				if (hits.Count == 0 || hits[0].collider == targetsInViewRadius[i])
 				{
 					visibleTargets.Add (target);
 				}

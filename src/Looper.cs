@@ -72,6 +72,8 @@ public abstract class Looper : SteeringBehaviours
 
 
 	System.Collections.Generic.List<Vector2> path1;
+
+	bool dead;
 	public abstract void Attack();
 
 	public void Start()
@@ -97,10 +99,10 @@ public abstract class Looper : SteeringBehaviours
 	public void Update()
 	{
 		StandardLooper ();
-		// This is checked every frame, so Death and its coroutine start again each frame until the
-		// object is destroyed.
-		if (lifeSlider.value <= 0)
+		// Death and its coroutine start once, the first frame the life is gone.
+		if (lifeSlider.value <= 0 && !dead)
 		{
+			dead = true;
 			Death ();
 		}
 	}

@@ -172,8 +172,8 @@ public class Looper2 : Looper
             //VARIABLE SACUDIDA
             float distance = Vector2.Distance(transform.position, PlayerController.instance.transform.position);
             // Shake strength grows as the player gets closer: at distance 10 it is 100/10 = 10.
-            // Beyond 20 the value turns negative, but squaring still makes it grow again.
-            distance = 20 - distance;
+            // Beyond 20 there is no shake.
+            distance = Mathf.Max(20 - distance, 0);
             
             earthquakeCharging = false;
             CameraShake.instance.StartCameraShake(0.5f, (distance * distance) / 10, 1f);

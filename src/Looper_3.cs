@@ -42,6 +42,8 @@ public class Looper_3 : Looper
 
     private GameObject shockThunderInstance;
     private bool thunderChargeReady;
+    private bool thunderCharging;
+    private bool thunderDischarging;
 
     void Start()
     {
@@ -65,8 +67,8 @@ public class Looper_3 : Looper
                 {
                     particlesInstance = Instantiate(particlesFromLooper, new Vector3(transform.position.x + attackOffsetX, transform.position.y + attackOffsetY, 0f), Quaternion.identity, transform);
                 }
-                // A bolt fires only after delayAttacks has passed in range; until then every frame
-                // falls to the else branch and starts another charge coroutine.
+                // A bolt fires only after delayAttacks has passed since the charge began; one charge
+                // coroutine runs at a time.
                 if (!shockThunderInstance && thunderChargeReady)
                 {
                     // The values are written to the prefab before Instantiate so the new bolt
@@ -76,20 +78,23 @@ public class Looper_3 : Looper
                     shockThunderInstance = Instantiate(shockThunder, new Vector3(transform.position.x + attackOffsetX, transform.position.y + attackOffsetY, 0f), Quaternion.identity, transform);
                     StartCoroutine(durationCo());
                 }
-                else
+                else if (!thunderCharging)
                 {
+                    thunderCharging = true;
                     StartCoroutine(thunderChargeCo());
                 }
             }
         }
-        else if (thunderChargeReady)
+        else if (thunderChargeReady && !thunderDischarging)
         {
+            thunderDischarging = true;
             StartCoroutine(dischargeCo());
         }
     }
     IEnumerator thunderChargeCo()
     {
         yield return new WaitForSeconds(delayAttacks);
+        thunderCharging = false;
         thunderChargeReady = true;
     }
     IEnumerator thunderCooldown()
@@ -116,6 +121,7 @@ public class Looper_3 : Looper
     IEnumerator dischargeCo()
     {
         yield return new WaitForSeconds(dischargeTime);
+        thunderDischarging = false;
         // A bolt may have fired or a cooldown reset the flag meanwhile, so the charge is dropped
         // only if still held.
         if(thunderChargeReady)

@@ -196,8 +196,8 @@ public class SteeringBehaviours : MonoBehaviour
         Vector3 avoidance = new Vector3(0, 0, 0);
         if (goal != null)
         {
-            avoidance.x = fieldOfView.viewRadius - goal.transform.position.x;
-            avoidance.y = fieldOfView.viewRadius - goal.transform.position.y;
+            avoidance.x = rigidbody.position.x - goal.transform.position.x;
+            avoidance.y = rigidbody.position.y - goal.transform.position.y;
 
             Renderer goalRenderer = goal.GetComponent<Renderer>();
 
@@ -314,7 +314,7 @@ public class SteeringBehaviours : MonoBehaviour
         // 1 or more it is 1.
         float distance = Mathf.Clamp01(targetOffset.magnitude / slowDownDistance);
         velocity *= distance * smoothMultiplier;
-        velocity = velocity.normalized * (direction.magnitude / Vector2.Distance(rigidbody.position, direction));
+        velocity *= (direction.magnitude / Vector2.Distance(rigidbody.position, direction));
 
         return velocity;
     }
@@ -371,12 +371,12 @@ public class SteeringBehaviours : MonoBehaviour
         foreach (Transform t in fieldOfView.visibleTargets)
         {
             float current = Vector2.Distance(rigidbody.position, t.position);
-            // Each target is checked against the distance of the one before it, not against the
-            // smallest distance so far, so the result depends on list order.
+            // Each target is checked against the smallest distance so far.
             if (current <= distance)
+            {
                 mostThreatening = t.gameObject;
-
-            distance = current;
+                distance = current;
+            }
         }
 
         return mostThreatening;
@@ -439,8 +439,7 @@ public class SteeringBehaviours : MonoBehaviour
 
                 if (knots != -1)
                 {
-                    for (int i = knots; i < chosenRoute.Count; i++)
-                        chosenRoute.RemoveAt(knots);
+                    chosenRoute.RemoveRange(knots, chosenRoute.Count - knots);
                     knotCounter++;
                     knots = -1;
                     // Each cut lengthens the step by 1, and the length falls back to startDistance

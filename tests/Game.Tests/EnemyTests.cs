@@ -54,4 +54,20 @@ public class EnemyTests
         Assert.InRange(left, 1, 2);
         Assert.Equal(left, GameObject.FindGameObjectsWithTag("Looper").Length);
     }
+
+    [Fact]
+    public void AZoneLevelRaisesTheLoopersOnceHoweverOftenTheyAreMade()
+    {
+        // Level 3 adds 15% life: the loopers made again after a storm have 23, not 26.45, and the
+        // area's level 1 on the next visit leaves them their 20.
+        Play.NewGame();
+        EnemyGeneratorManager m = GameObject.FindGameObjectWithTag("EnemyGeneratorManager").GetComponent<EnemyGeneratorManager>();
+        m.zoneLevel = 3;
+        m.Restart();
+        m.Restart();
+        Play.Type("");
+        Assert.Equal(23, GameObject.Find("Looper_1(Clone)").GetComponent<Looper>().lifeSlider.maxValue, 3);
+        Play.Type("w 60", "200", "s 60", "200");
+        Assert.Equal(20, GameObject.Find("Looper_1(Clone)").GetComponent<Looper>().lifeSlider.maxValue, 3);
+    }
 }
