@@ -76,12 +76,13 @@ public class GeneradorMinas : AreaEditor
 
     void CalcularCantidadPorMineral()
     {
-        // Builds a weighted pool: each index is added ceil(porcentage) times, e.g. 30 and 70 give
-        // 100 entries, picking the first 30% of the time. porcentage must be at least as long as
-        // minerales; all zeros leave the pool empty and CrearMinerales throws.
+        // Builds a weighted pool: each active index is added ceil(porcentage) times, e.g. 30 and 70
+        // give 100 entries, picking the first 30% of the time. porcentage and active must be at
+        // least as long as minerales; all zeros or none active leave the pool empty and
+        // CrearMinerales throws.
         for (int i = 0; i < minerales.Length; i++)
         {
-            for(int a = 0; a < porcentage[i]; a++)
+            for(int a = 0; active[i] && a < porcentage[i]; a++)
             {
                 cant.Add(i);
             }
@@ -90,9 +91,9 @@ public class GeneradorMinas : AreaEditor
 
     void CrearMinerales()
     {
-        // Area is truncated to whole cells, giving one candidate per cell stepped by objSize.
-        int maxX = (int)Area.x;
-        int maxY = (int)Area.y;
+        // Area is truncated to whole objSize cells, giving one candidate per cell stepped by objSize.
+        int maxX = (int)(Area.x / objSize);
+        int maxY = (int)(Area.y / objSize);
         GameObject obj = new GameObject();
         int objeto;
 

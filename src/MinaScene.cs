@@ -69,9 +69,8 @@ public abstract class MinaScene : MonoBehaviour
 
     public void InstanciateTorch()
     {
-        // With no movement on either animator axis the torch lands at the world origin, not near
-        // the player.
-        Vector3 pos = new Vector3(0, 0, 0);
+        // With no movement on either animator axis the torch lands where the player stands.
+        Vector3 pos = PlayerController.instance.transform.position;
         // Horizontal facing wins over vertical; the torch goes 1.8 units ahead, e.g. player at x=4
         // facing right gives x=5.8.
         if (PlayerController.instance.animator.GetFloat("moveX") > 0)
@@ -139,13 +138,13 @@ public abstract class MinaScene : MonoBehaviour
     {
         foreach (Vector3 pos in getTorchesList())
         {
-            // These settings are applied to the object GetItemDetails returns before each copy is
-            // made, so every copy inherits them.
+            // These settings are applied to the copy only, so the item that GetItemDetails returns
+            // keeps its collider for torches dropped or spawned later.
             Item thisItem = GameManager.instance.GetItemDetails("Antorcha");
-            thisItem.GetComponent<SpriteRenderer>().sortingLayerName = "Background";
-            thisItem.GetComponent<SpriteRenderer>().sortingOrder = 100;
-            thisItem.GetComponent<CircleCollider2D>().enabled = false;
             Item posTorch = Instantiate(thisItem, pos, Quaternion.identity, GameObject.Find("Wrasp").transform);
+            posTorch.GetComponent<SpriteRenderer>().sortingLayerName = "Background";
+            posTorch.GetComponent<SpriteRenderer>().sortingOrder = 100;
+            posTorch.GetComponent<CircleCollider2D>().enabled = false;
             Instantiate(torchPointLight, pos, Quaternion.identity, posTorch.transform).SetActive(true);
         }
     }

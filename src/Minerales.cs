@@ -174,7 +174,9 @@ public class mineralesScript : MonoBehaviour
     void OnCollisionStay2D(Collision2D collision)
     {
         //Mientras este el player en el collider.
-        if (collision.gameObject.CompareTag("Pico"))
+        // Only while the hit cell still holds its ore: once broken, touching the rest of the
+        // tilemap neither drains the bar nor drops it again.
+        if (collision.gameObject.CompareTag("Pico") && tilemap.HasTile(tilePos))
         {
             try
             {
@@ -234,8 +236,7 @@ public class mineralesScript : MonoBehaviour
                             Instantiate(mineral.mineralItem, new Vector3(tilePos.x + 0.5f, tilePos.y + 0.5f), Quaternion.identity);
                         }
 
-                        // A flat 10 XP is given here; expOnDestroy is not read.
-                        CharacterStats.instance.AddXp(10);
+                        CharacterStats.instance.AddXp(mineral.expOnDestroy);
                         tilemap.SetTile(tilePos, null);
 
 

@@ -116,8 +116,8 @@ public class newGeneradorMinas : AreaEditor
     {
         // Cells are laid on an Area grid centred on this object, each objSize apart starting half
         // a unit in.
-        int p = (int)Area.x;
-        for (int i = 0; i < (int)Area.y; i++)
+        int p = (int)(Area.x / objSize);
+        for (int i = 0; i < (int)(Area.y / objSize); i++)
         {
             
             yPos = this.transform.position.y - Area.y / 2 + 0.5f + (objSize*i);
