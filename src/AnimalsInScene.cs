@@ -87,6 +87,7 @@ public class AnimalsInScene : MonoBehaviour
 			{
 				animalsData.Add(animalsInScene[contData].GetComponent<GenericAnimalScript>());
 				animalsData[contData].speed = animalsScript[contData].speed;
+				animalsData[contData].upgraded = animalsScript[contData].upgraded;
 				animalsData[contData].name = animalsScript[contData].name;
 				animalsData[contData].mount = animalsScript[contData].mount;
 				animalsData[contData].tamed = animalsScript[contData].tamed;

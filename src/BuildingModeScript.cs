@@ -343,11 +343,10 @@ public class BuildingModeScript : MonoBehaviour
 
                 if(tilemaps[i]==floorTilemap)
                 {
-                    // The location lists hold truncated world coordinates, not cell coordinates,
-                    // so removal must use the same cast of worldPos that was used when the piece
-                    // was added.
-                    floorLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
-                    DeleteRE(name, new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
+                    // The location lists hold floored world coordinates, so removal must use the
+                    // same floor of worldPos that was used when the piece was added.
+                    floorLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
+                    DeleteRE(name, new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
                     removeObject.Play();
                 }
 
@@ -359,8 +358,8 @@ public class BuildingModeScript : MonoBehaviour
 
                 if(tilemaps[i]==roofTilemap)
                 {
-                    roofLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
-                    DeleteRE(name, new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
+                    roofLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
+                    DeleteRE(name, new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
                     removeObject.Play();
                 }
 
@@ -370,7 +369,8 @@ public class BuildingModeScript : MonoBehaviour
                     // click may land on either half.
                     tilemaps[i].SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y+1, (int)tilePos.z), null);
                     tilemaps[i].SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y-1, (int)tilePos.z), null);
-                    DeleteRE(name, new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
+                    doorLocation.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
+                    DeleteRE(name, new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
                     removeObject.Play();
                 }
 
@@ -413,7 +413,7 @@ public class BuildingModeScript : MonoBehaviour
 
                 if(tilemaps[i]==floorTilemap)
                 {
-                    floorLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
+                    floorLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
                 }
 
                 if(tilemaps[i]==wallBorderTilemap || tilemaps[i]==wallViewTilemap || tilemaps[i]==wallTilemap)
@@ -423,13 +423,14 @@ public class BuildingModeScript : MonoBehaviour
 
                 if(tilemaps[i]==roofTilemap)
                 {
-                    roofLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
+                    roofLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
                 }
 
                 if(tilemaps[i]==doorsTilemap)
                 {
                     tilemaps[i].SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y+1, (int)tilePos.z), null);
                     tilemaps[i].SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y-1, (int)tilePos.z), null);
+                    doorLocation.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
                 }
             }
             catch(System.Exception)
@@ -462,8 +463,8 @@ public class BuildingModeScript : MonoBehaviour
             wallViewTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y-1, (int)tilePos.z), null);
             tilePos = wallTilemap.WorldToCell(worldPos);
             wallTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y-2, (int)tilePos.z), null);
-            wallLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y-2, (int)worldPos.z));
-            DeleteRE(tileName, new Vector3Int((int)worldPos.x, (int)worldPos.y-2, (int)worldPos.z));
+            wallLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y)-2, (int)worldPos.z));
+            DeleteRE(tileName, new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y)-2, (int)worldPos.z));
         }
 
         if(tilemap==wallViewTilemap)
@@ -472,8 +473,8 @@ public class BuildingModeScript : MonoBehaviour
             wallBorderTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y+1, (int)tilePos.z), null);
             tilePos = wallTilemap.WorldToCell(worldPos);
             wallTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y-1, (int)tilePos.z), null);
-            wallLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y-1, (int)worldPos.z));
-            DeleteRE(tileName, new Vector3Int((int)worldPos.x, (int)worldPos.y-1, (int)worldPos.z));
+            wallLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y)-1, (int)worldPos.z));
+            DeleteRE(tileName, new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y)-1, (int)worldPos.z));
         }
 
         if(tilemap==wallTilemap)
@@ -482,8 +483,8 @@ public class BuildingModeScript : MonoBehaviour
             wallBorderTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y+2, (int)tilePos.z), null);
             tilePos = wallViewTilemap.WorldToCell(worldPos);
             wallViewTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y+1, (int)tilePos.z), null);
-            wallLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
-            DeleteRE(tileName, new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
+            wallLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
+            DeleteRE(tileName, new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
         }
     }
 
@@ -499,7 +500,7 @@ public class BuildingModeScript : MonoBehaviour
             wallViewTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y-1, (int)tilePos.z), null);
             tilePos = wallTilemap.WorldToCell(worldPos);
             wallTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y-2, (int)tilePos.z), null);
-            wallLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y-2, (int)worldPos.z));
+            wallLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y)-2, (int)worldPos.z));
         }
 
         if(tilemap==wallViewTilemap)
@@ -508,7 +509,7 @@ public class BuildingModeScript : MonoBehaviour
             wallBorderTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y+1, (int)tilePos.z), null);
             tilePos = wallTilemap.WorldToCell(worldPos);
             wallTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y-1, (int)tilePos.z), null);
-            wallLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y-1, (int)worldPos.z));
+            wallLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y)-1, (int)worldPos.z));
         }
 
         if(tilemap==wallTilemap)
@@ -517,7 +518,7 @@ public class BuildingModeScript : MonoBehaviour
             wallBorderTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y+2, (int)tilePos.z), null);
             tilePos = wallViewTilemap.WorldToCell(worldPos);
             wallViewTilemap.SetTile(new Vector3Int((int)tilePos.x, (int)tilePos.y+1, (int)tilePos.z), null);
-            wallLocations.Remove(new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
+            wallLocations.Remove(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
         }
     }
 
@@ -742,7 +743,7 @@ public class BuildingModeScript : MonoBehaviour
     {
         Vector3 pos = wallTilemap.WorldToCell(worldPos);
         Vector3Int posAux = new Vector3Int((int)pos.x, (int)pos.y, (int)pos.z);
-        wallLocations.Add(new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
+        wallLocations.Add(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
 
         BuildObject buildScript = GameManager.instance.GetItemDetails(name).prefabInScene.gameObject.GetComponent<BuildObject>();
         wallTilemap.SetTile(posAux, buildScript.wallDown);
@@ -752,7 +753,7 @@ public class BuildingModeScript : MonoBehaviour
         wallBorderTilemap.SetTile(posAux, buildScript.wallBorder);
 
         if(addAtom)
-            AddAtom(name, buildScript.RE, new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z), AtomStructure.TypeOfAtom.wall);
+            AddAtom(name, buildScript.RE, new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z), AtomStructure.TypeOfAtom.wall);
         placeObject.Play();
     }
 
@@ -794,7 +795,7 @@ public class BuildingModeScript : MonoBehaviour
 
         pos = tilemap.WorldToCell(worldPos);
         Vector3Int posAux = new Vector3Int((int)pos.x, (int)pos.y, (int)pos.z);
-        locationList.Add(new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z));
+        locationList.Add(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
         if(type=="floor")
           tilemap.SetTile(posAux, tile1);
         else
@@ -808,7 +809,7 @@ public class BuildingModeScript : MonoBehaviour
         }
 
         if(addAtom)
-            AddAtom(name, buildScript.RE, new Vector3Int((int)worldPos.x, (int)worldPos.y, (int)worldPos.z), atomType);
+            AddAtom(name, buildScript.RE, new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z), atomType);
         placeObject.Play();
     }
 }

@@ -39,6 +39,7 @@ public class CotorroScript : MonoBehaviour
     [HideInInspector]
     public bool disabledInstructions;
     public Item item;
+    private Coroutine espera;
 
 
     void Start()
@@ -128,8 +129,8 @@ public class CotorroScript : MonoBehaviour
                 interval = 3;
             }
 
-            // StopCoroutine is handed a new iterator here, not the one that was started.
-            StopCoroutine(MyCoroutine(interval));
+            // Stops the timer that was started, so a stale one cannot cut a later pause short.
+            if (espera != null) StopCoroutine(espera);
 
             Vector2 lookDir = (target - rigidbody.position);
             // Vector2.Angle returns 0 to 180, so the sign of y turns it into a -180 to 180
@@ -165,7 +166,7 @@ public class CotorroScript : MonoBehaviour
                 movement.y = 0;
                 rigidbody.velocity = movement;
                 animator.SetBool("wait", true);
-                StartCoroutine(MyCoroutine(interval));
+                espera = StartCoroutine(MyCoroutine(interval));
             }
         }
     }

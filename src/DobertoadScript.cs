@@ -37,6 +37,7 @@ public class DobertoadScript : GenericAnimalScript
     public Vector3 down;
 
     public int seakTime = 60;
+    private Coroutine busqueda;
 
     public override void OnStart()
     {
@@ -84,9 +85,10 @@ public class DobertoadScript : GenericAnimalScript
                         selectedOre = ores[i];
                         selectedTile = ore[i];
                         searching = true;
-                        // Each press starts a new timer without stopping earlier ones, so an older
-                        // timer can end a newer search early.
-                        StartCoroutine(DetenerBusqueda(seakTime));
+                        // Each press stops the earlier timer, so an older timer cannot end a newer
+                        // search early.
+                        if (busqueda != null) StopCoroutine(busqueda);
+                        busqueda = StartCoroutine(DetenerBusqueda(seakTime));
                     }
                 }
             }
@@ -227,7 +229,7 @@ public class DobertoadScript : GenericAnimalScript
             dobertoadPosition = new Vector3Int((int)(this.transform.position.x), (int)(this.transform.position.y),0);
             // Re-read the tile each frame; if it was mined out or changed, the target is dropped
             // and the scan runs again.
-            if (mine.GetTile(position).name.Equals(selectedTile.name))
+            if (mine.GetTile(position) != null && mine.GetTile(position).name.Equals(selectedTile.name))
             {
                 // Colour steps by tile distance: over 20 drops the target, then over 15, 10 and 5
                 // use indices 3, 2 and 1, and 5 or less uses index 0; for example, 12 gives

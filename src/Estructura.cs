@@ -42,9 +42,8 @@ public class Estructura
 
 	public bool IsValid(Vector2 pos)
 	{
-        // Casting truncates toward zero, so (-0.5, 2.7) becomes (0, 2), not the floor cell (-1,
-        // 2).
-        structureAnalyzerPro = new StructureAnalyzerPro(new Vector2Int((int)pos.x, (int)pos.y), this);
+        // The cell is floored as the building keys are, so (-0.5, 2.7) is the cell (-1, 2).
+        structureAnalyzerPro = new StructureAnalyzerPro(new Vector2Int(Mathf.FloorToInt(pos.x), Mathf.FloorToInt(pos.y)), this);
         return structureAnalyzerPro.FloodFill();
 	}
 
@@ -139,7 +138,11 @@ public class Estructura
 
 	public List<Vector2> GetPoints()
 	{
-		// analyzer is never assigned in this class, so this is null unless it is set elsewhere.
+		// The walls' outline is traced from the wall nearest the centre; with no walls it is empty.
+		analyzer = new StructureAnalyzer(GetAllWalls());
+		StructureNode inicio = analyzer.ClosestNode(analyzer.nodes, GetCenter());
+		if (inicio != null)
+			analyzer.CloseLoop(inicio);
 		return this.analyzer.points;
 	}
 
@@ -154,7 +157,7 @@ public class Estructura
 		foreach (AtomStructure atom in this.GetAllFloor())
 		{
 			// The location is cut to its cell as IsValid cuts it, and matched against the floor cells.
-			if (atom.GetLocation().x == (int)location.x && atom.GetLocation().y == (int)location.y)
+			if (atom.GetLocation().x == Mathf.FloorToInt(location.x) && atom.GetLocation().y == Mathf.FloorToInt(location.y))
 			{
 				return true;
 			}

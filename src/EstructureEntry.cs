@@ -48,13 +48,14 @@ public class EstructureEntry : MonoBehaviour
                     instanciedText = Instantiate(text, new Vector3(Screen.width / 2, 210, 0), Quaternion.identity, GameObject.FindGameObjectWithTag("canvas").transform);
                 }
             }
+            // The prompt already on screen follows the door's state too.
+            instanciedText.GetComponentInChildren<Text>().text = text.GetComponentInChildren<Text>().text;
             if(InputManager.YButton()){
                 Vector3 playerInMapPos = PlayerController.instance.transform.position;
                 Vector3Int doorPos = doorsTilemap.WorldToCell(new Vector3(playerInMapPos.x, playerInMapPos.y , (int)playerInMapPos.z));
                 Vector3 worldPos = new Vector3 (playerInMapPos.x, playerInMapPos.y, playerInMapPos.z);
-                // Casting to int truncates toward zero, so negative coordinates such as -0.5
-                // become 0, not -1.
-                Vector3Int worldPosInt = new Vector3Int((int)playerInMapPos.x, (int)playerInMapPos.y, (int)playerInMapPos.z);
+                // Floored as the building keys are, so -0.5 falls in cell -1.
+                Vector3Int worldPosInt = new Vector3Int(Mathf.FloorToInt(playerInMapPos.x), Mathf.FloorToInt(playerInMapPos.y), (int)playerInMapPos.z);
                 Control(doorPos, worldPos, worldPosInt, false);
             }
         }

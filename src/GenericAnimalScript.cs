@@ -41,7 +41,13 @@ public abstract class GenericAnimalScript : MonoBehaviour
     public bool sameFrameSelect;
     public bool plantTarget;
     public bool eat;
-    [HideInInspector] public bool disabledInstructions;
+    /// <summary>
+    /// True once this animal has hidden the prompt panel. A prompt shown this frame reads as
+    /// hidden, so a later block's else does not hide the panel an earlier block just showed.
+    /// </summary>
+    public bool disabledInstructions { get { return instructionsHidden || instructionsFrame == Time.frameCount; } set { instructionsHidden = value; if (!value) instructionsFrame = Time.frameCount; } }
+    private bool instructionsHidden;
+    private int instructionsFrame = -1;
     private List<Vector2> path;
     private List<Tilemap> wrasp = new List<Tilemap>();
     private GameObject[] maps;
@@ -111,9 +117,8 @@ public abstract class GenericAnimalScript : MonoBehaviour
                     }
                 }
 
-                // Taming uses the same resting window; several prompt blocks share
-                // disabledInstructions, so a later block can hide a panel an earlier one just
-                // showed.
+                // Taming uses the same resting window; the prompt blocks share
+                // disabledInstructions.
                 if (Vector2.Distance(transform.position, PlayerController.instance.transform.position) < 3 && tamed == false && animator.GetBool("wait") == true && QuickAccessInv.instance.activeItem == enlace)
                 {
                     GameObject.Find("Canvas(Clone)").GetComponent<InstructionsScript>().instructionsContainer.gameObject.SetActive(true);

@@ -48,17 +48,17 @@ public class GlobalFunctions
         float signo = (direccion.y >= 0) ? 1 : -1;//determina si esta arriba o abajo del inicio
         float angulo = (Vector2.Angle(Vector2.right, direccion)) * signo;//devuele en que diiereccion mira
 
-        // Same angle bands as Patrol: 0 degrees exactly and each 45-degree boundary fall through
-        // to facing left.
-        if ((angulo > -135 && angulo < -45))
+        // Patrol's angle bands, closed so that 0 degrees and the 45-degree boundaries face the
+        // player rather than left.
+        if ((angulo >= -135 && angulo < -45))
         {
             ViewDown(animator);
         }
-        else if ((angulo > 0 && angulo < 45) || (angulo > -45 && angulo < 0))
+        else if ((angulo >= 0 && angulo <= 45) || (angulo >= -45 && angulo < 0))
         {
             ViewRight(animator);
         }
-        else if (angulo > 45 && angulo < 135)
+        else if (angulo > 45 && angulo <= 135)
         {
             ViewUp(animator);
         }
@@ -121,7 +121,7 @@ public class GlobalFunctions
         GameManager.instance.DeleteItem(cambio.itemName, 1);
 
         //asignacion de probabilidades a los items
-        int azar = Random.Range(1, 101);
+        int azar = Random.Range(0, 100);
         int[] probabilidades = new int[6];
         probabilidades[0] = _probabilidades[0];
         probabilidades[1] = _probabilidades[1];
@@ -135,8 +135,8 @@ public class GlobalFunctions
         {
             probabilidades[i] = probabilidades[i - 1] + probabilidades[i];
         }
-        // Item 0 wins on 1 to 49, so it gets one fewer chance than its weight; if the weights sum
-        // to 100 or less, a roll at or above the last total grants nothing.
+        // The roll is 0 to 99, so item 0 wins on 0 to 49, as many chances as its weight; if the
+        // weights sum to less than 100, a roll at or above the last total grants nothing.
         if (azar >= 0 && azar < probabilidades[0])
         {
             GameManager.instance.AddItem(items[0].itemName, 1);

@@ -44,8 +44,7 @@ public class RhinoelefanteScript : GenericAnimalScript
     }
 
     /// <summary>
-    /// Only the first matching structure gets the points; if none matches, objetivo keeps its
-    /// earlier value.
+    /// Only the first matching structure gets the points; if none matches, objetivo stays null.
     /// </summary>
     override public void animalSit(){
         estructuras = BuildingsStatus.instance.estructuras;
@@ -64,9 +63,10 @@ public class RhinoelefanteScript : GenericAnimalScript
     override public void animalStanUp(){
         try
         {
-            // objetivo is null if the animal never sat next to a structure; the catch skips that
-            // case.
+            // objetivo is null if the animal did not sit next to a structure; the catch skips that
+            // case. It is cleared once its points are taken back.
             objetivo.RemoveExtraRE(REPoints);
+            objetivo = null;
         }
         catch
         {}

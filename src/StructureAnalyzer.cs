@@ -110,13 +110,13 @@ public class StructureAnalyzer
                         try
                         {
                             // When the index runs past the start of lastDirs the exception is
-                            // caught and aux2 stays as it was.
+                            // caught: no direction is left to back up by, and the walk fails.
                             aux2 = lastDirs[lastDirs.Count - 1 - DirCont];
                             DirCont++;
                         }
                         catch (System.Exception)
                         {
-                            aux2 = aux2;
+                            return false;
                         }
                     }
 
@@ -126,14 +126,14 @@ public class StructureAnalyzer
                     Debug.Log("YEA1");
                     lastDirs.Add(aux2);
                     currentDir = GetPerpendicularDirection(aux2);
-                    CloseLoop(aux);
+                    return CloseLoop(aux);
                 }
                 else if (aux.GetDir(GetOpositeDirection(GetPerpendicularDirection(aux2))) != null)
                 {
                     Debug.Log("YEA2");
                     lastDirs.Add(aux2);
                     currentDir = GetOpositeDirection(GetPerpendicularDirection(aux2));
-                    CloseLoop(aux);
+                    return CloseLoop(aux);
                 }
                 else
                 {
@@ -176,7 +176,7 @@ public class StructureAnalyzer
             // Points are tile centres, offset by half a cell on both axes.
             points.Add(new Vector2(node.atom.GetLocation().x + 0.5f, node.atom.GetLocation().y + 0.5f));
             path.Add(node);
-            CloseLoop(node.GetDir(currentDir));
+            return CloseLoop(node.GetDir(currentDir));
         }
         else
         {
@@ -201,10 +201,8 @@ public class StructureAnalyzer
             }
             // Retries the same node with the new direction; the cont cap ends this if it never
             // advances.
-            CloseLoop(node);
+            return CloseLoop(node);
         }
-
-        return true;
     }
 
     bool IsLine(StructureNode node)

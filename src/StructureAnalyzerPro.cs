@@ -85,6 +85,24 @@ public class StructureAnalyzerPro
             return FloodFill();
         } else
         {
+            // Once the fill has stopped, every cell it reached must be bounded on each side by a
+            // wall or by another reached cell; any other neighbour is an opening.
+            foreach (var item in flood2)
+            {
+                // A reached wall (the start, when the player stands against a wall) is itself
+                // part of the boundary.
+                if (IsThereATileInLocationOfType(item.GetLocation(), AtomStructure.TypeOfAtom.wall))
+                {
+                    continue;
+                }
+                foreach (var dir in directions)
+                {
+                    if (!IsThereATileInLocationOfType(GetLocation(item.GetLocation(), dir), AtomStructure.TypeOfAtom.wall) && !IsThereAlreadyFlood(GetLocation(item.GetLocation(), dir)))
+                    {
+                        return false;
+                    }
+                }
+            }
             return true;
         }
     }

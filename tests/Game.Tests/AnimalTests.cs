@@ -1,23 +1,27 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.Tilemaps;
 using Xunit;
 
 public class AnimalTests
 {
     static Vector3 Player() { return PlayerController.instance.transform.position; }
     static float Distance(Component a) { return Vector2.Distance(a.transform.position, Player()); }
+    static Vector3Int Found(DobertoadScript toad) { return (Vector3Int)typeof(DobertoadScript).GetField("position", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(toad); }
     internal static void Select(string item) { Play.Type("alpha" + (GameManager.instance.itemsHeld.IndexOf(item) + 1), ""); }
 
-    // Walks up beside the animal, from the east, and waits there until it rests; then E.
-    internal static void EBeside(GenericAnimalScript animal)
+    // Walks up beside the animal, from the east, and waits there until it rests; then E. Whether a prompt showed before the E.
+    internal static bool EBeside(GenericAnimalScript animal)
     {
         for (int i = 0; i < 40 && !(animal.animator.GetBool("wait") && Distance(animal) < 3); i++)
         {
             if (Distance(animal) >= 2.5f) Play.WalkTo(animal.transform.position.x + 2, animal.transform.position.y);
             else Play.Type("10");
         }
+        bool prompt = GameObject.Find("Canvas(Clone)").GetComponent<InstructionsScript>().instructionsContainer.activeSelf;
         Play.Type("e", "");
+        return prompt;
     }
 
     [Fact]
@@ -29,7 +33,9 @@ public class AnimalTests
         Assert.False(hest.tamed);
 
         Select("Extractor de ADN Vacio");
-        for (int i = 0; i < 10 && Play.Held("ADN Hest") == 0; i++) EBeside(hest);
+        bool prompted = false;                                    // "Presiona E para recoger adn al animal"
+        for (int i = 0; i < 10 && Play.Held("ADN Hest") == 0; i++) prompted |= EBeside(hest);
+        Assert.True(prompted);
         Assert.Equal(1, Play.Held("ADN Hest"));
         Assert.Equal(0, Play.Held("Extractor de ADN Vacio"));
         Play.Type("i", "click:TabCrafteo", "click:Enlace", "5", "click:CraftEnlaceNeuronalHest", "5", "i", "");
@@ -74,6 +80,11 @@ public class AnimalTests
         Select("Enlace Neuronal Dobertoad");
         for (int i = 0; i < 10 && !toad.tamed; i++) EBeside(toad);
         Assert.True(toad.tamed);
+        GameManager.instance.AddItem("Mejora Dobertoad", 1);
+        Play.Type("5");
+        Select("Mejora Dobertoad");
+        Play.Type("e", "");
+        Assert.True(toad.upgraded);
 
         Play.WalkTo(380, 420);
         Play.WalkTo(390, 412);
@@ -81,6 +92,7 @@ public class AnimalTests
         Assert.Equal("CrazyJungle_Mina", SceneManager.GetActiveScene().name);
         toad = Object.FindObjectsOfType<DobertoadScript>().Single();
         Assert.True(toad.targetPlayer);
+        Assert.True(toad.upgraded);
         Assert.True(Distance(toad) < 3);
         GameManager.instance.AddItem("Hierrium", 1);
         Play.Type("5");
@@ -90,9 +102,38 @@ public class AnimalTests
         Assert.Equal("Hierrium", toad.targetOre.name);
         Assert.NotEqual(toad.color[4], toad.light.color);           // no longer the idle colour
         Assert.Equal(0, Play.Held("Hierrium"));
+        // The found tile mined out: the toad drops it and finds another.
+        Tilemap ore = GameObject.Find("Minerales").GetComponent<Tilemap>();
+        ore.SetTile(Found(toad), null);
+        Play.Type("5");
+        Assert.True(ore.HasTile(Found(toad)));
 
         Play.Type("s 20", "200");
         Assert.Equal("CrazyJungle", SceneManager.GetActiveScene().name);
         Assert.True(Object.FindObjectsOfType<DobertoadScript>().Single().targetPlayer);
+    }
+
+    [Fact]
+    public void TheRhinoGivesItsPointsToTheRoomItSitsByAndTakesThemBackOnce()
+    {
+        Play.NewGame();
+        GameManager.instance.AddItem("Enlace Neuronal Rhinoelefante", 2);
+        Play.BuildRoom();
+        Play.Type("m", "5");
+        Estructura room = BuildingsStatus.instance.estructuras.Single();
+        RhinoelefanteScript rhino = Object.FindObjectsOfType<RhinoelefanteScript>().Single();
+        Select("Enlace Neuronal Rhinoelefante");
+        for (int i = 0; i < 10 && !rhino.tamed; i++) EBeside(rhino);
+        Assert.True(rhino.tamed);
+        // Sat (right click) beside the room and called back (E); then the same far from it.
+        foreach (int x in new[] { 395, 380 })
+        {
+            Play.WalkTo(x + 2, 409);
+            rhino.transform.position = new Vector3(x, 409, 0);
+            Play.Type("", "rightclick", "");
+            Assert.Equal(x == 395 ? 59 : 49, room.GetTotalRE());
+            Play.Type("e", "");
+            Assert.Equal(49, room.GetTotalRE());
+        }
     }
 }

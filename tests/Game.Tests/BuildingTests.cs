@@ -28,4 +28,16 @@ public class BuildingTests
         Assert.Equal(11, GameManager.instance.numberOfItems[GameManager.instance.itemsHeld.IndexOf("Pared de Madera")]);
         Assert.False(BuildingsStatus.instance.estructuras.Single().IsValid(new Vector2(397.2f, 413.2f)));
     }
+
+    [Fact]
+    public void ARoomWithAHoleInItsSideWallIsNotValid()
+    {
+        Play.NewGame();
+        Play.BuildRoom();
+        // The east wall beside the lower inner cell, taken away by its top tile.
+        Play.Type("at:398.5:415.5 rightclick", "");
+        Estructura room = BuildingsStatus.instance.estructuras.Single();
+        Assert.Equal(49 - 3, room.GetTotalRE());
+        Assert.False(room.IsValid(new Vector2(397.2f, 413.2f)));
+    }
 }
