@@ -71,6 +71,8 @@ public class GameOverSelectionScript : MonoBehaviour
     {
 
         deathMusic.Stop();
+        CharacterStats.instance.currentHP = 100;
+        HealthBarController.instance.hitPoint = 100;
         PlayerController.instance.action = Actions.PlayerAction.caminar;
         alreadyStarted = false;
         Time.timeScale = 1;

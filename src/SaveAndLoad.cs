@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using UnityEngine.Tilemaps;
@@ -361,8 +362,16 @@ public class SaveAndLoad : MonoBehaviour
         {
             load = true;
             BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new DatosBinder();
             files = File.Open(GetFilePath(file), FileMode.Open);
-            datos = (DatosAGuardar)formatter.Deserialize(files);
+            try
+            {
+                datos = (DatosAGuardar)formatter.Deserialize(files);
+            }
+            finally
+            {
+                files.Close();
+            }
 
             Debug.Log("Ya existe una partida guardada, deserializando");
             this.gameObject.GetComponent<DayNightCycle>().timeCount = PlayerPrefs.GetFloat("timeCount");
@@ -414,6 +423,33 @@ public class SaveAndLoad : MonoBehaviour
             Debug.Log("No hay datos guardados");
         }
 
+    }
+
+    /// <summary>
+    /// Lets the save file name only DatosAGuardar and the types its fields hold (alone or in a
+    /// List); any other type in the file is refused.
+    /// </summary>
+    class DatosBinder : SerializationBinder
+    {
+        const string lista = "System.Collections.Generic.List`1[[";
+        static readonly List<Type> tipos = new List<Type> { typeof(DatosAGuardar), typeof(DatosAGuardar.Minas), typeof(DatosAGuardar.SerializableMina),
+            typeof(DatosAGuardar.SerializableAntena), typeof(DatosAGuardar.SerializableCofre), typeof(DatosAGuardar.SerializableAtomStructure),
+            typeof(DatosAGuardar.SerializableEstructura), typeof(DatosAGuardar.Items), typeof(DatosAGuardar.AnimalsDataStruct),
+            typeof(DatosAGuardar.AbilitiesSystem), typeof(DatosAGuardar.Battles), typeof(Vector3Structure), typeof(SerializeVector3Int),
+            typeof(SerializableMinerales), typeof(AnimalScript), typeof(string), typeof(int) };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            // A List's element type is named with its assembly inside the brackets.
+            bool esLista = typeName.StartsWith(lista);
+            string nombre = esLista ? typeName.Substring(lista.Length).Split(',')[0] : typeName;
+            Type tipo = tipos.Find(t => t.FullName == nombre);
+            if (tipo == null)
+            {
+                throw new SerializationException("Tipo no permitido en la partida guardada: " + typeName);
+            }
+            return esLista ? typeof(List<>).MakeGenericType(tipo) : tipo;
+        }
     }
 
     private void LoadBattles(DatosAGuardar datos)

@@ -1,4 +1,7 @@
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Tilemaps;
@@ -27,6 +30,21 @@ public class DeathAndSaveTests
     }
 
     [Fact]
+    public void ExitFromTheGameOverPanelGoesToTheMenuWithoutDyingAgain()
+    {
+        Play.NewGame();
+        AudioSource music = GameOverSelectionScript.instance.deathMusic;
+        music.clip = new AudioClip { length = 60 };     // the host's death music has no clip, so none would be heard
+        HealthBarController.instance.TakeDamage(1000);
+        Play.Type("30");
+        Assert.True(music.isPlaying);
+        Play.Type("click:Exit", "");
+        Assert.False(music.isPlaying);
+        Play.Type("10");
+        Assert.Equal("MenuScene", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
     public void ASavedGameComesBackOnContinueInANewRun()
     {
         Play.NewGame();
@@ -43,5 +61,28 @@ public class DeathAndSaveTests
         Assert.Equal(3, Play.Held("Piso de Madera"));
         Assert.Equal(new Vector3Int(396, 412, 0), BuildingsStatus.instance.estructuras.Single().atoms.Single().GetLocation());
         Assert.True(GameObject.Find("Floor").GetComponent<Tilemap>().HasTile(new Vector3Int(396, 412, 0)));
+    }
+
+    [System.Serializable]
+    class NotASave { public static bool read; [OnDeserialized] void Read(StreamingContext c) { read = true; } }
+
+    [Fact]
+    public void ASaveFileOfAnotherTypeIsNotReadAndASaveReplacesIt()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+        Directory.CreateDirectory(dir);
+        using (FileStream file = File.Create(dir + "/WarningDoNotOpenOrDelete.thorment"))
+            new BinaryFormatter().Serialize(file, new NotASave());
+        NotASave.read = false;
+        Play.Start(dir);
+        Play.Type("", "return", "120");
+        Assert.False(NotASave.read);
+        Assert.Equal("MenuScene", SceneManager.GetActiveScene().name);
+
+        Play.Type("down", "", "return", "10", "d 30", "10", "esc", "click:Guardar", "esc");
+        Vector3 position = PlayerController.instance.transform.position;
+        Play.Start(dir);
+        Play.Type("", "return", "120");
+        Assert.Equal(position, PlayerController.instance.transform.position);
     }
 }
