@@ -34,8 +34,8 @@ public class ChestScript : MonoBehaviour
     void Update()
     {
         distance = Vector2.Distance(transform.position, PlayerController.instance.transform.position);
-        // Within 2 world units of the player the prompt shows and the open animation plays; beyond
-        // that both are turned off every frame.
+        // Within 2 world units of the player the prompt shows and the open animation plays; on
+        // leaving that range both are turned off once, so a far chest leaves a near one's prompt be.
         if (distance <= 2.0f)
         {
             // Relies on a scene object named exactly Canvas(Clone) carrying InstructionsScript;
@@ -54,7 +54,7 @@ public class ChestScript : MonoBehaviour
                 Destroy(gameObject);
             }                
         }
-        else
+        else if (animator.GetBool("opened"))
         {
             GameObject.Find("Canvas(Clone)").GetComponent<InstructionsScript>().instructionsContainer.gameObject.SetActive(false);
             animator.SetBool("opened", false);

@@ -13,6 +13,7 @@ public class CursorController : MonoBehaviour
     public static Vector2 cursorPosition;
 
     private bool mouseMove;
+    private int stickFrame;
 
     public static RaycastHit2D hit;
     public static GameObject hitObject;
@@ -50,7 +51,8 @@ public class CursorController : MonoBehaviour
 
     void click() {
         if (InputManager.ClickButton()) {
-            Vector3 worldPoint = Camera.main.ScreenToWorldPoint(cursorPosition);
+            // cursorPosition counts y from the top; the screen point counts it from the bottom.
+            Vector3 worldPoint = Camera.main.ScreenToWorldPoint(new Vector2(cursorPosition.x, Screen.height - cursorPosition.y));
             // A zero-length cast only finds colliders right under the point.
             hit = Physics2D.Raycast(new Vector2(worldPoint.x, worldPoint.y), Vector2.zero);
             
@@ -62,13 +64,15 @@ public class CursorController : MonoBehaviour
 
     private void OnGUI() {
 
-        if (!mouseMove) {
+        // OnGUI runs for several events a frame; the stick moves the cursor once a frame.
+        if (!mouseMove && stickFrame != Time.frameCount) {
+            stickFrame = Time.frameCount;
             float _h = InputManager.Horizontal2() * speed * Time.deltaTime;
             float _v = InputManager.Vertical2() * speed * Time.deltaTime;
 
             cursorPosition.x += _h;
             cursorPosition.y += _v;
-        }else {
+        }else if (mouseMove) {
             // The offset roughly centres the 16 pixel texture on the pointer, and y is flipped
             // into GUI space.
             cursorPosition.x = Input.mousePosition.x - 8;

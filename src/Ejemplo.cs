@@ -2,7 +2,8 @@ using UnityEngine;
 
 public class Ejemplo : MonoBehaviour
 {
-    GameObject tool;
+    // The tool's object, set in the Inspector.
+    public GameObject tool;
 
     // Start is called before the first frame update
     void Start()

@@ -37,8 +37,8 @@ public class GameLoader : MonoBehaviour
         }
         if (InstructionsScript.instance == null)
         {
-            // Read from the prefab asset, not from the instance created above.
-            InstructionsScript.instance = player_UI.GetComponentInChildren<InstructionsScript>();
+            // Read from the UI in the scene, not from the prefab asset.
+            InstructionsScript.instance = HealthBarController.instance.GetComponentInChildren<InstructionsScript>();
         }
         if (CameraScritp.instance == null)
         {

@@ -60,7 +60,13 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
+        // A manager in a reloaded scene gives way to the one kept across loads.
         if (instance == null) instance = this;
+        else if (instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(gameObject);
 
         LoadSceneMode();
@@ -114,11 +120,12 @@ public class GameManager : MonoBehaviour
 
     public void Update()
     {
-        // Removes slots whose count dropped to zero or below. Removing shifts later items down one
-        // place, so the next item is skipped this frame and handled on the next.
+        // Removes items whose count dropped to zero or below; empty slots are padding and stay.
+        // Removing shifts later items down one place, so the next item is skipped this frame and
+        // handled on the next.
         for (int i = 0; i < itemsHeld.Count; i++)
         {
-            if (numberOfItems[i] <= 0)
+            if (numberOfItems[i] <= 0 && itemsHeld[i] != "")
             {
                 itemsHeld.RemoveAt(i);
                 numberOfItems.RemoveAt(i);
@@ -211,7 +218,7 @@ public class GameManager : MonoBehaviour
                 numberOfItemsInQA = 0;
                 for (int i = 0; i < itemsHeld.Count; i++)
                 {
-                    if (GetItemDetails(itemsHeld[i]).isConstruccion) numberOfItemsInQA++;
+                    if (itemsHeld[i] != "" && GetItemDetails(itemsHeld[i]).isConstruccion) numberOfItemsInQA++;
                 }
             }
         }
@@ -525,7 +532,7 @@ public class GameManager : MonoBehaviour
 
         for (int i = 0; i < itemsHeld.Count; i++)
         {
-            if (GetItemDetails(itemsHeld[i]).isConstruccion)
+            if (itemsHeld[i] != "" && GetItemDetails(itemsHeld[i]).isConstruccion)
             {
                 if (buildingSlots < 8)
                 {

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the menu highlight with the vertical axis, one step per press, wrapping between 0 and
-/// maxIndex.
+/// Moves the menu highlight with the vertical axis, one step per press, wrapping between 0 (1
+/// while Continue is hidden) and maxIndex.
 /// </summary>
 public class MenuButtonController : MonoBehaviour
 {
@@ -56,13 +56,14 @@ public class MenuButtonController : MonoBehaviour
                     }
                     else
                     {
-                        index = 0;
+                        // A hidden Continue (0) is skipped.
+                        index = Continue.activeSelf ? 0 : 1;
                     }
 
                 }else if(Input.GetAxis("Vertical") > 0)
                 {
                     //Up arrow
-                    if(index >0)
+                    if(index > (Continue.activeSelf ? 0 : 1))
                     {
                         index--;
                     }

@@ -138,7 +138,8 @@ public class PlayerController : MonoBehaviour
 
         if (action != Actions.PlayerAction.DISACTIVE && action != Actions.PlayerAction.noAction)
         {
-            renderer.color = Color.white;
+            // The red flash of a hit stays until colorCo clears it.
+            if (!harmActive) renderer.color = Color.white;
             rigidbody.bodyType = RigidbodyType2D.Dynamic;
             collision2D.enabled = true;
             // Shift toggles overclocking. entro stops the second block below from undoing the
@@ -323,8 +324,8 @@ public class PlayerController : MonoBehaviour
         }
 
         // The footstep loop starts once, when movement begins, and stops whenever the animator's
-        // movement flag is false.
-        if (animator.GetBool("movement"))
+        // movement flag is false or the player is inactive, which leaves the flag as it was.
+        if (animator.GetBool("movement") && action != Actions.PlayerAction.DISACTIVE && action != Actions.PlayerAction.noAction)
         {
 
             if (!stepsSound)

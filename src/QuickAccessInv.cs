@@ -82,6 +82,8 @@ public class QuickAccessInv : MonoBehaviour
         itemNameLabel.gameObject.SetActive(true);
         itemNameLabel.text = newItem.name;
 
+        // The previous item's countdown is stopped, so it does not hide this name early.
+        StopAllCoroutines();
         StartCoroutine(Disappear());
 
         // The branches are exclusive and checked in this order, so an item flagged as both boat

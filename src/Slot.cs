@@ -168,8 +168,8 @@ public class Slot : MonoBehaviour, IDropHandler, IPointerClickHandler, IPointerE
 
                 newItem.transform.localScale = new Vector2(1f, 1f);
 
-                // Drops 1.8 units ahead in the facing direction; with both move values at 0
-                // nothing spawns, but one unit is still removed.
+                // Drops 1.8 units ahead in the facing direction; with both move values at 0 it
+                // drops below, so the unit removed is always spawned.
                 if (PlayerController.instance.animator.GetFloat("moveX") > 0)
                 {
                     Instantiate(newItem, new Vector3(PlayerController.instance.transform.position.x + 1.8f, PlayerController.instance.transform.position.y, PlayerController.instance.transform.position.z), Quaternion.identity);
@@ -182,7 +182,7 @@ public class Slot : MonoBehaviour, IDropHandler, IPointerClickHandler, IPointerE
                 {
                     Instantiate(newItem, new Vector3(PlayerController.instance.transform.position.x, PlayerController.instance.transform.position.y + 1.8f, PlayerController.instance.transform.position.z), Quaternion.identity);
                 }
-                else if (PlayerController.instance.animator.GetFloat("moveY") < 0)
+                else
                 {
                     Instantiate(newItem, new Vector3(PlayerController.instance.transform.position.x, PlayerController.instance.transform.position.y - 1.8f, PlayerController.instance.transform.position.z), Quaternion.identity);
                 }

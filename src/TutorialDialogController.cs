@@ -20,9 +20,10 @@ public class TutorialDialogController : MonoBehaviour
 
     #region monobehaviour callbacks
 
-    void Start()
+    void Awake()
     {
-        // The first instance to run Start is kept; later ones leave it untouched.
+        // Set in Awake, so it is in place before any Start reads it. The first instance is kept;
+        // later ones leave it untouched.
         if(instance == null)
         {
             instance = this;

@@ -39,6 +39,10 @@ public class tutorialScript : MonoBehaviour
         // Registered in Awake so it is in place before any storm can finish.
         ThormentEvents.StormEvent.AddListener(tormentaFinalizada);
     }
+    private void OnDestroy()
+    {
+        ThormentEvents.StormEvent.RemoveListener(tormentaFinalizada);
+    }
     private void Start()
     {
         // Once the tutorial is marked completed it goes straight to the menu, but the rest of

@@ -26,4 +26,12 @@ public class GatheringTests
         Assert.True(GameObject.Find("Roca") == null);
         Assert.Equal(2, Play.Held("Piedra"));
     }
+
+    [Fact]
+    public void AClickPicksTheObjectUnderThePointerAboveTheMiddleOfTheScreen()
+    {
+        Play.NewGame();
+        Play.Type("at:390:423", "at:390:423 click", "");
+        Assert.Equal("Pasto", CursorController.hitObject ? CursorController.hitObject.name : null);
+    }
 }

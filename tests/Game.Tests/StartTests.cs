@@ -27,6 +27,7 @@ public class StartTests
         string[] tools = { "hacha lv1", "Pico LV1", "Hoover LV1", "Extractor de ADN Vacio" };
         Assert.Equal(tools, GameManager.instance.itemsHeld.Take(4));
         Assert.Equal(tools, GameManager.instance.QAbuttons.Take(4).Select(b => b.GetComponentsInChildren<Image>()[1].sprite.name));
+        Assert.Equal(new[] { "", "", "", "" }, GameManager.instance.itemsHeld.Skip(4));
         Assert.True(GameManager.instance.GetComponent<Tormenta>().GetTotalTime() > 0);
 
         Engine.LoadScene("CrazyJungle");
