@@ -10,8 +10,8 @@ public class CraftingPanel : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
     {
         // Sprite.ToString gives "name (UnityEngine.Sprite)"; the text before '(' is shown,
         // trailing space included.
-        string[] image1 = image.sprite.ToString().Split('(');
-        GameMenu.instance.pointedItemTagText.text = image1[0];
+        string[] spriteNameParts = image.sprite.ToString().Split('(');
+        GameMenu.instance.pointedItemTagText.text = spriteNameParts[0];
     }
 
     public void OnPointerExit(PointerEventData eventData)

@@ -69,10 +69,10 @@ public class GameLoader : MonoBehaviour
 
     }
 
-    void PlacePlayer(bool x = true)
+    void PlacePlayer(bool placeAtZone = true)
     {
         // A missing zone is ignored, and the player keeps its position.
-        if(x){
+        if(placeAtZone){
         try{
             initialPlayerZone.CalcularCentro();
             PlayerController.instance.transform.position = initialPlayerZone.center;
