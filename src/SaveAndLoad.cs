@@ -345,7 +345,7 @@ public class SaveAndLoad : MonoBehaviour
         mina.minerales = new List<SerializableMinerales>();
         foreach (mineralesClass mine in minerales)
         {
-            SerializableMinerales serializableMine = new SerializableMinerales((int)mine.position.x, (int)mine.position.y, (int)mine.position.z, mine.tile.name);
+            SerializableMinerales serializableMine = new SerializableMinerales(mine.position.x, mine.position.y, mine.position.z, mine.tile.name);
             mina.minerales.Add(serializableMine);
         }
         mina.torches = new List<Vector3Structure>();

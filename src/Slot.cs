@@ -196,7 +196,7 @@ public class Slot : MonoBehaviour, IDropHandler, IPointerClickHandler, IPointerE
 
     private void SelectSlot()
     {
-        transform.GetComponent<Image>().color = new Color32(0, 0, 0, (int)100f);
+        transform.GetComponent<Image>().color = new Color32(0, 0, 0, 100);
         selected = keyAction;
         // Slots are cleared and refilled before Press so the button reads the current contents.
         GameManager.instance.VaciarSlotsQA();
