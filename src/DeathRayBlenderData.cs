@@ -42,9 +42,9 @@ public class DeathRayBlenderData
         }
         int speed2 = 0;
         if(speed < 0)
-            speed2 = (int)(n + (((float)speed * -1f) / 20f) * n) ;
+            speed2 = (int)(n + ((speed * -1f) / 20f) * n) ;
         else
-            speed2 = (int)(n + ((float)speed / 20f) * n);
+            speed2 = (int)(n + (speed / 20f) * n);
 
         if(intercalate)
             speed2 += n/2;

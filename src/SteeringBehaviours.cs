@@ -167,7 +167,7 @@ public class SteeringBehaviours : MonoBehaviour
             path.Clear();
             // The current position is the first node, so a route that PathFinding leaves empty
             // still has one point to follow.
-            path.Add((Vector2)rigidbody.position);
+            path.Add(rigidbody.position);
 
             path.AddRange(PathFinding(direction, 1f, 1f, 4, 2f));
         }
@@ -366,7 +366,7 @@ public class SteeringBehaviours : MonoBehaviour
     {
         GameObject mostThreatening = null;
         // El radio es maximo por defecto
-        float distance = (float)fieldOfView.viewRadius;
+        float distance = fieldOfView.viewRadius;
 
         foreach (Transform t in fieldOfView.visibleTargets)
         {
