@@ -40,15 +40,15 @@ public class DeathRayBlenderData
             // Without rotation, speed and intercalate play no part.
             return n;
         }
-        int speed2 = 0;
+        int computedLevel = 0;
         if(speed < 0)
-            speed2 = (int)(n + ((speed * -1f) / 20f) * n) ;
+            computedLevel = (int)(n + ((speed * -1f) / 20f) * n) ;
         else
-            speed2 = (int)(n + (speed / 20f) * n);
+            computedLevel = (int)(n + (speed / 20f) * n);
 
         if(intercalate)
-            speed2 += n/2;
+            computedLevel += n/2;
 
-        return speed2;
+        return computedLevel;
     }
 }

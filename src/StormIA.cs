@@ -212,31 +212,31 @@ public class StormIA : MonoBehaviour
             // round 2 that is 10 to 21.
             indexes = new List<int>();
             int r;
-            int sL = 0;
-            bool flag = true;
+            int levelSum = 0;
+            bool picking = true;
             int count = 0;
-            while(flag)
+            while(picking)
             {
                 r = Random.Range(0, deathRayBlenderDatas.Count);
                 indexes.Add(r);
-                sL += deathRayBlenderDatas[r].GetLevel();
-                if (sL >= round*5)
+                levelSum += deathRayBlenderDatas[r].GetLevel();
+                if (levelSum >= round*5)
                 {
                     // On overshoot, drops one random pick and retests; otherwise the loop keeps
                     // adding.
-                    if(sL > (round*5) + 11)
+                    if(levelSum > (round*5) + 11)
                     {
-                        int re = Random.Range(0, indexes.Count);
-                        sL -= deathRayBlenderDatas[indexes[re]].GetLevel();
-                        indexes.RemoveAt(re);
-                        if (sL >= round * 5 && sL <= round * 5 + 11)
+                        int dropIndex = Random.Range(0, indexes.Count);
+                        levelSum -= deathRayBlenderDatas[indexes[dropIndex]].GetLevel();
+                        indexes.RemoveAt(dropIndex);
+                        if (levelSum >= round * 5 && levelSum <= round * 5 + 11)
                         {
-                            flag = false;
+                            picking = false;
                         }
                     }
                     else
                     {
-                        flag = false;
+                        picking = false;
                     }
                   
 
@@ -249,7 +249,7 @@ public class StormIA : MonoBehaviour
                 {
                     r = Random.Range(0, deathRayBlenderDatas.Count);
                     indexes.Add(r);
-                    flag = false;
+                    picking = false;
                 
                 }
 
@@ -422,14 +422,14 @@ public class StormIA : MonoBehaviour
             DeathRayPrefab.GetComponent<DeathRay>().canRotate = false;
         }
             
-        bool flag = true;
+        bool forward = true;
         for (int i = 0; i < n; i++)
         {
             // With intercalate set, the first ray flips to negative speed and the rays then
             // alternate direction.
             if (intercalate)
-                flag = !flag;
-            if (flag)
+                forward = !forward;
+            if (forward)
             {
                 DeathRayPrefab.GetComponent<DeathRay>().rotationSpeed = speed;
             }
