@@ -71,7 +71,7 @@ public abstract class Looper : SteeringBehaviours
 	System.Collections.Generic.List<Vector2> tempPoints;
 
 
-	System.Collections.Generic.List<Vector2> path1;
+	System.Collections.Generic.List<Vector2> patrolPath;
 
 	bool dead;
 	public abstract void Attack();
@@ -93,7 +93,7 @@ public abstract class Looper : SteeringBehaviours
 
 		// The patrol is a shuffled polygon with radius 5 to 15 and 5 to 11 sides, since the int
 		// Random.Range leaves out its upper bound.
-		path1 = new System.Collections.Generic.List<Vector2> (PathGenerator.FigurePath ((Vector2)transform.position, Random.Range (5, 15), Random.Range (5, 12), true));
+		patrolPath = new System.Collections.Generic.List<Vector2> (PathGenerator.FigurePath ((Vector2)transform.position, Random.Range (5, 15), Random.Range (5, 12), true));
 	}
 
 	public void Update()
@@ -149,7 +149,7 @@ public abstract class Looper : SteeringBehaviours
 	{
 		if (movement == LooperMovementType.patrol)
 		{
-			PathFollowing (path1, new Vector2 (0, 4), true);
+			PathFollowing (patrolPath, new Vector2 (0, 4), true);
 		}
 		if (movement == LooperMovementType.chase)
 		{

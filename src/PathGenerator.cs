@@ -38,7 +38,7 @@ public static class PathGenerator
 
 		Vector2 tempPoint = new Vector2(startingPoint.x + distance, startingPoint.y);
 
-		Vector2 tempPoint2;
+		Vector2 rotatedPoint;
 
 		//360 grados entre el número de lados obtenemos cada cuántos grados tiene que rotar
 		float deg = 360f / figureSides;
@@ -47,9 +47,9 @@ public static class PathGenerator
 
 		for (int i = 0; i < figureSides; i++)
 		{
-			tempPoint2 = RotatePointAroundPivot(new Vector3(tempPoint.x, tempPoint.y, 0), new Vector3(startingPoint.x, startingPoint.y, 0), Quaternion.AngleAxis(tempDeg + angleRotation, new Vector3(0, 0, 1)));
+			rotatedPoint = RotatePointAroundPivot(new Vector3(tempPoint.x, tempPoint.y, 0), new Vector3(startingPoint.x, startingPoint.y, 0), Quaternion.AngleAxis(tempDeg + angleRotation, new Vector3(0, 0, 1)));
 
-			path.Add(tempPoint2);
+			path.Add(rotatedPoint);
 
 			tempDeg += deg;
 		}
