@@ -80,16 +80,16 @@ public class MeothorAI : MonoBehaviour
     }
 
     /// <summary>
-    /// Random.Range with ints excludes the upper bound, so num is 1 to 4, one per side, and default
+    /// Random.Range with ints excludes the upper bound, so direction is 1 to 4, one per side, and default
     /// is never reached.
     /// </summary>
     public void SpawnFist()
     {
 
-        var num = Random.Range(1, 5);
+        var direction = Random.Range(1, 5);
         GameObject fist;
         Vector3 where;
-        switch (num)
+        switch (direction)
         {
             case 1:
                 where = new Vector3((Camera.main.transform.position.x + (Random.Range(-10f, 10f))), (Camera.main.transform.position.y + 25), 0);

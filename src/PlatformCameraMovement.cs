@@ -12,7 +12,7 @@ public class PlatformCameraMovement : MonoBehaviour
     private Camera m_MainCamera;
 
 
-    private float time;
+    private float cameraHeight;
 
     public static PlatformCameraMovement instance;
 
@@ -26,7 +26,7 @@ public class PlatformCameraMovement : MonoBehaviour
 
         // Starting y, for example 2, moves up by speed per second: at 1.5 it reaches 5 after two
         // seconds.
-        time = transform.position.y;
+        cameraHeight = transform.position.y;
     }
 
     void Update()
@@ -34,10 +34,10 @@ public class PlatformCameraMovement : MonoBehaviour
         if (!stop)
         {
             m_MainCamera.transform.position = new Vector3(m_MainCamera.transform.position.x,
-                                                          time,
+                                                          cameraHeight,
                                                           m_MainCamera.transform.position.z);
 
-            time += Time.deltaTime * speed;
+            cameraHeight += Time.deltaTime * speed;
         }
     }
 }

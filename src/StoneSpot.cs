@@ -140,12 +140,12 @@ public class StoneSpot : MonoBehaviour
         {
             GameManager.instance.DeleteItem(stones[nStone], 1);
         }
-        BoxCollider2D pf;
+        BoxCollider2D prefabCollider;
         // This disables the prefab's own collider, so placed copies have no physics.
-        stonesObj[nStone].TryGetComponent<BoxCollider2D>(out pf);
-        if (pf)
+        stonesObj[nStone].TryGetComponent<BoxCollider2D>(out prefabCollider);
+        if (prefabCollider)
         {
-            pf.enabled = false;
+            prefabCollider.enabled = false;
         }
 
         Instantiate(stonesObj[nStone], this.transform.position, Quaternion.identity, this.transform);
