@@ -20,7 +20,7 @@ public class IceEagleAI : MonoBehaviour
     float inicio;
     float timer = 0;
     private bool timerReached;
-    Vector3 tempVector;
+    Vector3 originalScale;
     Animator anim;
 
     bool isAttacking;
@@ -34,7 +34,7 @@ public class IceEagleAI : MonoBehaviour
     {
         instance = this;
         anim = GetComponent<Animator>();
-        tempVector = transform.localScale;
+        originalScale = transform.localScale;
         thisRb = GetComponent<Rigidbody2D>();
 
     }
@@ -198,11 +198,11 @@ public class IceEagleAI : MonoBehaviour
     }
     public void VoltearALaDerecha()
     {
-        transform.localScale = new Vector3(tempVector.x, tempVector.y, tempVector.z);
+        transform.localScale = new Vector3(originalScale.x, originalScale.y, originalScale.z);
     }
     public void VoltearALaIzquierda()
     {
-        transform.localScale = new Vector3(-tempVector.x, tempVector.y, tempVector.z);
+        transform.localScale = new Vector3(-originalScale.x, originalScale.y, originalScale.z);
     }
 
     public void PosicionOriginal()
