@@ -219,12 +219,12 @@ public class BuildingModeScript : MonoBehaviour
         greenReg.GetComponent<TilemapRenderer>().sortingLayerName = "Looper";
         greenReg.GetComponent<TilemapRenderer>().sortingOrder = 9999;
 
-        List<Vector3Int> a = new List<Vector3Int>();
+        List<Vector3Int> cells = new List<Vector3Int>();
         for (int i = (int)PlayerController.instance.transform.position.x - 25; i < PlayerController.instance.transform.position.x + 25; i++)
         {
-            for (int x1 = (int)PlayerController.instance.transform.position.y - 20; x1 < PlayerController.instance.transform.position.y + 20; x1++)
+            for (int j = (int)PlayerController.instance.transform.position.y - 20; j < PlayerController.instance.transform.position.y + 20; j++)
             {
-                a.Add(new Vector3Int(i, x1, 0));
+                cells.Add(new Vector3Int(i, j, 0));
             }
         }
 
@@ -235,7 +235,7 @@ public class BuildingModeScript : MonoBehaviour
             {
                 if (tilemaps[i].GetComponent<BuildableZone>().buildableZone == true)
                 {
-                    foreach (Vector3Int pos in a)
+                    foreach (Vector3Int pos in cells)
                     {
                         Vector3Int tilePosition = tilemaps[i].WorldToCell(pos);
                         Vector3 vec = tilemaps[i].CellToWorld(tilePosition);
@@ -260,7 +260,7 @@ public class BuildingModeScript : MonoBehaviour
             {
                 if (tilemaps[i].GetComponent<BuildableZone>().notBuildableZone == true)
                 {
-                    foreach (Vector3Int pos in a)
+                    foreach (Vector3Int pos in cells)
                     {
                         Vector3Int tilePosition = tilemaps[i].GetComponent<Tilemap>().WorldToCell(pos);
                         Vector3 vec = tilemaps[i].GetComponent<Tilemap>().CellToWorld(tilePosition);
@@ -534,16 +534,16 @@ public class BuildingModeScript : MonoBehaviour
         bool nearAlreadyDetected = false;
         int i = 0;
         List<int> indexNear = new List<int>();
-        foreach(Estructura j in BuildingsStatus.instance.estructuras)
+        foreach(Estructura estructura in BuildingsStatus.instance.estructuras)
         {
             nearAlreadyDetected = false;
-            if(j.IsInTheScene(SceneManager.GetActiveScene().name))
+            if(estructura.IsInTheScene(SceneManager.GetActiveScene().name))
             {
-              for(int k = 0; k < (j.atoms).Count; k++)
+              for(int k = 0; k < (estructura.atoms).Count; k++)
               {
                 // Distance at most 1 links only orthogonal neighbours; a diagonal cell is about
                 // 1.41 away and starts or stays in a separate structure.
-                if(IsNear(atom.GetLocation(), j.atoms[k].GetLocation(), 1f) && !nearAlreadyDetected)
+                if(IsNear(atom.GetLocation(), estructura.atoms[k].GetLocation(), 1f) && !nearAlreadyDetected)
                 {
                     indexNear.Add(i);
                     // The flag keeps a structure from being listed twice when several of its atoms
@@ -567,20 +567,20 @@ public class BuildingModeScript : MonoBehaviour
         {
             BuildingsStatus.instance.estructuras[indexNear[0]].atoms.Add(atom);
 
-            for(int temp = 0; temp < indexNear.Count-1; temp++)
+            for(int n = 0; n < indexNear.Count-1; n++)
             {
-                // Each pass copies the atoms of the structure at indexNear[temp+1] into the one at
+                // Each pass copies the atoms of the structure at indexNear[n+1] into the one at
                 // indexNear[0]; indexNear holds ascending indices, so the merge target is always
                 // the earliest matching structure.
-                BuildingsStatus.instance.estructuras = new List<Estructura>(MergeStructures(BuildingsStatus.instance.estructuras, indexNear[0], indexNear[temp+1]));
+                BuildingsStatus.instance.estructuras = new List<Estructura>(MergeStructures(BuildingsStatus.instance.estructuras, indexNear[0], indexNear[n+1]));
             }
 
-            for(int temp1 = 0; temp1 < indexNear.Count-1; temp1++)
+            for(int n = 0; n < indexNear.Count-1; n++)
             {
                 // indexNear is ascending, so every earlier removal shifts later indices down by
-                // one; subtracting temp1 corrects for that. With matches at 2, 5 and 7, this
+                // one; subtracting n corrects for that. With matches at 2, 5 and 7, this
                 // removes index 5, then index 6 (the old 7).
-                BuildingsStatus.instance.estructuras.RemoveAt(indexNear[temp1+1]-temp1);
+                BuildingsStatus.instance.estructuras.RemoveAt(indexNear[n+1]-n);
             }
         }
 
@@ -602,22 +602,22 @@ public class BuildingModeScript : MonoBehaviour
       RETextEstructures = new List<GameObject>();
       textValid = new List<GameObject>();
 
-      foreach(Estructura k in BuildingsStatus.instance.estructuras)
+      foreach(Estructura estructura in BuildingsStatus.instance.estructuras)
       {
-          if(k.IsInTheScene(SceneManager.GetActiveScene().name))
+          if(estructura.IsInTheScene(SceneManager.GetActiveScene().name))
           {
             // The shared prefab's text is overwritten before each Instantiate, so the copy carries
             // the value; it is cleared again afterwards.
-            GameManager.instance.textPrefab.GetComponent<Text>().text = "" + k.GetTotalRE();
+            GameManager.instance.textPrefab.GetComponent<Text>().text = "" + estructura.GetTotalRE();
             RETextEstructures.Add(
                 Instantiate(GameManager.instance.textPrefab,
-                Camera.main.WorldToScreenPoint(k.GetCenter()),
+                Camera.main.WorldToScreenPoint(estructura.GetCenter()),
                 Quaternion.identity,
                 GameObject.FindGameObjectWithTag("canvas").transform));
                 GameManager.instance.textPrefab.GetComponent<Text>().text = "";
             textValid.Add(
                 Instantiate(GameManager.instance.textPrefab,
-                Camera.main.WorldToScreenPoint(new Vector2(k.GetCenter().x, k.GetCenter().y+2)),
+                Camera.main.WorldToScreenPoint(new Vector2(estructura.GetCenter().x, estructura.GetCenter().y+2)),
                 Quaternion.identity,
                 GameObject.FindGameObjectWithTag("canvas").transform));
           }
@@ -631,46 +631,46 @@ public class BuildingModeScript : MonoBehaviour
     /// </summary>
     private List<Estructura> MergeStructures(List<Estructura> lista, int a, int b)
     {
-        List<Estructura> temp = new List<Estructura>(lista);
+        List<Estructura> merged = new List<Estructura>(lista);
         if(a == b)
         {
-            return temp;
+            return merged;
         }
 
         if(a>b)
         {
-            foreach(AtomStructure c in lista[a].atoms)
+            foreach(AtomStructure atom in lista[a].atoms)
             {
-                temp[b].atoms.Add(c);
+                merged[b].atoms.Add(atom);
             }
         }
         else
         {
-            foreach(AtomStructure c in lista[b].atoms)
+            foreach(AtomStructure atom in lista[b].atoms)
             {
-                temp[a].atoms.Add(c);
+                merged[a].atoms.Add(atom);
             }
         }
 
-        return temp;
+        return merged;
     }
 
     private void DeleteRE(string name, Vector3Int pos)
     {
-        foreach(Estructura a in BuildingsStatus.instance.estructuras)
+        foreach(Estructura estructura in BuildingsStatus.instance.estructuras)
         {
-            if(a.IsInTheScene(SceneManager.GetActiveScene().name))
+            if(estructura.IsInTheScene(SceneManager.GetActiveScene().name))
             {
                 // Delete returns 1 or 0 in the handled cases; after a 0 the structure is removed,
                 // and the break ends the loop before the list is enumerated again.
-                int result = a.Delete(name, pos);
+                int result = estructura.Delete(name, pos);
                 if(result==1)
                 {
                     break;
                 }
                 else if(result==0)
                 {
-                    BuildingsStatus.instance.estructuras.Remove(a);
+                    BuildingsStatus.instance.estructuras.Remove(estructura);
                     break;
                 }
             }
@@ -686,25 +686,25 @@ public class BuildingModeScript : MonoBehaviour
     /// </summary>
     private void ReCalculateStructures()
     {
-        List<AtomStructure> temp = new List<AtomStructure>();
-        List<Estructura> temp2 = new List<Estructura>();
+        List<AtomStructure> sceneAtoms = new List<AtomStructure>();
+        List<Estructura> otherScenes = new List<Estructura>();
         foreach(Estructura estructura in BuildingsStatus.instance.estructuras)
         {
             if(estructura.IsInTheScene(SceneManager.GetActiveScene().name))
             {
-                temp.AddRange(estructura.atoms);
+                sceneAtoms.AddRange(estructura.atoms);
             }
             else
             {
-                temp2.Add(estructura);
+                otherScenes.Add(estructura);
             }
         }
 
         // Only structures from other scenes stay here; UpdateStructures then re-adds the atoms of
         // this scene one by one and regroups them.
-        BuildingsStatus.instance.estructuras = new List<Estructura>(temp2);
+        BuildingsStatus.instance.estructuras = new List<Estructura>(otherScenes);
 
-        foreach(AtomStructure atom in temp)
+        foreach(AtomStructure atom in sceneAtoms)
         {
             UpdateStructures(atom);
         }
@@ -712,14 +712,14 @@ public class BuildingModeScript : MonoBehaviour
 
     public void DeleteText()
     {
-      foreach(GameObject a in RETextEstructures)
+      foreach(GameObject label in RETextEstructures)
       {
-          Destroy(a);
+          Destroy(label);
       }
 
-      foreach(GameObject a in textValid)
+      foreach(GameObject label in textValid)
       {
-          Destroy(a);
+          Destroy(label);
       }
     }
 
@@ -769,13 +769,13 @@ public class BuildingModeScript : MonoBehaviour
         RuleTile tile = new RuleTile();
         BuildObject buildScript = GameManager.instance.GetItemDetails(name).prefabInScene.gameObject.GetComponent<BuildObject>();
         AtomStructure.TypeOfAtom atomType = AtomStructure.TypeOfAtom.floor;
-        Tile tile1 = new Tile();
+        Tile floorTile = new Tile();
 
         if(type=="floor")
         {
           tilemap = floorTilemap;
           locationList = floorLocations;
-          tile1 = buildScript.middle;
+          floorTile = buildScript.middle;
           atomType = AtomStructure.TypeOfAtom.floor;
         }
         else if(type=="roof")
@@ -797,7 +797,7 @@ public class BuildingModeScript : MonoBehaviour
         Vector3Int posAux = new Vector3Int((int)pos.x, (int)pos.y, (int)pos.z);
         locationList.Add(new Vector3Int(Mathf.FloorToInt(worldPos.x), Mathf.FloorToInt(worldPos.y), (int)worldPos.z));
         if(type=="floor")
-          tilemap.SetTile(posAux, tile1);
+          tilemap.SetTile(posAux, floorTile);
         else
           tilemap.SetTile(posAux, tile);
 
