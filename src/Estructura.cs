@@ -179,10 +179,10 @@ public class Estructura
 
 	public void QuitarTiles()
 	{
-		BuildingModeScript tilemap = GameObject.FindGameObjectWithTag("canvas").GetComponent<BuildingModeScript>();
+		BuildingModeScript buildingModeScript = GameObject.FindGameObjectWithTag("canvas").GetComponent<BuildingModeScript>();
 		foreach (var atom in this.atoms)
 		{
-			tilemap.DeleteTile(atom.GetLocation());
+			buildingModeScript.DeleteTile(atom.GetLocation());
 		}
 		// Removing from the global list here also detaches the structure when its tiles are
 		// cleared.

@@ -94,14 +94,14 @@ public class StructureAnalyzer
             Debug.Log("PRIMER if we");
             if (otherOptions.Count >= 1)
             {
-                StructureNode aux = node;
-                StructureAnalyzer.Direccion aux2 = currentDir;
+                StructureNode backNode = node;
+                StructureAnalyzer.Direccion backDir = currentDir;
                 int DirCont = 0;
                 do
                 {
-                    if (aux.GetDir(GetOpositeDirection(aux2)) != null)
+                    if (backNode.GetDir(GetOpositeDirection(backDir)) != null)
                     {
-                        aux = aux.GetDir(GetOpositeDirection(aux2));
+                        backNode = backNode.GetDir(GetOpositeDirection(backDir));
                         points.RemoveAt(points.Count - 1);
                         path.RemoveAt(path.Count - 1);
                     }
@@ -111,7 +111,7 @@ public class StructureAnalyzer
                         {
                             // When the index runs past the start of lastDirs the exception is
                             // caught: no direction is left to back up by, and the walk fails.
-                            aux2 = lastDirs[lastDirs.Count - 1 - DirCont];
+                            backDir = lastDirs[lastDirs.Count - 1 - DirCont];
                             DirCont++;
                         }
                         catch (System.Exception)
@@ -120,20 +120,20 @@ public class StructureAnalyzer
                         }
                     }
 
-                } while (aux != otherOptions[otherOptions.Count - 1]);
-                if (aux.GetDir(GetPerpendicularDirection(aux2)) != null)
+                } while (backNode != otherOptions[otherOptions.Count - 1]);
+                if (backNode.GetDir(GetPerpendicularDirection(backDir)) != null)
                 {
                     Debug.Log("YEA1");
-                    lastDirs.Add(aux2);
-                    currentDir = GetPerpendicularDirection(aux2);
-                    return CloseLoop(aux);
+                    lastDirs.Add(backDir);
+                    currentDir = GetPerpendicularDirection(backDir);
+                    return CloseLoop(backNode);
                 }
-                else if (aux.GetDir(GetOpositeDirection(GetPerpendicularDirection(aux2))) != null)
+                else if (backNode.GetDir(GetOpositeDirection(GetPerpendicularDirection(backDir))) != null)
                 {
                     Debug.Log("YEA2");
-                    lastDirs.Add(aux2);
-                    currentDir = GetOpositeDirection(GetPerpendicularDirection(aux2));
-                    return CloseLoop(aux);
+                    lastDirs.Add(backDir);
+                    currentDir = GetOpositeDirection(GetPerpendicularDirection(backDir));
+                    return CloseLoop(backNode);
                 }
                 else
                 {
@@ -147,22 +147,22 @@ public class StructureAnalyzer
         // for later backtracking.
         if (IsCross(node) && node.nodes.Count >= 3)
         {
-            bool p = true;
+            bool isNew = true;
             foreach (var item in otherOptions)
             {
                 if (item == node)
                 {
-                    p = false;
+                    isNew = false;
                 }
             }
-            if (p)
+            if (isNew)
             {
                 otherOptions.Add(node);
                 lastDirs.Add(currentDir);
-                Direccion tr = FindDirecctionPro(node, GetOpositeDirection(currentDir));
-                if (tr != Direccion.none)
+                Direccion nextDir = FindDirecctionPro(node, GetOpositeDirection(currentDir));
+                if (nextDir != Direccion.none)
                 {
-                    currentDir = tr;
+                    currentDir = nextDir;
                 } else
                 {
                     // If no other direction exists the pushed direction is undone so lastDirs

@@ -61,9 +61,9 @@ public class StructureAnalyzerPro
                         return false;
                     }
                 }
-                foreach (var item2 in canGo)
+                foreach (var dir in canGo)
                 {
-                    flood2.Add(CreateFloodInDirection(item, item2));
+                    flood2.Add(CreateFloodInDirection(item, dir));
                 }
                 item.SetStagnant(true);
             }
@@ -71,16 +71,16 @@ public class StructureAnalyzerPro
         // The next wave copies all of flood2, so old cells are rescanned, but they are already
         // stagnant and skipped.
         flood = new List<Flood>(flood2);
-        bool p = false;
+        bool anyMoving = false;
         foreach (var item in flood)
         {
             if (!item.IsStagnant())
             {
-                p = true;
+                anyMoving = true;
                 break;
             }
         }
-        if (p)
+        if (anyMoving)
         {
             return FloodFill();
         } else
