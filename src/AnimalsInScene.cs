@@ -325,14 +325,14 @@ public class AnimalsInScene : MonoBehaviour
 		{
 			return false;
 		}
-		for (int animalData = 0; animalData < Animals.instance.animalsGameObject.Count; animalData++)
+		for (int k = 0; k < Animals.instance.animalsGameObject.Count; k++)
 		{
-			if (scene.Equals(Animals.instance.animalsGameObject[animalData].scene))
+			if (scene.Equals(Animals.instance.animalsGameObject[k].scene))
 			{
-				animalPosition = Animals.instance.animalsGameObject[animalData].animalsPosition;
-				animalsScript = Animals.instance.animalsGameObject[animalData].animalsData;
-				names = Animals.instance.animalsGameObject[animalData].animalsName;
-				newAnimal = Animals.instance.animalsGameObject[animalData].newAnimal;
+				animalPosition = Animals.instance.animalsGameObject[k].animalsPosition;
+				animalsScript = Animals.instance.animalsGameObject[k].animalsData;
+				names = Animals.instance.animalsGameObject[k].animalsName;
+				newAnimal = Animals.instance.animalsGameObject[k].newAnimal;
 				return true;
 			}
 		}

@@ -165,8 +165,8 @@ public class Penguin_Script : MonoBehaviour
 
             // Vector2.Angle is unsigned (0..180), so the sign of Y gives a signed angle in
             // -180..180.
-            float c = (vectorDireccion.y >= 0) ? 1 : -1;
-            float angle = Vector2.Angle(Vector2.right, vectorDireccion) * c;
+            float sign = (vectorDireccion.y >= 0) ? 1 : -1;
+            float angle = Vector2.Angle(Vector2.right, vectorDireccion) * sign;
 
             // Exact boundary angles such as 0, 45 or 135 fall through to ViewLeft.
             if (angle > -135 && angle < -45){
