@@ -201,7 +201,7 @@ public class DobertoadScript : GenericAnimalScript
                 {
                     for (int j = (int)transform.position.y - 10; j < (int)transform.position.y + 10; j++)
                     {
-                        position = new Vector3Int((int)(i), (int)(j), 0);
+                        position = new Vector3Int(i, j, 0);
                         {
                             if (mine.GetTile(position) != null && mine.GetTile(position).name.Equals(selectedTile.name))
                             {
