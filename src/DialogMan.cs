@@ -381,8 +381,7 @@ public class DialogMan : MonoBehaviour
     {
         // Each case checks its requirement, removes the delivered items and moves the mission from
         // active to completed; returns false when not yet met.
-        int mision = misionIdentifier;
-        switch (mision)
+        switch (misionIdentifier)
         {
             case 0:
                 if (verificarItems("Madera", 50) && verificarItems("Piedra", 20))
