@@ -133,7 +133,7 @@ public class GeneradorMinas : AreaEditor
                 {
                     // Minerals are parented to the generator, so they move and are destroyed with
                     // it.
-                    displayedObjects.Add((GameObject)Instantiate(minerales[objeto], position, Quaternion.identity, gameObject.transform));
+                    displayedObjects.Add(Instantiate(minerales[objeto], position, Quaternion.identity, gameObject.transform));
                 }
 
             }

@@ -68,7 +68,7 @@ public class LavaEffectGenerator : AreaEditor {
                         var worldPosition = tilemap.WorldToCell(position);
                         // Rebuilds the cell position component by component from the WorldToCell
                         // result.
-                        var newPosition = new Vector3Int((int)worldPosition.x, (int)worldPosition.y, (int)worldPosition.z);
+                        var newPosition = new Vector3Int(worldPosition.x, worldPosition.y, worldPosition.z);
 
                         try {
                             // GetTile returns null on an empty cell, so reading name throws and

@@ -65,7 +65,7 @@ public class WaterEffectGenerator : AreaEditor {
                         position = GenerarPuntoRandom();
 
                         var worldPosition = tilemap.WorldToCell(position);
-                        var newPosition = new Vector3Int((int)worldPosition.x, (int)worldPosition.y, (int)worldPosition.z);
+                        var newPosition = new Vector3Int(worldPosition.x, worldPosition.y, worldPosition.z);
 
                         try {
                             // GetTile returns null on an empty cell, so reading name throws and
