@@ -28,7 +28,7 @@ public class AntenaTeleport : MonoBehaviour
     /// <summary>
     /// Counter used in new antenna names; it starts at zero for each instance.
     /// </summary>
-    private int x = 0;
+    private int contadorAntenas = 0;
     
     public static AntenaTeleport instance;
 
@@ -73,7 +73,7 @@ public class AntenaTeleport : MonoBehaviour
         
         // The name carries the counter and scene, e.g. "Antena 0 [Isla]"; ShowAntenas compares by
         // this name.
-        antena.nombre = "Antena " + x + " [" + SceneManager.GetActiveScene().name + "]";
+        antena.nombre = "Antena " + contadorAntenas + " [" + SceneManager.GetActiveScene().name + "]";
         if (PlayerController.instance.animator.GetFloat("moveX") > 0)
         {
             // Placed 2 units ahead of the player's facing; horizontal facing wins over vertical.
@@ -94,7 +94,7 @@ public class AntenaTeleport : MonoBehaviour
 
         antena.escena = SceneManager.GetActiveScene().name;
         antenas.Add(antena);
-        x++;
+        contadorAntenas++;
 
         // Also uses up one Antena item from the inventory.
         InstantiateAntena(antena);
@@ -105,11 +105,11 @@ public class AntenaTeleport : MonoBehaviour
     {
         DialogMan.instance.TextObject.SetActive(false);
         AntenaShow.instance.AntenaCanvas.SetActive(true);
-        foreach(AntenaData x in antenas)
+        foreach(AntenaData antenaData in antenas)
         {
-            if (!x.nombre.Equals(ignorarAntena))
+            if (!antenaData.nombre.Equals(ignorarAntena))
             {
-                AntenaShow.instance.RellenarCanvas(x.nombre, x.posicion, x.escena);
+                AntenaShow.instance.RellenarCanvas(antenaData.nombre, antenaData.posicion, antenaData.escena);
             }
         }
     }

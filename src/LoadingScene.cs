@@ -18,7 +18,7 @@ public class LoadingScene : MonoBehaviour
         StartCoroutine(LoadScene(levelToLoad, segundosAEsperarDespuesDeCarga));
     }
 
-    IEnumerator LoadScene(string levelToLoad, float x)
+    IEnumerator LoadScene(string levelToLoad, float segundosAEsperarDespuesDeCarga)
     {
 
        LoadingScreen.SetActive(true);
@@ -41,12 +41,12 @@ public class LoadingScene : MonoBehaviour
         progressImage.fillAmount = 1;
         // Runs on this component, so the screen is only hidden if this object survives the scene
         // change.
-        StartCoroutine(Wait3SecondsToSeeJohnWick(loading,x));
+        StartCoroutine(Wait3SecondsToSeeJohnWick(loading,segundosAEsperarDespuesDeCarga));
     }
 
-    IEnumerator Wait3SecondsToSeeJohnWick(AsyncOperation loading, float x)
+    IEnumerator Wait3SecondsToSeeJohnWick(AsyncOperation loading, float segundosAEsperarDespuesDeCarga)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(segundosAEsperarDespuesDeCarga);
         loading.allowSceneActivation = true;
         LoadingScreen.SetActive(false);
     }

@@ -16,7 +16,7 @@ public class SceneTransition : MonoBehaviour
     public Color areaColor;
     [HideInInspector]
     public Vector3 center;
-    string areaTransitionName1;
+    string areaTransitionName;
 
     string sceneOn;
 
@@ -48,7 +48,7 @@ public class SceneTransition : MonoBehaviour
     void Awake()
     {
         sceneOn = SceneManager.GetActiveScene().name;
-        areaTransitionName1 = sceneOn + "-" + openScene;
+        areaTransitionName = sceneOn + "-" + openScene;
     }
 
     // Start is called before the first frame update
@@ -194,7 +194,7 @@ public class SceneTransition : MonoBehaviour
             // Destination info is written just after the load is requested; this relies on
             // LoadLevel delaying the actual load, as the comment above says.
             GameObject.FindGameObjectWithTag("canvas").GetComponent<LoadingScene>().LoadLevel(openScene, 2);
-            GameManager.instance.GetComponent<TransitionManager>().areaTransitionName = areaTransitionName1;
+            GameManager.instance.GetComponent<TransitionManager>().areaTransitionName = areaTransitionName;
             GameManager.instance.GetComponent<TransitionManager>().entryNumber = entryNumberToOpen;
             GameManager.instance.VaciarSlotsQA();
             GameManager.instance.ShowItemsInQA();
