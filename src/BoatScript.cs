@@ -37,7 +37,7 @@ public class BoatScript : MonoBehaviour
 
     float cont = 0;
     float cont2 = 0;
-    bool flag = false;
+    bool effectsDeletionPending = false;
 
     void Start()
     {
@@ -68,14 +68,14 @@ public class BoatScript : MonoBehaviour
             cont += Time.deltaTime;
         }
 
-        // flag is always false here, so any stop of movement resets cont and removes the speed
-        // effects at once.
-        if(movement.x == 0 && movement.y == 0 && flag == false)
+        // effectsDeletionPending is always false here, so any stop of movement resets cont and
+        // removes the speed effects at once.
+        if(movement.x == 0 && movement.y == 0 && effectsDeletionPending == false)
         {
             cont = 0;
             Destroy(speedUpInst);
             Destroy(speedDownInst);
-            flag = false;          
+            effectsDeletionPending = false;          
         }
 
         // While frozen by Freez, neither steering, boarding nor leaving is handled.
@@ -232,17 +232,17 @@ public class BoatScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the speed effects 0.8 s later, only if flag is set.
+    /// Clears the speed effects 0.8 s later, only if effectsDeletionPending is set.
     /// </summary>
     IEnumerator DeleteEffects()
     {
         yield return new WaitForSeconds(0.8f);
-        if (flag == true)
+        if (effectsDeletionPending == true)
         {
             cont = 0;
             Destroy(speedUpInst);
             Destroy(speedDownInst);
-            flag = false;
+            effectsDeletionPending = false;
         }
 
     }

@@ -107,14 +107,14 @@ public class StormMovement : MonoBehaviour
                 alreadyCrash = true;
 
                 //Ubicar maxima estructura en la que esta el jugador en el momento en el que colisione con la tormenta
-                Estructura prov = null;
+                Estructura playerStructure = null;
                 bool isInStructure = false;
                 // Only the first structure in the current scene that contains the player counts.
                 foreach (Estructura e in BuildingsStatus.instance.estructuras)
                 {
                     if (e.IsInTheScene(SceneManager.GetActiveScene().name) && e.IsLocationInEstructure(PlayerController.instance.transform.position))
                     {
-                        prov = e;
+                        playerStructure = e;
                         isInStructure = true;
                         break;
                     }
@@ -129,12 +129,12 @@ public class StormMovement : MonoBehaviour
                     {
                         // An invalid position and too few RE points each apply 2000 separately, so
                         // both together deal 4000.
-                        if (!prov.IsValid(PlayerController.instance.transform.position))
+                        if (!playerStructure.IsValid(PlayerController.instance.transform.position))
                         {
                             HealthBarController.instance.TakeDamage(2000);
                         }
 
-                        if (prov.GetTotalRE() < prov.puntosRENecesarios)
+                        if (playerStructure.GetTotalRE() < playerStructure.puntosRENecesarios)
                         {
                             HealthBarController.instance.TakeDamage(2000);
                         }
@@ -151,16 +151,16 @@ public class StormMovement : MonoBehaviour
                 // Every structure below its required RE points is destroyed, in any scene, not
                 // just the one the player is in. Destruction is collected first and done in a
                 // second pass so estructuras is not changed during the enumeration.
-                List<Estructura> prov2 = new List<Estructura>();
+                List<Estructura> structuresToDestroy = new List<Estructura>();
                 foreach (Estructura e in BuildingsStatus.instance.estructuras)
                 {
                     if (e.GetTotalRE() < e.puntosRENecesarios)
                     {
-                        prov2.Add(e);
+                        structuresToDestroy.Add(e);
                     }
                 }
 
-                foreach(Estructura e in prov2)
+                foreach(Estructura e in structuresToDestroy)
                 {
                     e.Destruir();
                 }
@@ -176,16 +176,16 @@ public class StormMovement : MonoBehaviour
 
                 HealthBarController.instance.TakeDamage(2000);
 
-                List<Estructura> prov = new List<Estructura>();
+                List<Estructura> structuresToDestroy = new List<Estructura>();
                 foreach(Estructura e in BuildingsStatus.instance.estructuras)
                 {
                     if(e.GetTotalRE() < e.puntosRENecesarios)
                     {
-                        prov.Add(e);
+                        structuresToDestroy.Add(e);
                     }
                 }
 
-                foreach(Estructura e in prov)
+                foreach(Estructura e in structuresToDestroy)
                 {
                     e.Destruir();
                 }
@@ -211,16 +211,16 @@ public class StormMovement : MonoBehaviour
 
                 
 
-                List<Estructura> prov = new List<Estructura>();
+                List<Estructura> structuresToDestroy = new List<Estructura>();
                 foreach (Estructura e in BuildingsStatus.instance.estructuras)
                 {
                     if (e.GetTotalRE() < e.puntosRENecesarios)
                     {
-                        prov.Add(e);
+                        structuresToDestroy.Add(e);
                     }
                 }
 
-                foreach (Estructura e in prov)
+                foreach (Estructura e in structuresToDestroy)
                 {
                     e.Destruir();
                 }
