@@ -65,10 +65,10 @@ public class LavaEffectGenerator : AreaEditor {
                         //instancia del objeto
                         position = GenerarPuntoRandom();
 
-                        var worldPosition = tilemap.WorldToCell(position);
+                        var cellPosition = tilemap.WorldToCell(position);
                         // Rebuilds the cell position component by component from the WorldToCell
                         // result.
-                        var newPosition = new Vector3Int(worldPosition.x, worldPosition.y, worldPosition.z);
+                        var newPosition = new Vector3Int(cellPosition.x, cellPosition.y, cellPosition.z);
 
                         try {
                             // GetTile returns null on an empty cell, so reading name throws and

@@ -64,8 +64,8 @@ public class WaterEffectGenerator : AreaEditor {
                         //instancia del objeto
                         position = GenerarPuntoRandom();
 
-                        var worldPosition = tilemap.WorldToCell(position);
-                        var newPosition = new Vector3Int(worldPosition.x, worldPosition.y, worldPosition.z);
+                        var cellPosition = tilemap.WorldToCell(position);
+                        var newPosition = new Vector3Int(cellPosition.x, cellPosition.y, cellPosition.z);
 
                         try {
                             // GetTile returns null on an empty cell, so reading name throws and

@@ -116,13 +116,13 @@ public class newGeneradorMinas : AreaEditor
     {
         // Cells are laid on an Area grid centred on this object, each objSize apart starting half
         // a unit in.
-        int p = (int)(Area.x / objSize);
+        int maxX = (int)(Area.x / objSize);
         for (int i = 0; i < (int)(Area.y / objSize); i++)
         {
             
             yPos = this.transform.position.y - Area.y / 2 + 0.5f + (objSize*i);
 
-            for (int j = 0; j < p; j++)
+            for (int j = 0; j < maxX; j++)
             {
                 xPos = this.transform.position.x - Area.x / 2 + 0.5f + (objSize * j);
 
