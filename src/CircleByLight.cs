@@ -45,8 +45,7 @@ public class CircleByLight : MonoBehaviour
 
             // Maps distance linearly from 2 at the centre to 0 at the radius; with radius 4,
             // distance 1 gives 1.5.
-            float distToggle = (distance - minbound) * (-max - min) / (maxbound - minbound) + max;
-            actualLight.intensity = distToggle;
+            actualLight.intensity = (distance - minbound) * (-max - min) / (maxbound - minbound) + max;
         }
 
     }

@@ -226,9 +226,7 @@ public class DayNightCycle : MonoBehaviour
     public void UpdateTime(float porcentage)
     {
 
-        float time = (porcentage * (dayTime + nightTime))/100;
-
-        timeCount = time;
+        timeCount = (porcentage * (dayTime + nightTime))/100;
 
         if (isDay && timeCount <= sunRiseTime)
         {
@@ -250,8 +248,7 @@ public class DayNightCycle : MonoBehaviour
     /// </summary>
     public float GetPorcentage(float time)
     {
-        float t = (dayTime + nightTime);
-        return (time*100)/t;
+        return (time*100)/(dayTime + nightTime);
     }
     #endregion
 

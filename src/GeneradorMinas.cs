@@ -118,8 +118,7 @@ public class GeneradorMinas : AreaEditor
                 yPos = transform.position.y - Area.y / 2 + (int)(objSize/2) + 0.5f + objSize * i;
                 xPos = transform.position.x - Area.x / 2 + (int)(objSize / 2) + 0.5f + objSize * j;
 
-                Vector3 p = new Vector3( xPos, yPos, 0);
-                Vector3 localPlace = wallTilemap.WorldToCell(p);
+                Vector3 localPlace = wallTilemap.WorldToCell(new Vector3( xPos, yPos, 0));
                 Vector3Int place = new Vector3Int((int)localPlace.x, (int)localPlace.y, (int)localPlace.z);
                 
                 // GetTile returns null for an empty cell, so .name throws and the catch spawns the

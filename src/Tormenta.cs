@@ -138,13 +138,10 @@ public class Tormenta : MonoBehaviour
 	//formato mm:ss
 	public string secondsToString(int sec)
 	{
-		string res;
 		// For example 125 seconds gives 02:05; values of 6000 or more show three minute digits.
 		int minutes = sec/60;
 		int seconds = sec%60;
-		res = minutes.ToString("00") + ":" + seconds.ToString("00");
-
-		return res;
+		return minutes.ToString("00") + ":" + seconds.ToString("00");
 	}
 	#endregion
 
